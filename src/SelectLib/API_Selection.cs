@@ -134,6 +134,8 @@ namespace SelectLib
         WorkingHoursLimitReached = -24,
         LoadTooLow = -25,
         CouldNotOpenDatabase = -27,
+        // The compressor's table errors write -27 in the same situation.
+        ItemNotSelected = -27,
         EVISystemLessSetup = 17,
         IntermediatePressValueNotAllowed = 18,
         IntermediatePressValueNotAllowedInjMf = 19,

@@ -943,7 +943,7 @@ namespace SelectLib
             this._opConditions.ambient = UnitConversions.ConvertToSI(OpConds.Ambient, Params.Temperature, Units);
 
             // Glide
-            this._opConditions.RefrigerantProtocol = OpConds.IsMidPoint ? GlideRefrigerantProtocol.Basic : GlideRefrigerantProtocol.AHRI;
+            this._opConditions.RefrigerantProtocol = OpConds.IsMidPoint ? GlideRefrigerantProtocol.MidPoint : GlideRefrigerantProtocol.DewPoint;
 
             // Perfomance
             this._opConditions.SpeedHz = OpConds.SpeedHz;

@@ -18,6 +18,8 @@ namespace SelectLib
             }
         }
 
+        internal static void SetErrorCode(ErrorCode errorCode, ref int[,] errorCodes) => SetErrorCode((int)errorCode, ref errorCodes);
+
         /// <summary>
         /// Several internal codes collapse into one public code, so the mapping cannot be reversed.
         /// For example, HighCond and HighAmbient both become CondensingTempTooHigh.

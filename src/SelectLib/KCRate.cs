@@ -610,7 +610,7 @@ namespace SelectLib
             theOpConditions.ambient = amb;
             // Mid rates glide refrigerants at the mid-point temperature. Otherwise dew-point
             // temperatures are used.
-            theOpConditions.RefrigerantProtocol = ismid ? GlideRefrigerantProtocol.Mid : GlideRefrigerantProtocol.Dew;
+            theOpConditions.RefrigerantProtocol = ismid ? GlideRefrigerantProtocol.MidPoint : GlideRefrigerantProtocol.DewPoint;
 
             return theOpConditions;
         }
@@ -627,7 +627,7 @@ namespace SelectLib
                 theOpConditions.SuctionGasReturnTemperature = sgr;
             else
                 theOpConditions.Superheat = sgr;
-            theOpConditions.RefrigerantProtocol = ismid ? GlideRefrigerantProtocol.Mid : GlideRefrigerantProtocol.Dew;
+            theOpConditions.RefrigerantProtocol = ismid ? GlideRefrigerantProtocol.MidPoint : GlideRefrigerantProtocol.DewPoint;
             // Condensing is given as the pressure cond, so the condensing temperature flag is
             // cleared.
             theOpConditions.useCondTemp = false;
@@ -677,7 +677,7 @@ namespace SelectLib
             // useLiq is cleared so that the Subcooling value set next is the one applied.
             theOpConditions.useLiq = false;
             theOpConditions.Subcooling = subcooling;
-            theOpConditions.RefrigerantProtocol = tempMidPoint ? GlideRefrigerantProtocol.Mid : GlideRefrigerantProtocol.Dew;
+            theOpConditions.RefrigerantProtocol = tempMidPoint ? GlideRefrigerantProtocol.MidPoint : GlideRefrigerantProtocol.DewPoint;
 
             return theOpConditions;
         }

@@ -231,6 +231,14 @@ namespace BrireBex.SelectObjects
         /// boundary.
         /// </summary>
         FirstFatalError = 10,
+        /// <summary>
+        /// A cycle error at or above this stops a rating before calculate.
+        /// </summary>
+        HardOpCondStop = 10,
+        /// <summary>
+        /// A legacy rating fills its outputs only below this.
+        /// </summary>
+        Major = 10,
         LowSuperheat = 11,
         HighCond = 12,
         LowCond = 13,
@@ -261,7 +269,11 @@ namespace BrireBex.SelectObjects
         FlashTankPressureOutOfRange = 38,
         IntermediatePressSupCrit = 39,
         LowPressureDiffOverValve = 40,
-        HighPressureDiffOverValve = 41
+        HighPressureDiffOverValve = 41,
+        // Emitted raw by the legacy API as its public not-found codes.
+        NoSuchRefrigerant = -7,
+        NoSuchModel = -8,
+        NoSuchPowerSupply = -9
     }
 
     /// <summary>

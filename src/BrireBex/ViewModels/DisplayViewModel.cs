@@ -57,7 +57,7 @@ namespace BrireBex.ViewModels
         public DisplayViewModel(ConditionsSettingsViewModel conditions)
         {
             // Results need both a base model and a product group other than None.
-            ResultsAvailable = (conditions.BaseModel != null) && (conditions.View != ProductGroup.None);
+            ResultsAvailable = (conditions.BaseModel != null) && (conditions.View != ProductGroup.NotSet);
             ShowAmbient = (conditions.View == ProductGroup.CondensingUnits) && !conditions.IsCompressorOrHlr;
             ShowSuction = (conditions.View != ProductGroup.Components);
             ShowEvap =!(conditions.BaseModel?.IsHotGasBypass == true || conditions.BaseModel?.IsTranscritValve == true || conditions.BaseModel?.IsHeatReclaimTranscrit == true);
