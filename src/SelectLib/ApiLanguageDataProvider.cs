@@ -47,7 +47,7 @@ namespace SelectLib
         private ApiLanguageDataProvider()
         {
             // Set before the language listing below, which works from this folder.
-            LanguagePath = AssemblyDirectory + "\\Languages\\";
+            LanguagePath = Path.Combine(AssemblyDirectory, "Languages") + Path.DirectorySeparatorChar;
             GetAvailableLanguages();
         }
         #endregion
