@@ -177,11 +177,11 @@ namespace SelectConfiguration
         {
             if (System.Environment.Is64BitProcess)
             {
-                path2Library += @"\Aserep64.dll";
+                path2Library = System.IO.Path.Combine(path2Library, "Aserep64.dll");
             }
             else
             {
-                path2Library += @"\Aserep32.dll";
+                path2Library = System.IO.Path.Combine(path2Library, "Aserep32.dll");
             }
             return LoadLibrary(path2Library);
         }

@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 using SelectConfiguration;
 
@@ -54,39 +53,105 @@ namespace BrireBex.SelectObjects
             Aserep.ILK_Set_Fluids(path);
         }
 
-        public string LibVersionNumber => throw new NotImplementedException("issue 4");
+        public string LibVersionNumber
+        {
+            get
+            {
+                StringBuilder version = new StringBuilder(256);
+                Aserep.library_version(version);
+                return version.ToString();
+            }
+        }
 
-        public double CritTemp => throw new NotImplementedException("issue 4");
+        /// <summary>Critical temperature of CO2; double.NaN (every comparison false) for other fluids.</summary>
+        public double CritTemp => isCO2 ? CriticalPoint().t : double.NaN;
 
-        public double critPress => throw new NotImplementedException("issue 4");
+        /// <summary>Critical pressure of CO2; double.NaN (every comparison false) for other fluids.</summary>
+        public double critPress => isCO2 ? CriticalPoint().p : double.NaN;
 
         public double CritPress => critPress;
 
         /// <summary>Dew pressure at temperature t.</summary>
-        public double p_t_D(double t) => throw new NotImplementedException("issue 4");
+        public double p_t_D(double t)
+        {
+            double p = 0;
+            Aserep.ILK_p_D(name, t, ref p);
+            return p;
+        }
 
         /// <summary>Bubble pressure at temperature t.</summary>
-        public double p_t_B(double t) => throw new NotImplementedException("issue 4");
+        public double p_t_B(double t)
+        {
+            double p = 0;
+            Aserep.ILK_p_B(name, t, ref p);
+            return p;
+        }
 
         /// <summary>Dew temperature at pressure p.</summary>
-        public double t_p_D(double p) => throw new NotImplementedException("issue 4");
+        public double t_p_D(double p)
+        {
+            double t = 0;
+            Aserep.ILK_t_D(name, p, ref t);
+            return t;
+        }
 
         /// <summary>Bubble (saturation liquid) temperature at pressure p.</summary>
-        public double p1_t_B(double p) => throw new NotImplementedException("issue 4");
+        public double p1_t_B(double p)
+        {
+            double t = 0;
+            Aserep.ILK_t_B(name, p, ref t);
+            return t;
+        }
 
         /// <summary>Enthalpy of liquid at temperature t.</summary>
-        public double h_L(double t) => throw new NotImplementedException("issue 4");
+        public double h_L(double t)
+        {
+            double h = 0;
+            Aserep.ILK_h_L(name, t, ref h);
+            return h;
+        }
 
         /// <summary>Enthalpy of vapour (or gas) at temperature t and pressure p.</summary>
-        public double h_V(double t, double p) => throw new NotImplementedException("issue 4");
+        public double h_V(double t, double p)
+        {
+            double h = 0;
+            Aserep.ILK_h_V(name, t, p, ref h);
+            return h;
+        }
 
         /// <summary>Specific volume of vapour (or gas) at temperature t and pressure p.</summary>
-        public double v_V(double t, double p) => throw new NotImplementedException("issue 4");
+        public double v_V(double t, double p)
+        {
+            double v = 0;
+            Aserep.ILK_V_V(name, t, p, ref v);
+            return v;
+        }
 
         /// <summary>Entropy of vapour (or gas) at temperature t and pressure p.</summary>
-        public double s_V(double t, double p) => throw new NotImplementedException("issue 4");
+        public double s_V(double t, double p)
+        {
+            double s = 0;
+            Aserep.ILK_s_V(name, t, p, ref s);
+            return s;
+        }
 
         /// <summary>Temperature of vapour (or gas) with enthalpy h at pressure p.</summary>
-        public double t_hp(double h, double p) => throw new NotImplementedException("issue 4");
+        public double t_hp(double h, double p)
+        {
+            double t = 0;
+            double v = 0;
+            Aserep.Tv_hp(name, h, p, ref t, ref v);
+            return t;
+        }
+
+        private static (double p, double t) CriticalPoint()
+        {
+            double p = 0;
+            double v = 0;
+            double t = 0;
+            double x = 0;
+            Aserep.KRITCO2(ref p, ref v, ref t, ref x);
+            return (p, t);
+        }
     }
 }
