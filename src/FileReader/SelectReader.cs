@@ -2362,11 +2362,11 @@ namespace FileReader
                                 fan = new Fan(minEvap);
                             }
 
-                            // cuType 1 maps to Gascooler, 2 to Cascade, and anything else to
-                            // Normal.
+                            // cuType 1 maps to CO2 (a gas-cooler unit), 2 to Cascade, and anything
+                            // else to Normal.
                             var cu = new CondensingUnit(cuName, index, comp, maxCond, fan, idUra, idDraw2, idDraw3, idPhoR,
                                 introText, usedInIde, gasCoolerPressure, idDwRange, stdCond, sysDesignCode, unsInVol,
-                                cuType == 1 ? CuType.Gascooler : (cuType == 2 ? CuType.Cascade : CuType.Normal),
+                                cuType == 1 ? CuType.CO2 : (cuType == 2 ? CuType.Cascade : CuType.Normal),
                                 spareParts, oilType);
                             cu.Co2Data = co2Data;
                             cu.Drawing2d = GetDrawing(cu.idDraw2d, data);
