@@ -77,10 +77,10 @@ internal sealed class SelectData : IDisposable, ISelectData
 		if (SelectConfiguration.Config.BuildConfiguration != SelectConfiguration.BuildVersion.TEST && !text2.Equals("ROOT"))
 		{
 			// Outside TEST builds a subfolder is appended: the build source folder name, or the
-			// build configuration name when that is empty. For example a setting "Data\" with
-			// folder name "X" becomes "Data\X\". "ROOT" is left as is so it can still be
-			// recognised below.
-			text2 = text2 + (string.IsNullOrEmpty(SelectConfiguration.Config.BuildSource?.FolderName) ? SelectConfiguration.Config.BuildConfiguration.ToString() : SelectConfiguration.Config.BuildSource?.FolderName) + "\\";
+			// build configuration name when that is empty. For example a setting "Data/" with
+			// folder name "X" becomes "Data/X/" (with the platform's separator). "ROOT" is left as
+			// is so it can still be recognised below.
+			text2 = text2 + (string.IsNullOrEmpty(SelectConfiguration.Config.BuildSource?.FolderName) ? SelectConfiguration.Config.BuildConfiguration.ToString() : SelectConfiguration.Config.BuildSource?.FolderName) + Path.DirectorySeparatorChar;
 		}
 		if (text2 != null)
 		{
@@ -91,8 +91,8 @@ internal sealed class SelectData : IDisposable, ISelectData
 					// CodeBase is a URI, so its path is unescaped (for example %20 back to a
 					// space) before the directory is taken.
 					string localPath = Uri.UnescapeDataString(new UriBuilder(Assembly.GetExecutingAssembly().CodeBase).Path);
-					text3 = Path.GetDirectoryName(localPath) + "\\";
-					text = Path.GetDirectoryName(localPath) + "\\";
+					text3 = Path.GetDirectoryName(localPath) + Path.DirectorySeparatorChar;
+					text = Path.GetDirectoryName(localPath) + Path.DirectorySeparatorChar;
 				}
 				else
 				{
@@ -104,8 +104,8 @@ internal sealed class SelectData : IDisposable, ISelectData
 			{
 				// An empty setting falls back to a Data folder under the application base
 				// directory.
-				text3 = AppDomain.CurrentDomain.BaseDirectory + "\\Data\\";
-				text = AppDomain.CurrentDomain.BaseDirectory + "\\Data\\";
+				text3 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data") + Path.DirectorySeparatorChar;
+				text = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data") + Path.DirectorySeparatorChar;
 			}
 		}
 		else
@@ -210,15 +210,15 @@ internal sealed class SelectData : IDisposable, ISelectData
 
 	public List<BaseModel> GetCondensingUnits(Refrigerant refrigerant, PowerSupply powerSupply, Family[] families, ErpFilterOptions erpFilter)
 	{
-		// A unit passes the ERP check when its SeprStatus is above 0, when the filter is Include,
+		// A unit passes the ERP check when its SeprStatus is above 0, when the filter is AllModels,
 		// or when it is HLR.
-		return (from condensingUnit in CondensingUnits.Where((CondensingUnit condensingUnit) => condensingUnit.refrigerant == refrigerant && condensingUnit.powerSupply == powerSupply && families.Contains(condensingUnit.family) && (condensingUnit.SeprStatus > 0 || erpFilter == ErpFilterOptions.Include || condensingUnit.isHlr)).ToList()
+		return (from condensingUnit in CondensingUnits.Where((CondensingUnit condensingUnit) => condensingUnit.refrigerant == refrigerant && condensingUnit.powerSupply == powerSupply && families.Contains(condensingUnit.family) && (condensingUnit.SeprStatus > 0 || erpFilter == ErpFilterOptions.AllModels || condensingUnit.isHlr)).ToList()
 			select condensingUnit).Select<CondensingUnit, BaseModel>((CondensingUnit condensingUnit) => condensingUnit).ToList();
 	}
 
 	public List<BaseModel> GetCondensingUnits(Refrigerant refrigerant, PowerSupply powerSupply, Family[] families, ErpFilterOptions erpFilter, ModelFilterOptions modelFilter)
 	{
-		return (from condensingUnit in CondensingUnits.Where((CondensingUnit condensingUnit) => condensingUnit.refrigerant == refrigerant && condensingUnit.powerSupply == powerSupply && families.Contains(condensingUnit.family) && (condensingUnit.SeprStatus > 0 || erpFilter == ErpFilterOptions.Include || condensingUnit.isHlr) && condensingUnit.ApplicationRangeIsInFilterSet(modelFilter)).ToList()
+		return (from condensingUnit in CondensingUnits.Where((CondensingUnit condensingUnit) => condensingUnit.refrigerant == refrigerant && condensingUnit.powerSupply == powerSupply && families.Contains(condensingUnit.family) && (condensingUnit.SeprStatus > 0 || erpFilter == ErpFilterOptions.AllModels || condensingUnit.isHlr) && condensingUnit.ApplicationRangeIsInFilterSet(modelFilter)).ToList()
 			select condensingUnit).Select<CondensingUnit, BaseModel>((CondensingUnit condensingUnit) => condensingUnit).ToList();
 	}
 
@@ -590,12 +590,12 @@ internal sealed class SelectData : IDisposable, ISelectData
 				if (project.IncludeLiquidReceiverFilter)
 				{
 					// With the liquid receiver filter on, only HLR units remain; otherwise units
-					// with an Unknown placement are dropped.
+					// with no placement (NotSet) are dropped.
 					list4 = list4.Where((BaseModel m) => m.isHlr).ToList();
 				}
 				else
 				{
-					list4 = list4.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.Unknown).ToList();
+					list4 = list4.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.NotSet).ToList();
 				}
 			}
 			if (!project.IncludeACFilter)

@@ -1,0 +1,9 @@
+namespace BrireBex.Models
+{
+    /// <summary>
+    /// A user-defined condensing unit.
+    /// </summary>
+    public class CustomCondensingUnitModel
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using BrireBex.SelectObjects;
+
+namespace BrireBex.Models
+{
+    /// <summary>
+    /// One row of the selection list: a model rated at the project's operating conditions.
+    /// </summary>
+    public class SelectionListCompressor
+    {
+        public SelectionListCompressor(BaseModel model, OpConditions opConditions, bool calculate)
+        {
+            Model = model;
+            Conditions = opConditions;
+            if (calculate)
+            {
+                throw new NotImplementedException("issue 12");
+            }
+        }
+
+        public BaseModel Model { get; }
+
+        public OpConditions Conditions { get; }
+
+        public List<SelectionListColumn> VisibleColumns { get; private set; } = new List<SelectionListColumn>();
+
+        public void SetVisibility(List<SelectionListColumn> dataColumns)
+        {
+            VisibleColumns = dataColumns;
+        }
+    }
+}
