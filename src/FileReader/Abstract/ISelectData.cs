@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using BrireBex.SelectObjects;
+
 namespace FileReader.Abstract
 {
     /// <summary>
@@ -5,5 +8,26 @@ namespace FileReader.Abstract
     /// </summary>
     internal interface ISelectData
     {
+        DataVersionInfo VersionInfo { get; }
+
+        List<Refrigerant> Refrigerants { get; }
+
+        List<PowerSupply> PowerSupplies { get; }
+
+        List<Family> Families { get; }
+
+        List<Compressor> Compressors { get; }
+
+        List<CondensingUnit> CondensingUnits { get; }
+
+        Compressor GetCompressorByIndex(int compressorIndex);
+
+        Compressor GetCompressorByNonUniqueId(int id);
+
+        Compressor GetCompressorByName(string compressorName, Refrigerant refrigerant, PowerSupply powerSupply);
+
+        BaseModel GetCondensingUnitByIndex(int condensingUnitId);
+
+        BaseModel GetCondensingUnitByName(string condensingUnitName, Refrigerant refrigerant, PowerSupply powerSupply);
     }
 }
