@@ -114,6 +114,27 @@ namespace BrireBex.SelectObjects
             }
         }
 
+        /// <summary>
+        /// The optimum high-side pressure for the gas-cooler outlet temperature of the conditions.
+        /// </summary>
+        public virtual double GetOptimizedPressure(OpConditions opConditions) => throw new NotImplementedException("issue 7");
+
+        /// <summary>
+        /// The powers of two that add up to value, lowest first; for example 9 gives [1, 8].
+        /// </summary>
+        public static int[] getSumTermsOfPowerOf2(int value)
+        {
+            var terms = new List<int>();
+            for (int bit = 1; bit > 0 && bit <= value; bit <<= 1)
+            {
+                if ((value & bit) != 0)
+                {
+                    terms.Add(bit);
+                }
+            }
+            return terms.ToArray();
+        }
+
         public override string ToString() => modelName;
     }
 }

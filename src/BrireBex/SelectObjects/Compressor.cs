@@ -121,6 +121,17 @@ namespace BrireBex.SelectObjects
 
         public List<Envelope> EnvelopeList(int percentLoaded) => throw new NotImplementedException("issue 9");
 
+        /// <summary>
+        /// Displacement in m³/h from the full-load performance data.
+        /// </summary>
+        public double getSweptVolume() => data?.disp ?? 0.0;
+
+        public ErrorCode calculate(OpConditions opConditions, ProductClass productClass, bool matchRequirement) => throw new NotImplementedException("issue 7");
+
+        public double getValue(Params param) => throw new NotImplementedException("issue 7");
+
+        public ErrorCode getSpeedRange(double evapTemp, double condTemp, double condPressure, double suctionGasReturn, double superheat, out double lower, out double upper) => throw new NotImplementedException("issue 7");
+
         private bool HasSubType(CompressorSubType subType) => data != null && (data.comp_sub_typ & subType) != 0;
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using BrireBex.Models;
 
 namespace BrireBex.SelectObjects
 {
@@ -98,5 +100,15 @@ namespace BrireBex.SelectObjects
         public override bool isInverter() => comp.isInverter();
 
         public override double getVNom() => comp.getVNom();
+
+        public SeprResult SeprLt { get; private set; }
+
+        public SeprResult SeprMt { get; private set; }
+
+        public ErrorCode calculate(OpConditions opConditions, ProductClass productClass, bool matchRequirement, bool assumeAirCooled) => throw new NotImplementedException("issue 10");
+
+        public double getValue(Params param) => throw new NotImplementedException("issue 10");
+
+        public void CalcSepr() => throw new NotImplementedException("issue 10");
     }
 }

@@ -35,6 +35,11 @@ namespace BrireBex.SelectObjects
 
         public bool IsInvalidDataStructure { get; set; }
 
+        /// <summary>
+        /// The software needs a key when the loaded data files say so.
+        /// </summary>
+        public bool SoftwareRequiresKey => DataFilesRequireKey;
+
         public Dictionary<string, string> DataFileKeyStatus { get; } = new Dictionary<string, string>();
 
         public Dictionary<string, string> DataFileVersionStatus { get; } = new Dictionary<string, string>();

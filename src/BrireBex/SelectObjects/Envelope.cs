@@ -65,6 +65,8 @@ namespace BrireBex.SelectObjects
         /// <summary>
         /// An envelope with fewer than three points or with an empty side encloses no area.
         /// </summary>
+        public virtual Envelope getSpeedEnvelope(double speed) => throw new NotImplementedException("issue 9");
+
         public static bool isInvalid(Envelope envelope) => envelope == null || !envelope.HasOutline;
 
         protected virtual bool HasOutline => envMin.Count > 0 && envMax.Count > 0 && envMin.Count + envMax.Count >= 3;

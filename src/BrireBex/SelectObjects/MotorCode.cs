@@ -40,6 +40,11 @@ namespace BrireBex.SelectObjects
 
         public bool isSync { get; }
 
+        /// <summary>
+        /// Current relative to the model's native motor code.
+        /// </summary>
+        public double currentFactor(MotorCode nativeMotorCode) => throw new System.NotImplementedException("issue 11");
+
         public override string ToString() => name;
     }
 }

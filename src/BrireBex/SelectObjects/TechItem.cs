@@ -44,5 +44,9 @@ namespace BrireBex.SelectObjects
         public int Sequence { get; }
 
         public string Name => Value;
+
+        public double SortValue => throw new System.NotImplementedException("issue 11");
+
+        public object TransKey => throw new System.NotImplementedException("issue 11");
     }
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using SelectLib;
+
+namespace SelectApiExample
+{
+    /// <summary>
+    /// Does what a COM client does: creates SelectApi, browses the catalogue, activates a product,
+    /// sets conditions and reads the results.
+    /// </summary>
+    internal static class Program
+    {
+        private static void Main()
+        {
+            ISelectAPI select = new SelectApi();
+            Console.WriteLine($"Data valid: {select.FileVersionIsValid}, data {select.DBVersionNumber}, structure {select.DataStructureVersionNumber}, library {select.LibraryVersionNumber}");
+            IAPI api = select.Api;
+            if (api == null)
+            {
+                Console.WriteLine("The catalogue could not be used.");
+                return;
+            }
+
+            var refrigerants = new List<int>();
+            int index = 0;
+            while (true)
+            {
+                api.FindRefrigerant(ref index, out int id, out string name, out bool isGlide);
+                if (index < 0) break;
+                refrigerants.Add(id);
+                Console.WriteLine($"Refrigerant {id}: {name}{(isGlide ? " (glide)" : "")}");
+            }
+
+            var powerSupplies = new List<int>();
+            index = 0;
+            while (true)
+            {
+                api.FindPowerSupply(ref index, out int id, out string name, out int frequency, out int phases, out double voltage);
+                if (index < 0) break;
+                powerSupplies.Add(id);
+                Console.WriteLine($"Power supply {id}: {name}");
+            }
+
+            var families = new List<int>();
+            foreach (int productType in new[] { select.COMPRESSOR, select.CONDENSING_UNIT })
+            {
+                index = 0;
+                while (true)
+                {
+                    api.FindFamily(productType, ref index, out int id, out string name);
+                    if (index < 0) break;
+                    families.Add(id);
+                    Console.WriteLine($"Family {id}: {name}");
+                }
+            }
+
+            string compressorName = null, unitName = null;
+            foreach (int refrigerant in refrigerants)
+            foreach (int powerSupply in powerSupplies)
+            foreach (int family in families)
+            {
+                index = 0;
+                while (true)
+                {
+                    api.FindProduct(ref index, refrigerant, powerSupply, family, out int productId, out int productType, out string name);
+                    if (index < 0) break;
+                    bool isCompressor = productType == select.COMPRESSOR;
+                    Console.WriteLine($"{(isCompressor ? "Compressor" : "Condensing unit")} {productId}: {name}");
+                    if (isCompressor && compressorName == null)
+                    {
+                        compressorName = name;
+                        api.SetActiveCompressorByName(name, refrigerant, powerSupply, family);
+                    }
+                    if (!isCompressor && unitName == null)
+                    {
+                        unitName = name;
+                        api.SetActiveCondensingUnitByName(name, refrigerant, powerSupply, family);
+                    }
+                }
+            }
+
+            ICompressor compressor = api.ActiveCompressor;
+            Console.WriteLine($"Active compressor {compressor.Name}: EVI {compressor.IsEvi}, transcritical {compressor.IsTranscritical}, variable speed {compressor.IsVariableSpeed}, variable load {compressor.IsVariableLoad}, tandem {compressor.IsTandem}");
+
+            ICondensingUnit unit = api.ActiveCondensingUnit;
+            Console.WriteLine($"Active condensing unit {unit.Name} on {unit.CompressorName}: EVI {unit.IsEvi}, transcritical {unit.IsTranscritical}, variable speed {unit.IsVariableSpeed}, SEPR compliant {unit.IsSEPRCompliant}");
+        }
+    }
+}
