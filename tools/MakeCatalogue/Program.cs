@@ -8,7 +8,7 @@ namespace MakeCatalogue
 {
     /// <summary>
     /// Writes the sample catalogue, the 22 binary files that FileReader/SelectReader.cs loads, into
-    /// src/SelectLib/Data. The refrigerant .REF files in that folder are not touched. The polynomial
+    /// src/SelectLib/Data, with a .REF file of fluid constants for each refrigerant. The polynomial
     /// coefficients were fitted to a displacement × volumetric efficiency × suction density ×
     /// enthalpy difference model; their term order is [1, te, tc, te², te·tc, tc², te³, te²·tc,
     /// te·tc², tc³] (tc is the discharge pressure in bar for the CO2 compressor).
@@ -246,6 +246,15 @@ namespace MakeCatalogue
             (11, 3004, 1, 'U', 'I'), (11, 3001, 1, 'U', 'O'), (12, 3004, 1, 'U', 'I'), (12, 3005, 1, 'U', 'I'),
         };
 
+        // <name>.REF: the fluid constants the refrigerant-property stand-in (stubs/Aserep) reads.
+        private static readonly (string Name, string Constants)[] Fluids =
+        {
+            ("R404A", "# R404A (R125/R143a/R134a 44/52/4)\nM=97.60\nTc=72.12\npc=37.35\nZc=0.261\nomega=0.293\nTb=-46.22\nglide=0.75\ncpV=0.86\ncpL=1.45\n"),
+            ("R134a", "# R134a (1,1,1,2-tetrafluoroethane)\nM=102.03\nTc=101.06\npc=40.593\nZc=0.260\nomega=0.3268\nTb=-26.07\ncpV=0.83\ncpL=1.40\n"),
+            ("R407F", "# R407F (R32/R125/R134a 30/30/40)\nM=82.1\nTc=82.6\npc=47.5\nZc=0.26\nomega=0.268\nTb=-46.1\nglide=6.4\ncpV=0.88\ncpL=1.50\n"),
+            ("R744", "# R744 (carbon dioxide); Tb and pb are its triple point\nM=44.01\nTc=30.98\npc=73.77\nZc=0.2746\nomega=0.2239\nTb=-56.56\npb=5.187\ncpV=0.85\ncpL=2.40\n"),
+        };
+
         private static void Main()
         {
             var dir = DataFolder();
@@ -303,6 +312,11 @@ namespace MakeCatalogue
             Write(dir, "bomdata.DWM", 72, new Record[0]);
             Write(dir, "dayNight.dat", 174, new Record[0]);
             Write(dir, "alcoadafit.DWM", 92, new Record[0]);
+
+            foreach (var fluid in Fluids)
+            {
+                File.WriteAllText(Path.Combine(dir, fluid.Name + ".REF"), fluid.Constants);
+            }
         }
 
         private static Record PerformanceRecord((int Index, int Type, int SubType, double Disp, double[] Limits, int Valid, double[][] Coeffs, int Speed, int Hz, int[] Slots, double Superheat, double Subcooling, int Status) p)
