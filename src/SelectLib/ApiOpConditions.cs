@@ -463,7 +463,7 @@ namespace SelectLib
 
             this.IntermediateSuctionSuperheat = UnitConversions.ConvertFromSI(opConditions.HXsh, Params.TempDiff, units);
             this.IntermediateDewTemperature = UnitConversions.ConvertFromSI(opConditions.TLO, Params.Temperature, units);
-            this.IntermediateAbsPressure = UnitConversions.ConvertFromSI(opConditions.IntermAbsPressure, Params.Temperature, units);
+            this.IntermediateAbsPressure = UnitConversions.ConvertFromSI(opConditions.IntermAbsPressure, Params.EvapPressure, units);
             this.UseIntermTemp = opConditions.useIntermTemp;
             this.TandemFixSpeedCompressorOpStatus = opConditions.IsFixSpeedRunning;
 
