@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace BrireBex.SelectObjects
 {
     /// <summary>
@@ -45,8 +47,27 @@ namespace BrireBex.SelectObjects
 
         public string Name => Value;
 
-        public double SortValue => throw new System.NotImplementedException("issue 11");
+        /// <summary>
+        /// The number the value text starts with (e.g. "22 mm" gives 22) times the multiplication
+        /// factor; -1 when the text does not start with a number.
+        /// </summary>
+        public double SortValue
+        {
+            get
+            {
+                string text = Value?.Trim() ?? string.Empty;
+                int length = 0;
+                while (length < text.Length && (char.IsDigit(text[length]) || text[length] == '.' || (length == 0 && text[length] == '-')))
+                {
+                    length++;
+                }
+                return double.TryParse(text.Substring(0, length), NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number * MultiplicationFactor : -1;
+            }
+        }
 
-        public object TransKey => throw new System.NotImplementedException("issue 11");
+        /// <summary>
+        /// The accessory quantity: "Acc{TransKey}" is the language key of the quantity text.
+        /// </summary>
+        public int TransKey => Quantity;
     }
 }
