@@ -81,6 +81,14 @@ namespace SelectApiExample
 
             ICompressor compressor = api.ActiveCompressor;
             Console.WriteLine($"Active compressor {compressor.Name}: EVI {compressor.IsEvi}, transcritical {compressor.IsTranscritical}, variable speed {compressor.IsVariableSpeed}, variable load {compressor.IsVariableLoad}, tandem {compressor.IsTandem}");
+            for (int i = 0; i != -1;)
+            {
+                compressor.FindTechnicalData(ref i, out _, out _, out string dataName, out string dataValue);
+                if (i != -1)
+                {
+                    Console.WriteLine($"  {dataName}: {dataValue}");
+                }
+            }
 
             ICondensingUnit unit = api.ActiveCondensingUnit;
             Console.WriteLine($"Active condensing unit {unit.Name} on {unit.CompressorName}: EVI {unit.IsEvi}, transcritical {unit.IsTranscritical}, variable speed {unit.IsVariableSpeed}, SEPR compliant {unit.IsSEPRCompliant}");
