@@ -52,7 +52,7 @@ namespace BrireBex.Concrete
 			{
 				// Builds other than TEST read from a subfolder named after the build
 				// configuration.
-				langPath += Config.BuildConfiguration + @"\";
+				langPath += Config.BuildConfiguration + System.IO.Path.DirectorySeparatorChar.ToString();
 			}
 
 			if (!string.IsNullOrWhiteSpace(langPath))
@@ -64,7 +64,7 @@ namespace BrireBex.Concrete
 			else
 			{
 				//load with default
-				LanguagePath = System.AppDomain.CurrentDomain.BaseDirectory + @"\Languages\";
+				LanguagePath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Languages");
 			}
 		}
 

@@ -56,7 +56,7 @@ namespace BrireBex.ViewModels
         /// </summary>
         public DisplayViewModel(ConditionsSettingsViewModel conditions)
         {
-            // Results need both a base model and a product group other than None.
+            // Results need both a base model and a product group other than NotSet.
             ResultsAvailable = (conditions.BaseModel != null) && (conditions.View != ProductGroup.NotSet);
             ShowAmbient = (conditions.View == ProductGroup.CondensingUnits) && !conditions.IsCompressorOrHlr;
             ShowSuction = (conditions.View != ProductGroup.Components);

@@ -1,0 +1,6 @@
+namespace BrireBex.Abstract
+{
+    internal interface ICustomFamilyViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BrireBex.Abstract.Refrigerants
+{
+    internal interface IRefrigerantListItem
+    {
+    }
+}

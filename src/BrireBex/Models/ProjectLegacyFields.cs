@@ -1,0 +1,6 @@
+namespace BrireBex.Models
+{
+    internal class ProjectLegacyFields
+    {
+    }
+}

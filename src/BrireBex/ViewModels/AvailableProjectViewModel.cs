@@ -1,0 +1,6 @@
+namespace BrireBex.ViewModels
+{
+    internal class AvailableProjectViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BrireBex.ViewModels.Families
+{
+    internal class FamilyDisplayViewModel
+    {
+    }
+}
