@@ -236,7 +236,7 @@ namespace SelectLib
                 }
                 else
                 {
-                    _data.UnitOutletTemp = UnitConversions.ConvertFromSI(condensingUnit.refrigerant.p1_t_B(condensingUnit.getValue(Params.CondPressure) - condensingUnit.getValue(Params.Subcooling)), Params.Temperature, Api.Units).KRound(Params.Temperature);
+                    _data.UnitOutletTemp = UnitConversions.ConvertFromSI(condensingUnit.refrigerant.p1_t_B(condensingUnit.getValue(Params.CondPressure)) - condensingUnit.getValue(Params.Subcooling), Params.Temperature, Api.Units).KRound(Params.Temperature);
                 }
                 // Zero the type-specific outputs first so that types that do not fill them report
                 // 0 rather than a previous unit's value.
