@@ -90,6 +90,13 @@ namespace SelectApiExample
                 }
             }
 
+            api.OpConds.EvaporatingTemperature = -10.0;
+            api.OpConds.CondensingTemperature = 45.0;
+            api.OpConds.UseSGR = false;
+            api.OpConds.SuctionSuperheat = 10.0;
+            IModelData rating = compressor.Data;
+            Console.WriteLine($"At -10/45 °C, superheat 10 K: capacity {rating.Capacity} kW, power {rating.Power} kW, current {rating.Current} A, mass flow {rating.MassFlow} g/s (error status {compressor.ErrorStatus})");
+
             ICondensingUnit unit = api.ActiveCondensingUnit;
             Console.WriteLine($"Active condensing unit {unit.Name} on {unit.CompressorName}: EVI {unit.IsEvi}, transcritical {unit.IsTranscritical}, variable speed {unit.IsVariableSpeed}, SEPR compliant {unit.IsSEPRCompliant}");
         }

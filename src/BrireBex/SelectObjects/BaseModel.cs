@@ -115,9 +115,10 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>
-        /// The optimum high-side pressure for the gas-cooler outlet temperature of the conditions.
+        /// The optimum high-side pressure for the gas-cooler outlet temperature of the conditions;
+        /// a product that does not optimise keeps the conditions' condensing pressure.
         /// </summary>
-        public virtual double GetOptimizedPressure(OpConditions opConditions) => throw new NotImplementedException("issue 7");
+        public virtual double GetOptimizedPressure(OpConditions opConditions) => opConditions.CondensingPressure;
 
         /// <summary>
         /// The powers of two that add up to value, lowest first; for example 9 gives [1, 8].

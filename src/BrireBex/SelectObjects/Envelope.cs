@@ -85,5 +85,40 @@ namespace BrireBex.SelectObjects
         }
 
         private double Angle(int from, int to) => Math.Atan2(outline[to].cond - outline[from].cond, outline[to].evap - outline[from].evap);
+
+        /// <summary>
+        /// True for a point inside the outline or on it: its evap lies between the envMin side and
+        /// the rest of the outline at its cond.
+        /// </summary>
+        internal bool contains(double evap, double cond)
+        {
+            if (isInvalid(this))
+            {
+                return false;
+            }
+            var right = new List<EnvPoint> { envMin[envMin.Count - 1] };
+            right.AddRange(envMax);
+            right.Add(envMin[0]);
+            return evap >= SideAt(envMin, cond, Math.Min) - 1e-9 && evap <= SideAt(right, cond, Math.Max) + 1e-9;
+        }
+
+        /// <summary>
+        /// The evap of a side at cond, the lowest or highest (pick) where the side meets it more than once; NaN where it does not.
+        /// </summary>
+        private static double SideAt(List<EnvPoint> side, double cond, Func<double, double, double> pick)
+        {
+            double evap = double.NaN;
+            for (int i = 0; i + 1 < side.Count; i++)
+            {
+                EnvPoint a = side[i], b = side[i + 1];
+                if (cond < Math.Min(a.cond, b.cond) - 1e-9 || cond > Math.Max(a.cond, b.cond) + 1e-9)
+                {
+                    continue;
+                }
+                double at = a.cond == b.cond ? pick(a.evap, b.evap) : a.evap + (b.evap - a.evap) * (cond - a.cond) / (b.cond - a.cond);
+                evap = double.IsNaN(evap) ? at : pick(evap, at);
+            }
+            return evap;
+        }
     }
 }
