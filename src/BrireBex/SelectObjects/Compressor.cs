@@ -369,7 +369,7 @@ namespace BrireBex.SelectObjects
             }
 
             // The checks the data carries.
-            foreach (var (record, weight) in steps)
+            foreach (var (record, _) in steps)
             {
                 Envelope envelope = SpeedOutline(ChooseEnvelope(record, op.useSGR), control);
                 if (envelope == null)
