@@ -99,6 +99,10 @@ namespace SelectApiExample
 
             ICondensingUnit unit = api.ActiveCondensingUnit;
             Console.WriteLine($"Active condensing unit {unit.Name} on {unit.CompressorName}: EVI {unit.IsEvi}, transcritical {unit.IsTranscritical}, variable speed {unit.IsVariableSpeed}, SEPR compliant {unit.IsSEPRCompliant}");
+            api.OpConds.Ambient = 32.0;
+            api.OpConds.EvaporatingTemperature = -10.0;
+            IModelData unitRating = unit.Data;
+            Console.WriteLine($"At ambient 32 °C, evaporating -10 °C: capacity {unitRating.Capacity} kW, power {unitRating.Power} kW, condensing {unitRating.CondensingTemperature} °C (error status {unit.ErrorStatus}), SEPR MT {unit.SEPR.MT}");
         }
     }
 }

@@ -138,13 +138,14 @@ namespace BrireBex.SelectObjects
             values.Clear();
             rated = false;
             OpConditions op = opConditions;
-            double ambient = op.ambient, fanPower = 0.0, fanCurrent = 0.0, fanSpeed = ControllerFanSpeed(op);
+            double ambient = op.ambient, fanPower = 0.0, fanCurrent = 0.0, auxiliary = 0.0, fanSpeed = ControllerFanSpeed(op);
             ErrorCode ec;
             bool gasCooler = CUType == CuType.CO2 && Co2Data != null && Co2Data.FunctionMaxSpeed > 0;
             if (gasCooler)
             {
                 ec = GasCooler(op, productClass, matchRequirement, ref fanSpeed);
-                fanPower = Co2Data.FanPowEqufanAOConstantTerm + fanSpeed * (Co2Data.FanPowEqufanAO1DegreeTermCoeff + fanSpeed * (Co2Data.FanPowEqufanAO2DegreeTermCoeff + fanSpeed * Co2Data.FanPowEqufanAO3DegreeTermCoeff)) + Co2Data.AuxiliaryPowerLoss;
+                fanPower = Co2Data.FanPowEqufanAOConstantTerm + fanSpeed * (Co2Data.FanPowEqufanAO1DegreeTermCoeff + fanSpeed * (Co2Data.FanPowEqufanAO2DegreeTermCoeff + fanSpeed * Co2Data.FanPowEqufanAO3DegreeTermCoeff));
+                auxiliary = Co2Data.AuxiliaryPowerLoss;
             }
             else if (u_data != null)
             {
@@ -174,7 +175,7 @@ namespace BrireBex.SelectObjects
             }
             bool transcritical = !op.useCondTemp && op.CondensingPressure >= refrigerant.critPress;
             values[Params.LoadRatio] = comp.getValue(Params.SubcoolerCapacity);
-            values[Params.Power] += fanPower;
+            values[Params.Power] += fanPower + auxiliary;
             values[Params.Current] += fanCurrent;
             values[Params.FanPower] = fanPower;
             values[Params.FanSpeed] = fanSpeed;

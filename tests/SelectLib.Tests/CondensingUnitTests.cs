@@ -1,0 +1,107 @@
+using Xunit;
+
+namespace SelectLib.Tests
+{
+    /// <summary>
+    /// Condensing-unit ratings, SEPR and the legacy point rating through SelectApi as a COM client,
+    /// with the sample catalogue's units 11 (CUF-170-404, condenser 1.0 kW/K, 2 K subcooling) and 12
+    /// (CUT-045-744, CO2 gas cooler, receiver 35 bar).
+    /// </summary>
+    [Collection("SelectApi")]
+    public class CondensingUnitTests
+    {
+        private readonly SelectApi _select = new SelectApi();
+
+        private IAPI Api => _select.Api;
+
+        private ICondensingUnit Unit => Api.ActiveCondensingUnit;
+
+        private void Rate(double ambient, double evap = -10.0)
+        {
+            Api.OpConds.Ambient = ambient;
+            Api.OpConds.EvaporatingTemperature = evap;
+        }
+
+        [Fact]
+        public void HigherAmbientCondensesHigherWithLessCapacity()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCondensingUnitById(11);
+            Rate(25);
+            Assert.Equal(0, Unit.ErrorStatus);
+            double tc25 = Unit.Data.CondensingTemperature, q25 = Unit.Data.Capacity;
+            Assert.InRange(Unit.Data.HeatRejection, tc25 - 25 - 0.1, tc25 - 25 + 0.1);
+            Rate(32);
+            Assert.True(Unit.IsValid);
+            Assert.InRange(Unit.Data.CondensingTemperature, 44.0, 47.0);
+            Assert.True(Unit.Data.CondensingTemperature > tc25 + 5 && Unit.Data.Capacity < q25);
+            Assert.InRange(Unit.Data.UnitOutletTemp, Unit.Data.CondensingTemperature - 2.5, Unit.Data.CondensingTemperature - 1.5);
+            Assert.Equal(0.15, Unit.Data.FanPower);
+
+            Rate(50);
+            Assert.Equal(-18, Unit.ErrorStatus);
+        }
+
+        [Fact]
+        public void Co2UnitFollowsItsGasCoolerAndReceiver()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCondensingUnitById(12);
+            Api.OpConds.SetToPreset(_select.CONDENSING_UNIT, _select.CONDITIONS_EN_MT);
+            Rate(32);
+            Assert.Equal(0, Unit.ErrorStatus);
+            Assert.Equal(35.0, Unit.Data.CondensingTemperature);   // gas-cooler outlet 3 K above ambient
+            Assert.InRange(Unit.Data.Capacity, 9.9, 10.3);          // compressor at 90.5 bar
+            Assert.InRange(Unit.Data.UnitOutletTemp, -1.0, 0.0);    // saturated at 35 bar
+            double q32 = Unit.Data.Capacity;
+            Rate(10);
+            Assert.Equal(20.5, Unit.Data.CondensingTemperature);   // min fan speed, 3 K subcooled
+            Assert.True(Unit.Data.Capacity > q32);
+        }
+
+        [Fact]
+        public void SeprOfACompliantUnitAndZerosOtherwise()
+        {
+            Api.SetActiveCondensingUnitById(11);
+            Assert.True(Unit.IsSEPRCompliant);
+            Assert.InRange(Unit.SEPR.MT, 2.0, 5.0);
+            Assert.Equal((2, 0.0), (Unit.SEPR.EnergyIndex, Unit.SEPR.LT));
+
+            Api.SetActiveCondensingUnitById(12);
+            Assert.False(Unit.IsSEPRCompliant);
+            Assert.Equal((0, 0.0, 0.0), (Unit.SEPR.EnergyIndex, Unit.SEPR.MT, Unit.SEPR.LT));
+        }
+
+        [Fact]
+        public void MissingUnitReportsSuperheatCodeWithZeroData()
+        {
+            Api.SetActiveCondensingUnitById(999);
+            Assert.Equal(-16, Unit.ErrorStatus);
+            Assert.False(Unit.IsValid);
+            Assert.Equal(0.0, Unit.Data.Capacity);
+        }
+
+        [Fact]
+        public void LegacyUnitRatingByIdByNameAndUnknown()
+        {
+            IKCRate kc = _select.LegacyApi.KCRate;
+            string name = "";
+            double cap = 0, pel = 0, i = 0, mf = 0, hr = 0, cond = 0;
+            short error = 1;
+            kc.U_Rating(11, ref name, 0, 0, -10, 32, false, false, 10, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal((0, "CUF-170-404"), (error, name));
+            Assert.InRange(cond, 44.0, 47.0);
+            Assert.True(cap > 8 && pel > 4 && i > 7 && mf > 80);
+            double cap32 = cap;
+
+            kc.U_Rating(0, ref name, 1, 45, -10, 35, false, false, 10, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal(0, error);
+            Assert.True(cap < cap32);
+
+            name = "CUF-999";
+            cap = -1;
+            kc.U_Rating(0, ref name, 1, 45, -10, 32, false, false, 10, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal((-8, -1.0), (error, cap));
+        }
+    }
+}
