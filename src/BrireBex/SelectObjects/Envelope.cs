@@ -63,10 +63,13 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>
+        /// The envelope at a speed in Hz; a fixed-speed envelope is the same at every speed.
+        /// </summary>
+        public virtual Envelope getSpeedEnvelope(double speed) => this;
+
+        /// <summary>
         /// An envelope with fewer than three points or with an empty side encloses no area.
         /// </summary>
-        public virtual Envelope getSpeedEnvelope(double speed) => throw new NotImplementedException("issue 9");
-
         public static bool isInvalid(Envelope envelope) => envelope == null || !envelope.HasOutline;
 
         protected virtual bool HasOutline => envMin.Count > 0 && envMax.Count > 0 && envMin.Count + envMax.Count >= 3;

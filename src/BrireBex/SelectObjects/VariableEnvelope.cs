@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -42,6 +43,78 @@ namespace BrireBex.SelectObjects
             envelope.add(point);
         }
 
+        /// <summary>
+        /// The outline at a speed in Hz (turned into rpm through MotorNominalSpeedAt50Hz when
+        /// useRPM): the stored one, or between two stored speeds one interpolated linearly in speed,
+        /// side by side, point by point; null outside minSpeed..maxSpeed. Sides with different point
+        /// counts are first resampled at the fractions of their length where either has a point.
+        /// </summary>
+        public override Envelope getSpeedEnvelope(double speed)
+        {
+            double at = useRPM ? speed * MotorNominalSpeedAt50Hz / 50.0 : speed;
+            if (SpeedEnvelopes.Count == 0 || at < minSpeed || at > maxSpeed)
+            {
+                return null;
+            }
+            if (SpeedEnvelopes.TryGetValue(at, out Envelope stored))
+            {
+                return stored;
+            }
+            KeyValuePair<double, Envelope> lower = SpeedEnvelopes.Last(e => e.Key < at);
+            KeyValuePair<double, Envelope> upper = SpeedEnvelopes.First(e => e.Key > at);
+            double f = (at - lower.Key) / (upper.Key - lower.Key);
+            var envelope = new Envelope(header, number)
+            {
+                units = units,
+                isPressure = isPressure,
+                MotorNominalSpeedAt50Hz = MotorNominalSpeedAt50Hz,
+                useRPM = useRPM
+            };
+            int control = (int)Math.Round(at);
+            foreach (EnvPoint point in Blend(lower.Value.envMin, upper.Value.envMin, f, control).Concat(Blend(lower.Value.envMax, upper.Value.envMax, f, control)))
+            {
+                envelope.add(point);
+            }
+            return envelope;
+        }
+
         protected override bool HasOutline => SpeedEnvelopes.Values.Any(e => !isInvalid(e));
+
+        private static IEnumerable<EnvPoint> Blend(List<EnvPoint> a, List<EnvPoint> b, double f, int control)
+        {
+            if (a.Count != b.Count)
+            {
+                List<double> at = Fractions(a).Union(Fractions(b)).OrderBy(t => t).ToList();
+                a = at.Select(t => PointAt(a, t)).ToList();
+                b = at.Select(t => PointAt(b, t)).ToList();
+            }
+            return a.Select((p, i) => new EnvPoint(p.evap + f * (b[i].evap - p.evap), p.cond + f * (b[i].cond - p.cond), p.smooth, p.kind, p.sequence, control));
+        }
+
+        /// <summary>
+        /// Each point's distance along the side from its first point, as a fraction of the side's length.
+        /// </summary>
+        private static List<double> Fractions(List<EnvPoint> side)
+        {
+            var run = new List<double> { 0.0 };
+            for (int i = 1; i < side.Count; i++)
+            {
+                run.Add(run[i - 1] + Math.Sqrt(Math.Pow(side[i].evap - side[i - 1].evap, 2) + Math.Pow(side[i].cond - side[i - 1].cond, 2)));
+            }
+            double length = run[run.Count - 1];
+            return run.Select(r => length > 0 ? r / length : 0.0).ToList();
+        }
+
+        private static EnvPoint PointAt(List<EnvPoint> side, double t)
+        {
+            List<double> at = Fractions(side);
+            int i = Math.Max(at.FindLastIndex(x => x <= t), 0);
+            if (i == side.Count - 1)
+            {
+                return side[i];
+            }
+            double g = (t - at[i]) / (at[i + 1] - at[i]);
+            return new EnvPoint(side[i].evap + g * (side[i + 1].evap - side[i].evap), side[i].cond + g * (side[i + 1].cond - side[i].cond), side[i].smooth, side[i].kind, side[i].sequence, side[i].control);
+        }
     }
 }
