@@ -122,13 +122,14 @@ namespace BrireBex.SelectObjects
         /// <summary>
         /// The envelopes of the performance record for the load: a digital compressor takes the
         /// lowest of its load steps 100, 66 and 33 % that covers the load (loaded66 above 33 %,
-        /// loaded33 up to 33 %) when it has that record; any other compressor has one set, whatever
-        /// the argument (the legacy caller passes a speed in Hz for variable-speed compressors).
+        /// loaded33 above 0 up to 33 %) when it has that record, full load for 0 or less (the legacy
+        /// -1); any other compressor has one set, whatever the argument (the legacy caller passes a
+        /// speed in Hz for variable-speed compressors).
         /// </summary>
         public List<Envelope> EnvelopeList(int percentLoaded)
         {
             PerformanceData record = data;
-            if (isDigital() && percentLoaded <= 66)
+            if (isDigital() && percentLoaded > 0 && percentLoaded <= 66)
             {
                 record = (percentLoaded <= 33 ? loaded33 : null) ?? loaded66 ?? data;
             }
