@@ -470,43 +470,9 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>
-        /// A variable-speed envelope's outline at a speed, point by point between the two stored
-        /// speeds around it (the nearer one when their point counts differ); null outside them.
-        /// Any other envelope holds at every speed.
+        /// The envelope's outline at a speed in the speed data's units; null outside its speeds.
         /// </summary>
-        private static Envelope SpeedOutline(Envelope envelope, double speed)
-        {
-            if (!(envelope is VariableEnvelope variable))
-            {
-                return envelope;
-            }
-            double below = double.NaN, above = double.NaN;
-            foreach (double at in variable.SpeedEnvelopes.Keys)
-            {
-                below = at <= speed ? at : below;
-                above = at >= speed && double.IsNaN(above) ? at : above;
-            }
-            if (double.IsNaN(below) || double.IsNaN(above) || below == above)
-            {
-                return double.IsNaN(below) || double.IsNaN(above) ? null : variable.SpeedEnvelopes[below];
-            }
-            Envelope a = variable.SpeedEnvelopes[below], b = variable.SpeedEnvelopes[above];
-            var pa = new List<EnvPoint>(a.envMin);
-            pa.AddRange(a.envMax);
-            var pb = new List<EnvPoint>(b.envMin);
-            pb.AddRange(b.envMax);
-            if (pa.Count != pb.Count)
-            {
-                return speed - below < above - speed ? a : b;
-            }
-            double f = (speed - below) / (above - below);
-            var outline = new Envelope(variable.header, variable.number) { isPressure = variable.isPressure, useRPM = variable.useRPM };
-            for (int i = 0; i < pa.Count; i++)
-            {
-                outline.add(new EnvPoint(pa[i].evap + f * (pb[i].evap - pa[i].evap), pa[i].cond + f * (pb[i].cond - pa[i].cond), true, 'N', 0, 0));
-            }
-            return outline;
-        }
+        private Envelope SpeedOutline(Envelope envelope, double speed) => envelope?.getSpeedEnvelope(speed / SpeedUnitsPerHz());
 
         /// <summary>
         /// The boundary between a speed outside and one inside, by bisection.
