@@ -120,10 +120,9 @@ namespace SelectLib.Tests
             Api.OpConds.RequiredCapacity = 0;
 
             // At -10/60 the outline holds from 40 Hz (55 °C at 30 Hz, 65 at 50) to 85.71 Hz (58 at 100).
-            ErrorCode code = SelectData.Instance.GetCompressorByNonUniqueId(2).getSpeedRange(-10, 60, 0, 20, 10, out double low, out double high);
-            Assert.Equal(ErrorCode.NoError, code);
-            Near(40.0, low);
-            Near(85.71, high);
+            Api.OpConds.CondensingTemperature = 60;
+            var range = Api.ActiveCompressor.SpeedRangeValidityForOpPoint;
+            Assert.Equal((40.0, 85.71, 0), (range.Min, range.Max, range.Unit));
         }
 
         [Fact]
