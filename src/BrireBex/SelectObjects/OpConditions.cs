@@ -157,6 +157,11 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>
+        /// An independent copy; every member is a value.
+        /// </summary>
+        public OpConditions Copy() => (OpConditions)MemberwiseClone();
+
+        /// <summary>
         /// Completes the cycle from the driving inputs and checks it. Rated temperatures are dew
         /// temperatures, or mid-point temperatures for a glide refrigerant under
         /// GlideRefrigerantProtocol.MidPoint; superheat counts from the dew and subcooling from the

@@ -18,6 +18,11 @@ namespace BrireBex.SelectObjects
         /// </summary>
         public List<double> columnValues { get; } = new List<double>();
 
+        /// <summary>
+        /// How the column headers convert: Temperature, or EvapPressure for discharge pressures.
+        /// </summary>
+        internal Params columnParam { get; set; } = Params.Temperature;
+
         public List<TableRow> theRows { get; } = new List<TableRow>();
     }
 }

@@ -11,12 +11,18 @@ namespace BrireBex.SelectObjects
         private readonly List<ErrorCode> _errors = new List<ErrorCode>();
         private readonly List<Dictionary<Params, double>> _values = new List<Dictionary<Params, double>>();
 
-        internal TableRow(double rowHead)
+        internal TableRow(double rowHead, double rowValue)
         {
             this.rowHead = rowHead;
+            this.rowValue = rowValue;
         }
 
         public double rowHead { get; }
+
+        /// <summary>
+        /// The evaporating temperature in SI.
+        /// </summary>
+        internal double rowValue { get; }
 
         internal void AddCell(ErrorCode error, Dictionary<Params, double> values)
         {
