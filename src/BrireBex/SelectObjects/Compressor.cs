@@ -119,7 +119,22 @@ namespace BrireBex.SelectObjects
 
         public override double getVNom() => nominalVoltage > 0 ? nominalVoltage : base.getVNom();
 
-        public List<Envelope> EnvelopeList(int percentLoaded) => throw new NotImplementedException("issue 9");
+        /// <summary>
+        /// The envelopes of the performance record for the load: a digital compressor takes the
+        /// lowest of its load steps 100, 66 and 33 % that covers the load (loaded66 above 33 %,
+        /// loaded33 above 0 up to 33 %) when it has that record, full load for 0 or less (the legacy
+        /// -1); any other compressor has one set, whatever the argument (the legacy caller passes a
+        /// speed in Hz for variable-speed compressors).
+        /// </summary>
+        public List<Envelope> EnvelopeList(int percentLoaded)
+        {
+            PerformanceData record = data;
+            if (isDigital() && percentLoaded > 0 && percentLoaded <= 66)
+            {
+                record = (percentLoaded <= 33 ? loaded33 : null) ?? loaded66 ?? data;
+            }
+            return record.envelopeList;
+        }
 
         /// <summary>
         /// Displacement in m³/h from the full-load performance data.
@@ -455,43 +470,9 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>
-        /// A variable-speed envelope's outline at a speed, point by point between the two stored
-        /// speeds around it (the nearer one when their point counts differ); null outside them.
-        /// Any other envelope holds at every speed.
+        /// The envelope's outline at a speed in the speed data's units; null outside its speeds.
         /// </summary>
-        private static Envelope SpeedOutline(Envelope envelope, double speed)
-        {
-            if (!(envelope is VariableEnvelope variable))
-            {
-                return envelope;
-            }
-            double below = double.NaN, above = double.NaN;
-            foreach (double at in variable.SpeedEnvelopes.Keys)
-            {
-                below = at <= speed ? at : below;
-                above = at >= speed && double.IsNaN(above) ? at : above;
-            }
-            if (double.IsNaN(below) || double.IsNaN(above) || below == above)
-            {
-                return double.IsNaN(below) || double.IsNaN(above) ? null : variable.SpeedEnvelopes[below];
-            }
-            Envelope a = variable.SpeedEnvelopes[below], b = variable.SpeedEnvelopes[above];
-            var pa = new List<EnvPoint>(a.envMin);
-            pa.AddRange(a.envMax);
-            var pb = new List<EnvPoint>(b.envMin);
-            pb.AddRange(b.envMax);
-            if (pa.Count != pb.Count)
-            {
-                return speed - below < above - speed ? a : b;
-            }
-            double f = (speed - below) / (above - below);
-            var outline = new Envelope(variable.header, variable.number) { isPressure = variable.isPressure, useRPM = variable.useRPM };
-            for (int i = 0; i < pa.Count; i++)
-            {
-                outline.add(new EnvPoint(pa[i].evap + f * (pb[i].evap - pa[i].evap), pa[i].cond + f * (pb[i].cond - pa[i].cond), true, 'N', 0, 0));
-            }
-            return outline;
-        }
+        private Envelope SpeedOutline(Envelope envelope, double speed) => envelope?.getSpeedEnvelope(speed / SpeedUnitsPerHz());
 
         /// <summary>
         /// The boundary between a speed outside and one inside, by bisection.
