@@ -43,6 +43,35 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void TableCellsEqualPointRatingsOverAmbients()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCondensingUnitById(11);
+            Rate(32);
+            var table = new double[3, 3];   // [column, row]: ambients 20 and 32 °C, evaporating -25 and -10 °C
+            table[1, 0] = 20;
+            table[2, 0] = 32;
+            table[0, 1] = -25;
+            table[0, 2] = -10;
+            Unit.GetTable(0, ref table);
+            var errors = new int[3, 3];
+            Unit.GetTableErrors(ref errors);
+            Assert.Equal(0, errors[2, 2]);
+            Assert.Equal(Unit.Data.Capacity, table[2, 2]);
+            Assert.True(table[1, 2] > table[2, 2] && table[1, 1] > table[2, 1]);
+
+            var required = new bool[7];
+            required[0] = required[6] = true;
+            var capacity = (double[,])table.Clone();
+            var condTemp = new double[3, 3];
+            var unused = new double[3, 3];
+            var codes = new int[3, 3];
+            _select.LegacyApi.KCRate.CURating("CUF-170-404", 1, 45, false, true, 20, 0, ref required, ref capacity, ref unused, ref unused, ref unused, ref unused, ref condTemp, ref codes);
+            Assert.Equal(0, codes[2, 2]);
+            Assert.True(capacity[2, 2] < capacity[1, 2] && condTemp[2, 2] > condTemp[1, 2] + 5);
+        }
+
+        [Fact]
         public void Co2UnitFollowsItsGasCoolerAndReceiver()
         {
             Api.SetMeasurementUnits(_select.UNITS_SI);
