@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using BrireBex.SelectObjects;
 
@@ -13,11 +12,20 @@ namespace BrireBex.Models
         {
             Model = model;
             Conditions = opConditions;
-            if (calculate)
+            // Compressors and condensing units are rated on their own copy of the conditions;
+            // components carry no rating.
+            if (calculate && (model is Compressor || model is CondensingUnit))
             {
-                throw new NotImplementedException("issue 12");
+                OpConditions op = opConditions.Copy();
+                Error = op.calculateCycle(model.refrigerant);
+                if (Error < ErrorCode.HardOpCondStop)
+                {
+                    Error = model is Compressor compressor ? compressor.calculate(op, ProductClass.Compressor, false) : ((CondensingUnit)model).calculate(op, ProductClass.CondUnit, false, false);
+                }
             }
         }
+
+        public ErrorCode Error { get; }
 
         public BaseModel Model { get; }
 
