@@ -93,7 +93,8 @@ namespace BrireBex
         private static void RateCell(BaseModel model, bool isUnit, OpConditions op, bool assumeAirCooled, TableRow row)
         {
             var values = new Dictionary<Params, double>();
-            ErrorCode ec = op.calculateCycle(model.refrigerant);
+            // A condensing unit finds its own condensing side and completes the cycle itself.
+            ErrorCode ec = isUnit ? ErrorCode.NoError : op.calculateCycle(model.refrigerant);
             if (ec < ErrorCode.HardOpCondStop)
             {
                 ec = isUnit ? ((CondensingUnit)model).calculate(op, ProductClass.CondUnit, false, assumeAirCooled)

@@ -86,6 +86,18 @@ namespace SelectLib.Tests
             Rate(10);
             Assert.Equal(20.5, Unit.Data.CondensingTemperature);   // min fan speed, 3 K subcooled
             Assert.True(Unit.Data.Capacity > q32);
+
+            // The legacy grid starts from conditions whose condensing side the unit finds itself.
+            var required = new bool[7];
+            required[0] = true;
+            var capacity = new double[2, 2];
+            capacity[1, 0] = 32;
+            capacity[0, 1] = -10;
+            var unused = new double[2, 2];
+            var codes = new int[2, 2];
+            _select.LegacyApi.KCRate.CURating("CUT-045-744", 4, 45, false, false, 10, 0, ref required, ref capacity, ref unused, ref unused, ref unused, ref unused, ref unused, ref codes);
+            Assert.Equal(0, codes[1, 1]);
+            Assert.InRange(capacity[1, 1], 9.0, 11.0);
         }
 
         [Fact]
