@@ -51,6 +51,24 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void ConditionsReadBackAfterARatingAreTheOnesSet()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_IMPERIAL);
+            Api.SetActiveCompressorById(4);
+            Api.OpConds.EvaporatingTemperature = -13;
+            Api.OpConds.CondensingTemperature = 113;
+            Api.OpConds.IntermediateAbsPressure = 97;
+            Api.OpConds.UseIntermTemp = false;
+            Assert.True(Api.ActiveCompressor.Data.Capacity > 0);
+            IApiOpConditions op = Api.OpConds;
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+
+            Assert.Equal(-13, op.EvaporatingTemperature, 9);
+            Assert.Equal(113, op.CondensingTemperature, 9);
+            Assert.Equal(97, op.IntermediateAbsPressure, 9);
+        }
+
+        [Fact]
         public void MaxIntermediatePressureFollowsTheCondensingPressureOfEviCompressorsOnly()
         {
             Api.SetActiveCompressorById(4);
