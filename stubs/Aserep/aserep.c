@@ -3,7 +3,7 @@
  * that BrireBex.SelectObjects.Refrigerant calls through src/SelectConfiguration/Aserep.cs, with
  * the signatures declared there (strings as UTF-8 char*, ref double as double*, StringBuilder
  * as a char buffer). Units: temperature °C, pressure bar absolute, enthalpy kJ/kg, specific
- * volume m³/kg, entropy kJ/(kg K); saturated liquid at 0 °C has h = 200 and s = 1.0.
+ * volume m³/kg; saturated liquid at 0 °C has h = 200.
  *
  * Each fluid is read from "<name>.REF" in the folder given to ILK_Set_Fluids: plain text,
  * one key=value a line, '#' starts a comment, unknown keys are ignored.
@@ -22,7 +22,7 @@
  * the glide, which shrinks towards the critical point as ((Tc - T)/(Tc - Tb))^0.4. Vapour and gas
  * (CO2 above its critical point too) follow the Peng-Robinson law with constant ideal-gas cp;
  * liquid has constant cp and the Rackett volume. The latent heat at 0 °C from Clausius-Clapeyron
- * fixes the vapour's enthalpy and entropy relative to the liquid.
+ * fixes the vapour's enthalpy relative to the liquid.
  */
 #include <math.h>
 #include <pthread.h>
@@ -40,7 +40,7 @@ typedef struct
     double M, Tc, pc, Zc, omega, Tb, pb, glide, cpV, cpL; /* K, kPa internally */
     double R, ac, b, kappa;                             /* Peng-Robinson, per kg */
     double A[2], B[2], C[2];                            /* Antoine: [0] bubble, [1] dew; ln(p/kPa), T in K */
-    double pA, H0, S0;                                  /* ideal-gas reference at 0 °C and pA */
+    double pA, H0;                                      /* ideal-gas reference at 0 °C and pA */
 } Fluid;
 
 static char folder[1024];
@@ -78,8 +78,8 @@ static double vliq(const Fluid *f, double T)
     return f->R * f->Tc / f->pc * pow(f->Zc, 1.0 + pow(tr, 2.0 / 7.0));
 }
 
-/* Peng-Robinson gas root at T (K), p (kPa): volume and departures of h and s from the ideal gas. */
-static void gas(const Fluid *f, double T, double p, double *v, double *hdep, double *sdep)
+/* Peng-Robinson gas root at T (K), p (kPa): volume and enthalpy departure from the ideal gas. */
+static void gas(const Fluid *f, double T, double p, double *v, double *hdep)
 {
     double sq = 1.0 + f->kappa * (1.0 - sqrt(T / f->Tc));
     double a = f->ac * sq * sq;
@@ -101,7 +101,6 @@ static void gas(const Fluid *f, double T, double p, double *v, double *hdep, dou
     double lg = log((Z + (1.0 + M_SQRT2) * B) / (Z + (1.0 - M_SQRT2) * B)) / (2.0 * M_SQRT2 * f->b);
     *v = Z * RT / p;
     *hdep = RT * (Z - 1.0) + (T * dadT - a) * lg;
-    *sdep = f->R * log(Z - B) + dadT * lg;
 }
 
 static double hliq(const Fluid *f, double T)
@@ -109,23 +108,11 @@ static double hliq(const Fluid *f, double T)
     return 200.0 + f->cpL * (T - T0);
 }
 
-static double sliq(const Fluid *f, double T)
-{
-    return 1.0 + f->cpL * log(T / T0);
-}
-
 static double hvap(const Fluid *f, double T, double p)
 {
-    double v, hd, sd;
-    gas(f, T, p, &v, &hd, &sd);
+    double v, hd;
+    gas(f, T, p, &v, &hd);
     return f->H0 + f->cpV * (T - T0) + hd;
-}
-
-static double svap(const Fluid *f, double T, double p)
-{
-    double v, hd, sd;
-    gas(f, T, p, &v, &hd, &sd);
-    return f->S0 + f->cpV * log(T / T0) - f->R * log(p / f->pA) + sd;
 }
 
 static int load(Fluid *f, const char *name)
@@ -171,13 +158,12 @@ static int load(Fluid *f, const char *name)
     antoine(f->Tb + f->glide, log(f->pb), T7 + glide(f, T7), log(p7), f->Tc, log(f->pc), &f->A[1], &f->B[1], &f->C[1]);
 
     /* Saturated vapour at dew temperature 0 °C: h = h_L(bubble) + latent heat (Clausius-Clapeyron). */
-    double v, hd, sd;
+    double v, hd;
     f->pA = psat(f, 1, T0);
     double TB = tsat(f, 0, f->pA);
-    gas(f, T0, f->pA, &v, &hd, &sd);
+    gas(f, T0, f->pA, &v, &hd);
     double L = T0 * (v - vliq(f, TB)) * f->pA * f->B[1] / ((T0 + f->C[1]) * (T0 + f->C[1]));
     f->H0 = hliq(f, TB) + L - hd;
-    f->S0 = sliq(f, TB) + L / ((TB + T0) / 2.0) - sd;
     return 1;
 }
 
@@ -266,21 +252,15 @@ void ILK_h_V(const char *refr, double T, double p, double *h)
 void ILK_V_V(const char *refr, double T, double p, double *v)
 {
     const Fluid *f = fluid(refr);
-    double hd, sd;
+    double hd;
     if (f)
     {
-        gas(f, T + T0, p * 100.0, v, &hd, &sd);
+        gas(f, T + T0, p * 100.0, v, &hd);
     }
     else
     {
         *v = NAN;
     }
-}
-
-void ILK_s_V(const char *refr, double T, double p, double *s)
-{
-    const Fluid *f = fluid(refr);
-    *s = f ? svap(f, T + T0, p * 100.0) : NAN;
 }
 
 /* Temperature and volume at enthalpy h and pressure p: liquid, two-phase (below the critical
@@ -293,7 +273,7 @@ double Tv_hp(const char *refr, double h, double p, double *T, double *v)
         *T = *v = NAN;
         return NAN;
     }
-    double hd, sd, lo = 150.0, hi = 1000.0;
+    double hd, lo = 150.0, hi = 1000.0;
     p *= 100.0;
     if (p < f->pc)
     {
@@ -309,7 +289,7 @@ double Tv_hp(const char *refr, double h, double p, double *T, double *v)
         if (h < hv)
         {
             double x = (h - hl) / (hv - hl), vv;
-            gas(f, TD, p, &vv, &hd, &sd);
+            gas(f, TD, p, &vv, &hd);
             *T = TB + x * (TD - TB) - T0;
             *v = vliq(f, TB) + x * (vv - vliq(f, TB));
             return *T;
@@ -328,7 +308,7 @@ double Tv_hp(const char *refr, double h, double p, double *T, double *v)
             hi = mid;
         }
     }
-    gas(f, lo, p, v, &hd, &sd);
+    gas(f, lo, p, v, &hd);
     *T = lo - T0;
     return *T;
 }

@@ -209,7 +209,7 @@ namespace BrireBex.SelectObjects
             for (double p = low; p <= data.maxpd; p += 0.05)
             {
                 double y = isTL() ? p : RatedTemp(p);
-                double cop = Poly(data.coeffCap, te, y) * (hSuction - Outlet(t, p)) / (hRated - Outlet(RatedLiquidTemp(p), p)) / Poly(data.coeffPel, te, y);
+                double cop = PolynomialFit.Evaluate(data.coeffCap, te, y) * (hSuction - Outlet(t, p)) / (hRated - Outlet(RatedLiquidTemp(p), p)) / PolynomialFit.Evaluate(data.coeffPel, te, y);
                 if (envelope?.contains(te, y) == true && cop > bestCop)
                 {
                     best = p;
@@ -226,10 +226,10 @@ namespace BrireBex.SelectObjects
         private const double Co2RatingOffset = 3.0, Co2RatingSlope = 2.5;
 
         /// <summary>
-        /// EVI data: the economizer liquid leaves 5 K above the intermediate dew temperature, the
-        /// injected vapour has 5 K superheat.
+        /// EVI data: the economizer liquid leaves 5 K above the intermediate dew temperature; the
+        /// injected vapour has the conditions' intermediate superheat (HXsh).
         /// </summary>
-        private const double EconomizerApproach = 5.0, InjectionSuperheat = 5.0;
+        private const double EconomizerApproach = 5.0;
 
         private readonly Dictionary<Params, double> values = new Dictionary<Params, double>();
 
@@ -323,10 +323,10 @@ namespace BrireBex.SelectObjects
             double[] k = new double[4];
             foreach (var (record, weight) in steps)
             {
-                k[0] += weight * Poly(record.coeffCap, te, y);
-                k[1] += weight * Poly(record.coeffPel, te, y);
-                k[2] += weight * Poly(record.coeffI, te, y);
-                k[3] += weight * Poly(record.coeffMf, te, y);
+                k[0] += weight * PolynomialFit.Evaluate(record.coeffCap, te, y);
+                k[1] += weight * PolynomialFit.Evaluate(record.coeffPel, te, y);
+                k[2] += weight * PolynomialFit.Evaluate(record.coeffI, te, y);
+                k[3] += weight * PolynomialFit.Evaluate(record.coeffMf, te, y);
             }
             ErrorCode code = ErrorCode.NoError;
             double displacement = data.disp;
@@ -354,10 +354,10 @@ namespace BrireBex.SelectObjects
             double mf = k[3] * density, injection = 0.0, hInjection = 0.0;
             if (isEVI())
             {
-                double tsi = Poly(data.coeffK_VE2, te, y), pInt = r.p_t_D(tsi);
+                double tsi = PolynomialFit.Evaluate(data.coeffK_VE2, te, y), pInt = r.p_t_D(tsi);
                 double tOut = Math.Min(tLiquid, op.EviSetup == MusselEviSetupOptions.FlashTank ? r.p1_t_B(pInt) : tsi + EconomizerApproach);
-                injection = Poly(data.coeffK_IE, te, y);
-                hInjection = r.h_V(tsi + InjectionSuperheat, pInt);
+                injection = PolynomialFit.Evaluate(data.coeffK_IE, te, y);
+                hInjection = r.h_V(tsi + op.HXsh, pInt);
                 values[Params.SubcoolerCapacity] = mf / 1000.0 * (r.h_L(tLiquid) - r.h_L(tOut));
                 values[Params.InjectionMassFlow] = injection;
                 values[Params.TsiDew] = tsi;
@@ -504,20 +504,12 @@ namespace BrireBex.SelectObjects
             return table[offset + i] + (table[offset + i + 1] - table[offset + i]) * (x - table[i]) / (table[i + 1] - table[i]);
         }
 
-        /// <summary>
-        /// The polynomial at x and y, terms 1, x, y, x², x·y, y², x³, x²·y, x·y², y³.
-        /// </summary>
-        private static double Poly(double[] c, double x, double y)
-        {
-            return c[0] + c[1] * x + c[2] * y + c[3] * x * x + c[4] * x * y + c[5] * y * y + c[6] * x * x * x + c[7] * x * x * y + c[8] * x * y * y + c[9] * y * y * y;
-        }
-
         private double SpeedUnitsPerHz() => UsesRpm ? NominalSpeed / powerSupply.frequency : 1.0;
 
         /// <summary>
         /// The temperature at pressure p that the data rates on: dew, or the mid point.
         /// </summary>
-        private double RatedTemp(double p) => (data.tempType & 1) != 0 ? (refrigerant.t_p_D(p) + refrigerant.p1_t_B(p)) / 2.0 : refrigerant.t_p_D(p);
+        private double RatedTemp(double p) => OpConditions.SaturationTemperature(refrigerant, p, (data.tempType & 1) != 0);
 
         private double RatedSuctionTemp(double pe) => (data.tempType & 2) != 0 ? data.gasTemp : refrigerant.t_p_D(pe) + data.gasTemp;
 

@@ -150,8 +150,8 @@ namespace BrireBex.SelectObjects
             else if (u_data != null)
             {
                 ec = Balance(op, productClass, matchRequirement);
-                fanPower = Poly(u_data.coeffPel, ambient, op.CondensingTemperature);
-                fanCurrent = Poly(u_data.coeffI, ambient, op.CondensingTemperature);
+                fanPower = PolynomialFit.Evaluate(u_data.coeffPel, ambient, op.CondensingTemperature);
+                fanCurrent = PolynomialFit.Evaluate(u_data.coeffI, ambient, op.CondensingTemperature);
                 fanSpeed = double.IsNaN(fanSpeed) ? 100.0 : fanSpeed;
             }
             else
@@ -257,7 +257,7 @@ namespace BrireBex.SelectObjects
             {
                 op.CondensingTemperature = tc;
                 Rate(op, productClass, matchRequirement);
-                return rated ? comp.getValue(Params.HeatRejection) - Poly(u_data.coeffCap, op.ambient, tc) : double.PositiveInfinity;
+                return rated ? comp.getValue(Params.HeatRejection) - PolynomialFit.Evaluate(u_data.coeffCap, op.ambient, tc) : double.PositiveInfinity;
             };
             double low = Math.Max(op.ambient, op.EvaporatingTemperature), high = maxCond;
             if (excess(high) > 0.0)
@@ -347,14 +347,6 @@ namespace BrireBex.SelectObjects
                 return ys(0);
             double f = Math.Clamp((x - xs[i]) / (xs[i + 1] - xs[i]), 0.0, 1.0);
             return ys(i) + (ys(i + 1) - ys(i)) * f;
-        }
-
-        /// <summary>
-        /// The polynomial at x and y, terms 1, x, y, x², x·y, y², x³, x²·y, x·y², y³.
-        /// </summary>
-        private static double Poly(double[] c, double x, double y)
-        {
-            return c[0] + c[1] * x + c[2] * y + c[3] * x * x + c[4] * x * y + c[5] * y * y + c[6] * x * x * x + c[7] * x * x * y + c[8] * x * y * y + c[9] * y * y * y;
         }
     }
 }

@@ -287,7 +287,7 @@ namespace BrireBex.SelectObjects
         /// <summary>
         /// Rated temperature at pressure p: the dew temperature, or the mean of dew and bubble.
         /// </summary>
-        static double SaturationTemperature(Refrigerant refrigerant, double p, bool midPoint)
+        internal static double SaturationTemperature(Refrigerant refrigerant, double p, bool midPoint)
         {
             double dew = refrigerant.t_p_D(p);
             return midPoint ? (dew + refrigerant.p1_t_B(p)) / 2.0 : dew;

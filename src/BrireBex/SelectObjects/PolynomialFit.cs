@@ -97,6 +97,19 @@ namespace BrireBex.SelectObjects
             return true;
         }
 
+        /// <summary>
+        /// The polynomial with coefficients c at x and y.
+        /// </summary>
+        internal static double Evaluate(double[] c, double x, double y)
+        {
+            double sum = 0.0;
+            for (int j = 0; j < c.Length; j++)
+            {
+                sum += c[j] * Term(j, x, y);
+            }
+            return sum;
+        }
+
         private static double Term(int term, double x, double y)
         {
             switch (term)

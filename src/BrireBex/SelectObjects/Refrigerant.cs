@@ -6,7 +6,7 @@ namespace BrireBex.SelectObjects
     /// <summary>
     /// A catalogue refrigerant. Its properties come from the refrigerant-property library
     /// (SelectConfiguration.Aserep) in SI: temperatures °C, pressures bar absolute, enthalpy kJ/kg,
-    /// specific volume m³/kg, entropy kJ/(kg K).
+    /// specific volume m³/kg.
     /// </summary>
     public class Refrigerant
     {
@@ -64,10 +64,10 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>Critical temperature of CO2; double.NaN (every comparison false) for other fluids.</summary>
-        public double CritTemp => isCO2 ? CriticalPoint().t : double.NaN;
+        public double CritTemp => isCO2 ? CriticalPoint.t : double.NaN;
 
         /// <summary>Critical pressure of CO2; double.NaN (every comparison false) for other fluids.</summary>
-        public double critPress => isCO2 ? CriticalPoint().p : double.NaN;
+        public double critPress => isCO2 ? CriticalPoint.p : double.NaN;
 
         public double CritPress => critPress;
 
@@ -127,14 +127,6 @@ namespace BrireBex.SelectObjects
             return v;
         }
 
-        /// <summary>Entropy of vapour (or gas) at temperature t and pressure p.</summary>
-        public double s_V(double t, double p)
-        {
-            double s = 0;
-            Aserep.ILK_s_V(name, t, p, ref s);
-            return s;
-        }
-
         /// <summary>Temperature of vapour (or gas) with enthalpy h at pressure p.</summary>
         public double t_hp(double h, double p)
         {
@@ -144,7 +136,11 @@ namespace BrireBex.SelectObjects
             return t;
         }
 
-        private static (double p, double t) CriticalPoint()
+        private static (double p, double t) CriticalPoint => _criticalPoint ??= ReadCriticalPoint();
+
+        private static (double p, double t)? _criticalPoint;
+
+        private static (double p, double t) ReadCriticalPoint()
         {
             double p = 0;
             double v = 0;
