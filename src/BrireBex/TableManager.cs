@@ -93,13 +93,7 @@ namespace BrireBex
         private static void RateCell(BaseModel model, bool isUnit, OpConditions op, bool assumeAirCooled, TableRow row)
         {
             var values = new Dictionary<Params, double>();
-            // A condensing unit finds its own condensing side and completes the cycle itself.
-            ErrorCode ec = isUnit ? ErrorCode.NoError : op.calculateCycle(model.refrigerant);
-            if (ec < ErrorCode.HardOpCondStop)
-            {
-                ec = isUnit ? ((CondensingUnit)model).calculate(op, ProductClass.CondUnit, false, assumeAirCooled)
-                    : ((Compressor)model).calculate(op, ProductClass.Compressor, false);
-            }
+            ErrorCode ec = Rate(model, op, assumeAirCooled);
             if (ec < ErrorCode.FirstFatalError)
             {
                 foreach (Params p in new[] { Params.Capacity, Params.Power, Params.Current, Params.MassFlow, Params.HeatRejection })
@@ -109,6 +103,20 @@ namespace BrireBex
                 values[Params.CondTemp] = isUnit ? ((CondensingUnit)model).getValue(Params.CondTemp) : op.CondensingTemperature;
             }
             row.AddCell(ec, values);
+        }
+
+        /// <summary>
+        /// Rates a compressor, or a condensing unit, at the conditions. A condensing unit finds its
+        /// own condensing side and completes the cycle itself.
+        /// </summary>
+        internal static ErrorCode Rate(BaseModel model, OpConditions op, bool assumeAirCooled)
+        {
+            if (model is CondensingUnit unit)
+            {
+                return unit.calculate(op, ProductClass.CondUnit, false, assumeAirCooled);
+            }
+            ErrorCode ec = op.calculateCycle(model.refrigerant);
+            return ec < ErrorCode.HardOpCondStop ? ((Compressor)model).calculate(op, ProductClass.Compressor, false) : ec;
         }
 
         /// <summary>

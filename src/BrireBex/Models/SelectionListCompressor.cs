@@ -16,12 +16,7 @@ namespace BrireBex.Models
             // components carry no rating.
             if (calculate && (model is Compressor || model is CondensingUnit))
             {
-                OpConditions op = opConditions.Copy();
-                Error = op.calculateCycle(model.refrigerant);
-                if (Error < ErrorCode.HardOpCondStop)
-                {
-                    Error = model is Compressor compressor ? compressor.calculate(op, ProductClass.Compressor, false) : ((CondensingUnit)model).calculate(op, ProductClass.CondUnit, false, false);
-                }
+                Error = TableManager.Rate(model, opConditions.Copy(), false);
             }
         }
 
