@@ -98,9 +98,9 @@ namespace BrireBex
             {
                 foreach (Params p in new[] { Params.Capacity, Params.Power, Params.Current, Params.MassFlow, Params.HeatRejection })
                 {
-                    values[p] = isUnit ? ((CondensingUnit)model).getValue(p) : ((Compressor)model).getValue(p);
+                    values[p] = model.getValue(p);
                 }
-                values[Params.CondTemp] = isUnit ? ((CondensingUnit)model).getValue(Params.CondTemp) : op.CondensingTemperature;
+                values[Params.CondTemp] = isUnit ? model.getValue(Params.CondTemp) : op.CondensingTemperature;
             }
             row.AddCell(ec, values);
         }

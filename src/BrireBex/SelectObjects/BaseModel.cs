@@ -121,6 +121,16 @@ namespace BrireBex.SelectObjects
         public virtual double GetOptimizedPressure(OpConditions opConditions) => opConditions.CondensingPressure;
 
         /// <summary>
+        /// The results of the last rating, in SI.
+        /// </summary>
+        protected readonly Dictionary<Params, double> values = new Dictionary<Params, double>();
+
+        /// <summary>
+        /// A result of the last rating in SI; 0 where the rating did not produce it.
+        /// </summary>
+        public double getValue(Params param) => values.TryGetValue(param, out double value) ? value : 0.0;
+
+        /// <summary>
         /// The powers of two that add up to value, lowest first; for example 9 gives [1, 8].
         /// </summary>
         public static int[] getSumTermsOfPowerOf2(int value)

@@ -155,11 +155,6 @@ namespace BrireBex.SelectObjects
         }
 
         /// <summary>
-        /// A result of the last calculate in SI; 0 for a value it did not produce.
-        /// </summary>
-        public double getValue(Params param) => values.TryGetValue(param, out double value) ? value : 0.0;
-
-        /// <summary>
         /// The speeds (Hz, or rpm when the speed data is in rpm) whose envelope outline holds the
         /// point; the condensing pressure counts instead of the temperature for transcritical models.
         /// </summary>
@@ -231,7 +226,6 @@ namespace BrireBex.SelectObjects
         /// </summary>
         private const double EconomizerApproach = 5.0;
 
-        private readonly Dictionary<Params, double> values = new Dictionary<Params, double>();
 
         private bool UsesRpm => data.CapControlData?.CapControlKind == CapControlMethod.method1;
 

@@ -121,8 +121,6 @@ namespace BrireBex.SelectObjects
         /// </summary>
         private const double LtSeprMaxCapacity = 8.0, MtSeprMaxCapacity = 20.0;
 
-        private readonly Dictionary<Params, double> values = new Dictionary<Params, double>();
-
         private bool rated;
 
         /// <summary>
@@ -201,11 +199,6 @@ namespace BrireBex.SelectObjects
             }
             return ec;
         }
-
-        /// <summary>
-        /// A result of the last calculate in SI; 0 for a value it did not produce.
-        /// </summary>
-        public double getValue(Params param) => values.TryGetValue(param, out double value) ? value : 0.0;
 
         /// <summary>
         /// The EN 13215 figures for the unit's application ranges (null for a range it does not
