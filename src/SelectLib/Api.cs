@@ -895,6 +895,12 @@ namespace SelectLib
                 // the pressures set by SetOptimizedPressure. The error code from the first
                 // calculateCycle call is replaced by this one.
                 ec = _opConditions.calculateCycle(baseModel.refrigerant);
+                // A condensing unit finds its own condensing side and checks its own cycle in
+                // calculate, so the caller's condensing side does not stop it.
+                if (baseModel is CondensingUnit)
+                {
+                    ec = ErrorCode.NoError;
+                }
                 // Outside optimised mode, OptimizedP2 is still filled in for the same compressors,
                 // but the condensing pressure is left as the user entered it.
                 if (!_opConditions.OptimizedPressureMode && (compressor?.data?.valid_data == 6 || compressor?.data?.valid_data == 8))

@@ -76,6 +76,24 @@ namespace SelectLib.Tests
         {
             Api.SetMeasurementUnits(_select.UNITS_SI);
             Api.SetActiveCondensingUnitById(12);
+
+            // The default condensing temperature (45 °C, above CO2's critical point) is not the
+            // unit's: it rates at the ambient, as its table cell and the legacy rating do.
+            Rate(25);
+            Assert.Equal(0, Unit.ErrorStatus);
+            double q25 = Unit.Data.Capacity;
+            var cells = new double[2, 2];
+            cells[1, 0] = 25;
+            cells[0, 1] = -10;
+            Unit.GetTable(0, ref cells);
+            Assert.Equal(q25, cells[1, 1]);
+            string name = "";
+            double cap = 0, pel = 0, i = 0, mf = 0, hr = 0, cond = 0;
+            short error = 1;
+            _select.LegacyApi.KCRate.U_Rating(12, ref name, 0, 0, -10, 25, false, true, 20, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal(0, error);
+            Assert.InRange(cap, q25 - 0.01, q25 + 0.01);
+
             Api.OpConds.SetToPreset(_select.CONDENSING_UNIT, _select.CONDITIONS_EN_MT);
             Rate(32);
             Assert.Equal(0, Unit.ErrorStatus);
