@@ -47,6 +47,14 @@ namespace BrireBex
                 rows = Grid(points.Min(p => p.evap), points.Max(p => p.evap), TemperatureStep);
                 columns = isUnit ? Grid(MinAmbient, MaxAmbient, TemperatureStep)
                     : Grid(points.Min(p => p.cond), points.Max(p => p.cond), byPressure ? PressureStep : TemperatureStep);
+                if (byPressure)
+                {
+                    // Ratings differ in kind across the critical pressure (bubble-point liquid below,
+                    // gas-cooler outlet gas above), so only the operating point's side is rated.
+                    Refrigerant r = compressor.refrigerant;
+                    bool transcritical = opConditions.useCondTemp ? opConditions.CondensingTemperature >= r.CritTemp : opConditions.CondensingPressure >= r.critPress;
+                    columns = columns.Where(c => c >= r.critPress == transcritical).ToList();
+                }
             }
 
             foreach (double column in columns)

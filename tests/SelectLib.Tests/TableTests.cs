@@ -142,6 +142,27 @@ namespace SelectLib.Tests
                     Assert.Equal(table[c, r], Polynomial(k, table[0, r], table[c, 0]), 0.0005);
                 }
             }
+
+            // The CO2 compressor at a transcritical point: the fit is in discharge pressure over the
+            // gas-cooler ratings alone, within 1 % where the gas cooler outlet nears the
+            // pseudo-critical line; the legacy coefficients are the same.
+            Api.SetActiveCompressorById(5);
+            Api.OpConds.UseCondTemp = false;
+            Api.OpConds.CondensingPressure = 90.0;
+            Api.ActiveCompressor.GetPolynomialCoefficients(0, ref k);
+            table = Grid(new[] { -10.0, -5.0, 0.0 }, new[] { 80.0, 90.0, 100.0 });
+            Api.ActiveCompressor.GetTable(0, ref table);
+            for (int c = 1; c <= 3; c++)
+            {
+                for (int r = 1; r <= 3; r++)
+                {
+                    Assert.Equal(table[c, r], Polynomial(k, table[0, r], table[c, 0]), 0.01 * table[c, r]);
+                }
+            }
+            var legacy = new double[10];
+            var unused = new double[10];
+            _select.LegacyApi.KCRate.CPIDcoeffs("SCT-045-744", 4, 45, false, 0, false, 10.0, Api.OpConds.Subcooling, false, ref legacy, ref unused, ref unused, ref unused);
+            Assert.Equal(k, legacy);
         }
 
         [Fact]
