@@ -73,6 +73,7 @@ namespace MakeCatalogue
             (3, "SCM-120-404", 3, 1, 45, new[] { 1 }, 2, 0, 15, 12.5, 6, 7),
             (4, "SCE-140-407F", 4, 3, 46, new[] { 2 }, 1, 0, 20, 0, 0, 0),
             (5, "SCT-045-744", 5, 4, 45, new[] { 1 }, 2, 1, 40, 5, 0, 0),
+            (30, "SCB-045-744", 5, 4, 45, new[] { 1 }, 2, 1, 40, 5, 0, 0),
         };
 
         private static readonly double[][] CapFix =
@@ -145,7 +146,7 @@ namespace MakeCatalogue
 
         // crate5.DWM. Limits: maxpower kW, maxDisTemp °C, minps, maxpr, minpdiff, minpd, maxpd (bar).
         // Speed: rating speed Hz of a variable-speed entry (0 fixed). Slots: envelope type per slot.
-        // Status 1 on a unit's record marks the unit SEPR-compliant.
+        // Status 1 on a unit's record marks the unit SEPR-compliant. SubType 1024: booster-cycle compatible.
         private static readonly (int Index, int Type, int SubType, double Disp, double[] Limits, int Valid, double[][] Coeffs, int Speed, int Hz, int[] Slots, double Superheat, double Subcooling, int Status)[] Performance =
         {
             (1, 2, 0, 17.0, new double[] { 7.5, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapFix, 0, 50, new[] { 1, 2 }, 10, 0, 0),
@@ -156,6 +157,7 @@ namespace MakeCatalogue
             (6, 2, 64, 12.0, new double[] { 5.3, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapDigital66, 0, 50, new[] { 1 }, 10, 0, 0),
             (7, 2, 64, 12.0, new double[] { 5.3, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapDigital33, 0, 50, new[] { 1 }, 10, 0, 0),
             (11, 0, 0, 0, new double[7], 0, Condenser, 0, 50, new int[0], 0, 2, 1),
+            (30, 10, 1024, 4.5, new double[] { 7.1, 160, 15, 6, 4.5, 35, 120 }, 6, CapCo2, 0, 50, new[] { 1 }, 10, 0, 0),
         };
 
         // Envelope polygons (te, tc) pairs: the low-te side upwards, then the high-te side downwards.
@@ -175,6 +177,7 @@ namespace MakeCatalogue
             (2, 0, 30, EnvVs30), (2, 0, 50, EnvVs50), (2, 0, 100, EnvVs100),
             (3, 0, 0, EnvScroll), (6, 0, 0, EnvScroll), (7, 0, 0, EnvDigital33),
             (4, 0, 0, EnvEvi), (5, 0, 0, EnvCo2),
+            (30, 0, 0, EnvCo2),
         };
 
         // rpmdata.DWM for crate5 entry 2, control kind 2 (speeds in Hz): 8 speeds, then the factors on
@@ -189,10 +192,12 @@ namespace MakeCatalogue
         };
 
         // cond5.DWM. MaxCond is the auxiliary power loss kW for the gas-cooler unit (cuType 1).
+        // The booster unit 35 has no receiver: its flash tank is at the caller's pressure.
         private static readonly (int Index, string Name, int Family, int Comp, int[] Mc, double MaxCond, double MinEvap, int IdUra, double GasCoolerGauge, int Design, int CuType, double ReceiverP, int UperIdx, double SwitchPoint)[] Units =
         {
             (11, "CUF-170-404", 1, 1, new[] { 1, 4 }, 60, -30, 1, 0, 0, 0, 0, 11, 0),
             (12, "CUT-045-744", 2, 5, new[] { 1 }, 0.1, -25, 2, 89, 9, 1, 35, 0, 26),
+            (35, "CUB-045-744", 2, 30, new[] { 1 }, 0.1, -25, 2, 89, 9, 1, 0, 0, 26),
         };
 
         // condmod.DWM for idUra 2: code, FctMaxLimit, FctMinLimit, terms.
