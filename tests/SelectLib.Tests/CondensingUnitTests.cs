@@ -1,3 +1,5 @@
+using BrireBex.SelectObjects;
+using FileReader.Concrete;
 using Xunit;
 
 namespace SelectLib.Tests
@@ -5,7 +7,8 @@ namespace SelectLib.Tests
     /// <summary>
     /// Condensing-unit ratings, SEPR and the legacy point rating through SelectApi as a COM client,
     /// with the sample catalogue's units 11 (CUF-170-404, condenser 1.0 kW/K, 2 K subcooling) and 12
-    /// (CUT-045-744, CO2 gas cooler, receiver 35 bar).
+    /// (CUT-045-744, CO2 gas cooler, receiver 35 bar); 35 (CUB-045-744) is 12 on the booster-cycle
+    /// compressor 30, without a receiver.
     /// </summary>
     [Collection("SelectApi")]
     public class CondensingUnitTests
@@ -116,6 +119,51 @@ namespace SelectLib.Tests
             _select.LegacyApi.KCRate.CURating("CUT-045-744", 4, 45, false, false, 10, 0, ref required, ref capacity, ref unused, ref unused, ref unused, ref unused, ref unused, ref codes);
             Assert.Equal(0, codes[1, 1]);
             Assert.InRange(capacity[1, 1], 9.0, 11.0);
+        }
+
+        [Fact]
+        public void BoosterCycleFlashesAtTheCallersTankPressure()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCompressorById(30);
+            IApiOpConditions op = Api.OpConds;
+            op.EvaporatingTemperature = -10;
+            op.UseCondTemp = false;
+            op.CondensingPressure = 90;
+            op.CoolGasTemperature = 35;
+            op.FlashTankAbsPressure = 70;
+            op.MultiStageCycleConfiguration = 1;   // cascade: single stage, the tank unchecked
+            Assert.Equal(0, Api.ActiveCompressor.ErrorStatus);
+            double single = Api.ActiveCompressor.Data.Capacity;
+            Refrigerant r = SelectData.Instance.GetRefrigerantByDisplayName("R744");
+            double hFlash = r.h_L(r.p1_t_B(38));
+            double hSuction = r.h_V(20, r.p_t_D(-10));
+            double gain = (hSuction - hFlash) / (hSuction - r.h_V(35, 90));   // liquid from the tank, not the gas cooler
+            foreach (int configuration in new[] { 0, 2 })
+            {
+                op.MultiStageCycleConfiguration = configuration;
+                Assert.Equal(-19, Api.ActiveCompressor.ErrorStatus);
+                op.FlashTankAbsPressure = 38;
+                Assert.Equal(0, Api.ActiveCompressor.ErrorStatus);
+                Assert.InRange(Api.ActiveCompressor.Data.Capacity / single, gain - 0.002, gain + 0.002);
+                op.FlashTankAbsPressure = 70;
+            }
+            Api.SetActiveCompressorById(5);   // not booster compatible
+            Assert.Equal(21, Api.ActiveCompressor.ErrorStatus);
+
+            // The unit runs the booster cycle whatever the configuration; less flash gas at a higher tank pressure.
+            op.MultiStageCycleConfiguration = 1;
+            Api.SetActiveCondensingUnitById(35);
+            Rate(32);
+            Assert.Equal((2, -19), (Unit.Type, (int)Unit.ErrorStatus));
+            op.FlashTankAbsPressure = 38;
+            Assert.Equal(0, Unit.ErrorStatus);
+            double injected = Unit.Data.MassFlowLiquidInj;
+            double quality = (r.h_V(35, 90.5) - hFlash) / (r.h_V(r.t_p_D(38), 38) - hFlash);   // gas cooler at 90.5 bar
+            Assert.InRange(injected / (injected + Unit.Data.MassFlow), quality - 0.01, quality + 0.01);
+            Assert.InRange(Unit.Data.DischargeTemp, 60, 140);
+            op.FlashTankAbsPressure = 45;
+            Assert.True(Unit.Data.MassFlowLiquidInj < injected - 1);
         }
 
         [Fact]

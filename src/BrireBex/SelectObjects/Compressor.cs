@@ -360,7 +360,20 @@ namespace BrireBex.SelectObjects
                 tLiquidRated = Math.Min(tLiquidRated, tsi + EconomizerApproach);
                 tLiquid = tOut;
             }
-            double capacity = k[0] * density * (hSuction - Outlet(tLiquid, pc)) / (r.h_V(tRated, pe) - Outlet(tLiquidRated, pc));
+            double hLiquid = Outlet(tLiquid, pc);
+            if (op.useBoosterCycle)
+            {
+                // The flash tank feeds its saturated liquid to the evaporator; the gas flashed off
+                // the condenser outlet is injected.
+                double pFlash = op.FlashTankAbsPressure;
+                double hFlashLiquid = r.h_L(r.p1_t_B(pFlash));
+                hInjection = r.h_V(r.t_p_D(pFlash), pFlash);
+                double quality = Math.Max(0.0, (hLiquid - hFlashLiquid) / (hInjection - hFlashLiquid));
+                injection = mf * quality / (1.0 - quality);
+                values[Params.InjectionMassFlow] = injection;
+                hLiquid = Math.Min(hLiquid, hFlashLiquid);
+            }
+            double capacity = k[0] * density * (hSuction - hLiquid) / (r.h_V(tRated, pe) - Outlet(tLiquidRated, pc));
             double power = k[1], total = mf + injection;
             double hDischarge = (mf * hSuction + injection * hInjection + 1000.0 * power) / total;
             double tDischarge = r.t_hp(hDischarge, pc);
