@@ -39,6 +39,7 @@ namespace MakeCatalogue
             (5, "CO2 transcritical scrolls", 'C', 201),
             (1, "Condensing units", 'U', 212),
             (2, "CO2 condensing units", 'U', 212),
+            (20, "CO2 medium-temperature units", 'U', 212),
         };
 
         // envtype5.DWM envelope types (code == type): x1 return gas °C, or 0 and x2 the superheat K.
@@ -73,6 +74,10 @@ namespace MakeCatalogue
             (3, "SCM-120-404", 3, 1, 45, new[] { 1 }, 2, 0, 15, 12.5, 6, 7),
             (4, "SCE-140-407F", 4, 3, 46, new[] { 2 }, 1, 0, 20, 0, 0, 0),
             (5, "SCT-045-744", 5, 4, 45, new[] { 1 }, 2, 1, 40, 5, 0, 0),
+            // A hidden tandem (family 24 is not loaded) of its variable-speed and fixed-speed members.
+            (40, "SCM-100-744", 24, 4, 45, new[] { 1 }, 2, 0, 5, 5, 41, 42),
+            (41, "SCV-040-744", 24, 4, 45, new[] { 1 }, 2, 0, 5, 5, 0, 0),
+            (42, "SCF-060-744", 24, 4, 45, new[] { 1 }, 2, 0, 5, 5, 0, 0),
         };
 
         private static readonly double[][] CapFix =
@@ -135,7 +140,24 @@ namespace MakeCatalogue
             new[] { 98.08239, 2.648616, -0.05897841, 0.02812155, -2.007938e-05, -1.549735e-06, 0.0001330779, -1.389416e-06, -1.477247e-08, 6.982851e-09 },
         };
 
-        // Condenser of unit 11: heat rejection kW = 1.0 (tc - ambient), fan 0.15 kW, 0.7 A (x = ambient, y = tc).
+        // CO2 medium-temperature scrolls: the variable-speed tandem member at 50 Hz, then the fixed-speed one.
+        private static readonly double[][] CapCo2MtVs =
+        {
+            new[] { 19.07869, 0.4574071, -0.2075335, 0.003266707, -0.004337203, -4.290781e-05, 4.609864e-06, -3.103783e-05, -4.634082e-07, 2.475854e-06 },
+            new[] { 0.1534499, -0.1281073, 0.1289168, -0.00266308, 0.002915394, -0.0002330474, -1.397979e-05, 1.349912e-05, 2.764888e-06, -2.248785e-06 },
+            new[] { 0.8685373, -0.2241877, 0.2256043, -0.00466039, 0.005101939, -0.000407833, -2.446463e-05, 2.362346e-05, 4.838553e-06, -3.935373e-06 },
+            new[] { 78.04047, 1.906771, -0.101354, 0.01450275, 0.0003068536, -0.0009800776, 3.207447e-05, -2.368502e-06, 4.88019e-06, -3.214958e-06 },
+        };
+
+        private static readonly double[][] CapCo2MtFix =
+        {
+            new[] { 28.61804, 0.6861107, -0.3113002, 0.004900061, -0.006505805, -6.436172e-05, 6.914796e-06, -4.655674e-05, -6.951123e-07, 3.713782e-06 },
+            new[] { 0.1551748, -0.1921609, 0.1933751, -0.00399462, 0.004373091, -0.0003495711, -2.096969e-05, 2.024868e-05, 4.147331e-06, -3.373177e-06 },
+            new[] { 0.8715559, -0.3362816, 0.3384065, -0.006990585, 0.007652909, -0.0006117495, -3.669695e-05, 3.543519e-05, 7.25783e-06, -5.90306e-06 },
+            new[] { 117.0607, 2.860157, -0.152031, 0.02175413, 0.0004602804, -0.001470116, 4.81117e-05, -3.552753e-06, 7.320285e-06, -4.822437e-06 },
+        };
+
+        // Condenser of units 11 and 46: heat rejection kW = 1.0 (tc - ambient), fan 0.15 kW, 0.7 A (x = ambient, y = tc).
         private static readonly double[][] Condenser =
         {
             new[] { 0.0, -1.0, 1.0 },
@@ -156,6 +178,10 @@ namespace MakeCatalogue
             (6, 2, 64, 12.0, new double[] { 5.3, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapDigital66, 0, 50, new[] { 1 }, 10, 0, 0),
             (7, 2, 64, 12.0, new double[] { 5.3, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapDigital33, 0, 50, new[] { 1 }, 10, 0, 0),
             (11, 0, 0, 0, new double[7], 0, Condenser, 0, 50, new int[0], 0, 2, 1),
+            (40, 2, 256, 10.0, new double[] { 12, 135, 10, 6, 5, 30, 120 }, 1, new double[0][], 0, 50, new[] { 1 }, 10, 0, 0),
+            (41, 2, 512, 4.0, new double[] { 5, 135, 10, 6, 5, 30, 120 }, 1, CapCo2MtVs, 50, 50, new[] { 1 }, 10, 0, 0),
+            (42, 2, 0, 6.0, new double[] { 7.5, 135, 10, 6, 5, 30, 120 }, 1, CapCo2MtFix, 0, 50, new[] { 1 }, 10, 0, 0),
+            (46, 0, 0, 0, new double[7], 0, Condenser, 0, 60, new int[0], 0, 2, 0),
         };
 
         // Envelope polygons (te, tc) pairs: the low-te side upwards, then the high-te side downwards.
@@ -167,6 +193,7 @@ namespace MakeCatalogue
         private static readonly double[] EnvVs100 = { -25, 15, -25, 45, -10, 58, 0, 63, 12.5, 63, 12.5, 30, 5, 15 };
         private static readonly double[] EnvEvi = { -40, 20, -40, 50, -30, 58, -20, 60, 0, 60, 0, 25, -10, 20 };
         private static readonly double[] EnvCo2 = { -25, 40, -25, 90, -15, 105, -10, 110, 5, 110, 5, 50, 0, 40 };
+        private static readonly double[] EnvCo2Mt = { -35, 5, -35, 42, -25, 48, -10, 50, 5, 50, 5, 15, -5, 5 };
 
         // envdata5.DWM: crate5 index, sequence (= slot), control (speed in Hz of a variable-speed polygon, else 0).
         private static readonly (int Perf, int Sequence, int Control, double[] Points)[] Envelopes =
@@ -175,6 +202,7 @@ namespace MakeCatalogue
             (2, 0, 30, EnvVs30), (2, 0, 50, EnvVs50), (2, 0, 100, EnvVs100),
             (3, 0, 0, EnvScroll), (6, 0, 0, EnvScroll), (7, 0, 0, EnvDigital33),
             (4, 0, 0, EnvEvi), (5, 0, 0, EnvCo2),
+            (40, 0, 0, EnvCo2Mt), (41, 0, 30, EnvCo2Mt), (41, 0, 70, EnvCo2Mt), (42, 0, 0, EnvCo2Mt),
         };
 
         // rpmdata.DWM for crate5 entry 2, control kind 2 (speeds in Hz): 8 speeds, then the factors on
@@ -193,9 +221,11 @@ namespace MakeCatalogue
         {
             (11, "CUF-170-404", 1, 1, new[] { 1, 4 }, 60, -30, 1, 0, 0, 0, 0, 11, 0),
             (12, "CUT-045-744", 2, 5, new[] { 1 }, 0.1, -25, 2, 89, 9, 1, 35, 0, 26),
+            (45, "CUM-100-744", 20, 40, new[] { 1 }, 0.1, -35, 20, 89, 9, 1, 35, 0, 26),
+            (46, "CUE-140-407F", 1, 4, new[] { 2 }, 60, -40, 0, 0, 0, 0, 0, 46, 0),
         };
 
-        // condmod.DWM for idUra 2: code, FctMaxLimit, FctMinLimit, terms.
+        // condmod.DWM for idUra 2 and 20: code, FctMaxLimit, FctMinLimit, terms.
         private static readonly (int Code, double Max, double Min, double[] Terms)[] CondMods =
         {
             (0, 0, 20, new[] { 8.0, -0.05, 0, 0 }),
@@ -203,6 +233,12 @@ namespace MakeCatalogue
             (2, 110, 75, new[] { 3.0, 2.5, 0, 0 }),
             (3, 100, 0, new[] { 0.01, 0, 0, 3.0e-7 }),
             (4, 0, 0, new[] { 1.6, 0.6, 0.7, 0 }),
+        };
+
+        // ctrlset.DWM for idUra 20: ambient °C, compressor speed and fan speed relative to their maximum.
+        private static readonly (double Ambient, double Compressor, double Fan)[] ControllerSettings =
+        {
+            (10, 1, 0.3), (20, 1, 0.6), (30, 1, 1),
         };
 
         // condSysCh.DWM: unit, min charge kg, free volume LPS, HPS, condenser, condensing line, receiver, liquid line (l).
@@ -235,6 +271,7 @@ namespace MakeCatalogue
         {
             (11, 2401, "95"), (11, 2490, "0.15"), (11, 2491, "6.5"), (11, 16001, "14"),
             (12, 2401, "180"), (12, 2490, "0.31"), (12, 2491, "12"), (12, 16001, "16"),
+            (45, 2401, "210"), (46, 2401, "120"), (46, 2490, "0.15"),
         };
 
         // access5.DWM: id (compressor nonUniqueId or unit index), header, quantity, product type, I included / O optional.
@@ -287,10 +324,11 @@ namespace MakeCatalogue
                 .Select(k => new Record().U16(e.Perf).U8(e.Sequence).I16(0).F32(e.Points[2 * k]).F32(e.Points[2 * k + 1]).U16(e.Control)))));
 
             Write(dir, "condmod.DWM", 44, new[] { new Record().Zeros(44) }
-                .Concat(CondMods.Select(m => new Record().U16(2).U16(m.Code).F32(m.Max).F32(m.Min).F64s(m.Terms, 4))));
+                .Concat(new[] { 2, 20 }.SelectMany(id => CondMods.Select(m => new Record().U16(id).U16(m.Code).F32(m.Max).F32(m.Min).F64s(m.Terms, 4)))));
 
-            // Controller settings serve only CO2 medium-temperature scroll units; the catalogue has none.
-            Write(dir, "ctrlset.DWM", 26, new[] { new Record().Zeros(26) });
+            // Controller settings serve only CO2 medium-temperature scroll units.
+            Write(dir, "ctrlset.DWM", 26, new[] { new Record().Zeros(26) }
+                .Concat(ControllerSettings.Select(c => new Record().U16(20).F64(1).F32(c.Ambient).F32(c.Compressor).F64(c.Fan))));
 
             Write(dir, "condSysCh.DWM", 34, new[] { new Record().Zeros(34) }.Concat(SystemCharges.Select(s => new Record().U16(s.Unit)
                 .F64(s.Values[0]).F32(s.Values[1]).F32(s.Values[2]).F32(s.Values[3]).F32(s.Values[4]).F32(s.Values[5]).F32(s.Values[6]))));
