@@ -119,6 +119,37 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void Co2TandemUnitRatesItsMembersWithControlledFansAndLiquidInjection()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCondensingUnitById(45);
+            Assert.True(Unit.Type == 3 && Unit.IsTandemCompressor);
+            Assert.Equal(_select.VAPOUR_INJEC_SETUP_FLASHTANK, Api.OpConds.VapourInjSetup);
+            Rate(20, -25);
+            Assert.Equal(0, Unit.ErrorStatus);
+            Assert.Equal(60, Unit.Data.FanSpeed);                   // controller: 60 % at 20 °C
+            Assert.Equal(25.0, Unit.Data.CondenserOutletTemp);      // 3 K subcooled at 28 °C
+            Assert.InRange(Unit.Data.DischargePressure, 68.0, 71.0);
+            Assert.Equal(135.0, Unit.Data.DischargeTemp);           // held at the limit by liquid injection
+            Assert.True(Unit.Data.FanPower > 0.05 && Unit.Data.MassflowBypass > 10 && Unit.Data.MassFlowLiquidInj > 5);
+            double q = Unit.Data.Capacity;
+            double injection = Unit.Data.MassFlowLiquidInj;
+            Rate(10, -25);
+            Assert.True(Unit.Data.FanSpeed == 30 && Unit.Data.Capacity > q && Unit.Data.MassFlowLiquidInj < injection);
+
+            Api.OpConds.TandemFixSpeedCompressorOpStatus = _select.TANDEM_FIX_SPEED_OFF;
+            Rate(20, -25);
+            Assert.True(Unit.Data.Capacity < q / 2 && Unit.Data.MassFlowLiquidInj < injection);
+
+            string name = "";
+            double cap = 0, pel = 0, i = 0, mf = 0, hr = 0, cond = 0;
+            short error = 1;
+            _select.LegacyApi.KCRate.U_Rating(45, ref name, 0, 0, -25, 20, false, false, 10, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal(0, error);
+            Assert.InRange(cap, q * 0.95, q * 1.05);
+        }
+
+        [Fact]
         public void SeprOfACompliantUnitAndZerosOtherwise()
         {
             Api.SetActiveCondensingUnitById(11);

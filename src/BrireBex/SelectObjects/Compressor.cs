@@ -364,6 +364,13 @@ namespace BrireBex.SelectObjects
             double power = k[1], total = mf + injection;
             double hDischarge = (mf * hSuction + injection * hInjection + 1000.0 * power) / total;
             double tDischarge = r.t_hp(hDischarge, pc);
+            if (IsNewCoolMediumTemp)
+            {
+                // Liquid injected at the liquid temperature holds the discharge at its limit.
+                double hLimit = r.h_V(data.maxDisTemp, pc);
+                values[Params.LiquidInjectionMassFlow] = Math.Max(0.0, total * (hDischarge - hLimit) / (hLimit - Outlet(op.LiquidTemperature, pc)));
+                tDischarge = Math.Min(tDischarge, data.maxDisTemp);
+            }
             values[Params.Capacity] = capacity;
             values[Params.Power] = power;
             values[Params.Current] = k[2];

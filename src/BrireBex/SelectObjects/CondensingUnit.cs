@@ -167,7 +167,7 @@ namespace BrireBex.SelectObjects
                 return ec;
             }
 
-            foreach (Params p in new[] { Params.Capacity, Params.Power, Params.Current, Params.MassFlow, Params.HeatRejection, Params.HeatingCapacity, Params.DischargeTemp, Params.InjectionMassFlow, Params.TsiDew, Params.IntermediatePressure })
+            foreach (Params p in new[] { Params.Capacity, Params.Power, Params.Current, Params.MassFlow, Params.HeatRejection, Params.HeatingCapacity, Params.DischargeTemp, Params.InjectionMassFlow, Params.TsiDew, Params.IntermediatePressure, Params.LiquidInjectionMassFlow })
             {
                 values[p] = comp.getValue(p);
             }
