@@ -150,6 +150,23 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void EviUnitReportsItsInjectionCycle()
+        {
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCondensingUnitById(46);
+            Assert.True(Unit.IsEvi);
+            Rate(20, -25);
+            Assert.Equal(0, Unit.ErrorStatus);
+            double tsi = Unit.Data.EVIPerfIntermediateDewTemp;
+            double injection = Unit.Data.EVIPerfInjectionMassflow;
+            Assert.Equal(Unit.Data.EVIPerfLiquidTempAtOutlet, Unit.Data.UnitOutletTemp);
+            Assert.InRange(Unit.Data.UnitOutletTemp, tsi, tsi + 5.1);   // economizer 5 K above the intermediate dew point
+            Assert.True(Unit.Data.EVIPerfEconomizerLoad > 0.3 && injection > 3 && Unit.Data.EVIPerfIntermediatePressure > 4);
+            Rate(32, -25);
+            Assert.True(Unit.Data.EVIPerfIntermediateDewTemp > tsi + 2 && Unit.Data.EVIPerfInjectionMassflow > injection);
+        }
+
+        [Fact]
         public void SeprOfACompliantUnitAndZerosOtherwise()
         {
             Api.SetActiveCondensingUnitById(11);
