@@ -184,6 +184,8 @@ namespace SelectLib.Tests
             double injection = Unit.Data.MassFlowLiquidInj;
             Rate(10, -25);
             Assert.True(Unit.Data.FanSpeed == 30 && Unit.Data.Capacity > q && Unit.Data.MassFlowLiquidInj < injection);
+            Rate(27.5, -25);                                        // transcritical: less again
+            Assert.True(Unit.ErrorStatus == 0 && Unit.Data.DischargePressure > 74 && Unit.Data.Capacity < q);
 
             Api.OpConds.TandemFixSpeedCompressorOpStatus = _select.TANDEM_FIX_SPEED_OFF;
             Rate(20, -25);

@@ -530,9 +530,11 @@ namespace BrireBex.SelectObjects
         private double RatedLiquidTemp(double pc)
         {
             double gasCooler = (pc - Co2RatingOffset) / Co2RatingSlope;
+            if (pc >= refrigerant.critPress)
+                return gasCooler;
             if (!isTL())
                 return refrigerant.p1_t_B(pc) - data.subcooling;
-            return pc >= refrigerant.critPress ? gasCooler : Math.Min(refrigerant.p1_t_B(pc) - data.subcooling, gasCooler);
+            return Math.Min(refrigerant.p1_t_B(pc) - data.subcooling, gasCooler);
         }
 
         /// <summary>
