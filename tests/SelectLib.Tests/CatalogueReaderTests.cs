@@ -38,7 +38,7 @@ namespace SelectLib.Tests
             Assert.Contains(store.Compressors.Values, c => c.isEVI());
             Assert.Contains(store.Compressors.Values, c => c.isTL());
             Assert.Contains(store.Compressors.Values, c => !c.isVariableSpeed() && !c.isDigital() && !c.isEVI() && !c.isTL());
-            Assert.All(store.CondensingUnits.Values, u => Assert.InRange(u.family.index, 1001, 1999));
+            Assert.All(store.CondensingUnits.Values.Where(u => !u.isHlr), u => Assert.InRange(u.family.index, 1001, 1999));
             Assert.Contains(store.CondensingUnits.Values, u => u.CUType == CuType.Normal);
             Assert.Contains(store.CondensingUnits.Values, u => u.CUType == CuType.CO2);
             Assert.NotEmpty(store.MotorCodes);

@@ -146,6 +146,10 @@ namespace SelectLib.Tests
             Assert.Equal(("SCF-170-404", 1, (short)1, 17.0, (short)0), (name, modelCode, family, sweptVolume, control));
             KCRate.findNextModel(1, 45, out name, out modelCode, out family, out sweptVolume, out control, ref idx);
             Assert.Equal(("SCM-120-404", (short)2), (name, control));
+            // The HLR compressor, then its unit listed as a compressor.
+            KCRate.findNextModel(1, 45, out name, out modelCode, out family, out sweptVolume, out control, ref idx);
+            KCRate.findNextModel(1, 45, out name, out modelCode, out family, out sweptVolume, out control, ref idx);
+            Assert.Equal(("HLR-130-404", 20, (short)10, 12.75), (name, modelCode, family, sweptVolume));
             KCRate.findNextModel(1, 45, out name, out modelCode, out family, out sweptVolume, out control, ref idx);
             Assert.Equal((null, -1), (name, idx));
 

@@ -39,6 +39,7 @@ namespace MakeCatalogue
             (5, "CO2 transcritical scrolls", 'C', 201),
             (1, "Condensing units", 'U', 212),
             (2, "CO2 condensing units", 'U', 212),
+            (10, "HLR scrolls", 'C', 10211),   // set index 10 (HLR), category 11 (HLR)
         };
 
         // envtype5.DWM envelope types (code == type): x1 return gas °C, or 0 and x2 the superheat K.
@@ -63,6 +64,7 @@ namespace MakeCatalogue
             (2, "TF5", "460", "440-480V/3/60Hz", "-", "Y", 0.86, 2),
             (3, "PFV", "230", "220-240V/1/50Hz", "-", "-", 0.97, 2),
             (4, "TFC", "230", "220-240V/3/50Hz", "-", "D", 0.85, 2),
+            (10, "TWD", "400", "380-420V/3/50Hz", "Y/D", "D", 0.85, 2),
         };
 
         // comp5.DWM: index = nonUniqueId = modelIndex = elInd = mechInd = crate5 index.
@@ -73,6 +75,8 @@ namespace MakeCatalogue
             (3, "SCM-120-404", 3, 1, 45, new[] { 1 }, 2, 0, 15, 12.5, 6, 7),
             (4, "SCE-140-407F", 4, 3, 46, new[] { 2 }, 1, 0, 20, 0, 0, 0),
             (5, "SCT-045-744", 5, 4, 45, new[] { 1 }, 2, 1, 40, 5, 0, 0),
+            (20, "HLR-130-404", 10, 1, 45, new[] { 1, 10 }, 2, 0, 15, 12.5, 0, 0),
+            (21, "SCR-100-134", 2, 2, 47, new[] { 3 }, 2, 0, 15, 15, 0, 0),
         };
 
         private static readonly double[][] CapFix =
@@ -82,6 +86,9 @@ namespace MakeCatalogue
             new[] { 2.501322, -0.1089065, 0.09301083, -0.003105999, 0.003323386, 0.0003737741, -2.629933e-05, 3.468263e-05, -5.566279e-06, -1.128245e-06 },
             new[] { 124.7087, 3.875632, -0.04911928, 0.04636318, 2.44596e-05, -0.0006059704, 0.0002396673, -2.331691e-06, 1.379662e-06, -2.966611e-06 },
         };
+
+        // The HLR compressor: the fixed-speed scroll at 3/4 of its displacement.
+        private static readonly double[][] CapHlr = CapFix.Select(c => c.Select(x => 0.75 * x).ToArray()).ToArray();
 
         private static readonly double[][] CapVs =
         {
@@ -156,6 +163,8 @@ namespace MakeCatalogue
             (6, 2, 64, 12.0, new double[] { 5.3, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapDigital66, 0, 50, new[] { 1 }, 10, 0, 0),
             (7, 2, 64, 12.0, new double[] { 5.3, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapDigital33, 0, 50, new[] { 1 }, 10, 0, 0),
             (11, 0, 0, 0, new double[7], 0, Condenser, 0, 50, new int[0], 0, 2, 1),
+            (20, 2, 0, 12.75, new double[] { 5.6, 140, 1.8, 11, 2.5, 8, 30 }, 1, CapHlr, 0, 50, new[] { 1 }, 10, 0, 0),
+            (21, 2, 512, 10.0, new double[] { 7.0, 140, 0.9, 14, 1.0, 4, 22 }, 1, CapVs, 2900, 50, new[] { 1 }, 10, 0, 0),
         };
 
         // Envelope polygons (te, tc) pairs: the low-te side upwards, then the high-te side downwards.
@@ -175,6 +184,7 @@ namespace MakeCatalogue
             (2, 0, 30, EnvVs30), (2, 0, 50, EnvVs50), (2, 0, 100, EnvVs100),
             (3, 0, 0, EnvScroll), (6, 0, 0, EnvScroll), (7, 0, 0, EnvDigital33),
             (4, 0, 0, EnvEvi), (5, 0, 0, EnvCo2),
+            (20, 0, 0, EnvScroll), (21, 0, 1740, EnvVs30), (21, 0, 2900, EnvVs50), (21, 0, 5800, EnvVs100),   // 21 in rpm
         };
 
         // rpmdata.DWM for crate5 entry 2, control kind 2 (speeds in Hz): 8 speeds, then the factors on
@@ -187,6 +197,10 @@ namespace MakeCatalogue
             0.6308, 0.8153, 1, 1.191, 1.394, 1.616, 1.865, 2.153,
             0.5822, 0.7911, 1, 1.209, 1.418, 1.627, 1.836, 2.044,
         };
+
+        // rpmdata.DWM for crate5 entry 21, control kind 1: the same speeds in rpm of its 2-pole motor
+        // (58 rpm per Hz), the same factors.
+        private static readonly double[] SpeedDataRpm = SpeedData.Select((v, k) => k < 8 ? 58 * v : v).ToArray();
 
         // cond5.DWM. MaxCond is the auxiliary power loss kW for the gas-cooler unit (cuType 1).
         private static readonly (int Index, string Name, int Family, int Comp, int[] Mc, double MaxCond, double MinEvap, int IdUra, double GasCoolerGauge, int Design, int CuType, double ReceiverP, int UperIdx, double SwitchPoint)[] Units =
@@ -228,6 +242,7 @@ namespace MakeCatalogue
             (3, 2401, "30"), (3, 2402, "1.5"), (3, 2403, "22 mm"), (3, 2404, "16 mm"), (3, 16001, "8.5"), (3, 16002, "40"), (3, 16003, "Internal"),
             (4, 2401, "40"), (4, 2402, "1.9"), (4, 2403, "22 mm"), (4, 2404, "16 mm"), (4, 16001, "9.5"), (4, 16002, "52"), (4, 16003, "Internal"),
             (5, 2401, "38"), (5, 2402, "1.0"), (5, 2403, "16 mm"), (5, 2404, "10 mm"), (5, 16001, "12"), (5, 16002, "55"), (5, 16003, "Internal"),
+            (20, 2401, "34"), (20, 2402, "1.7"), (20, 16001, "9"), (20, 16002, "45"),
         };
 
         // condTech5.DWM: unit index, header, value (fan power 2490 in kW).
@@ -244,6 +259,7 @@ namespace MakeCatalogue
             (2, 3002, 2, 'R', 'I'), (3, 3002, 2, 'R', 'I'), (3, 3001, 1, 'R', 'O'),
             (4, 3002, 3, 'R', 'I'), (4, 3001, 1, 'R', 'I'), (5, 3002, 2, 'R', 'I'), (5, 3001, 1, 'R', 'I'),
             (11, 3004, 1, 'U', 'I'), (11, 3001, 1, 'U', 'O'), (12, 3004, 1, 'U', 'I'), (12, 3005, 1, 'U', 'I'),
+            (20, 3002, 1, 'R', 'I'),
         };
 
         // <name>.REF: the fluid constants the refrigerant-property stand-in (stubs/Aserep) reads.
@@ -281,7 +297,7 @@ namespace MakeCatalogue
 
             Write(dir, "crate5.DWM", 642, new[] { new Record().Zeros(4).F64(Version).Zeros(630) }.Concat(Performance.Select(PerformanceRecord)));
 
-            Write(dir, "rpmdata.DWM", 324, new[] { new Record().Zeros(324), new Record().U16(2).I16(2).F64s(SpeedData, 40) });
+            Write(dir, "rpmdata.DWM", 324, new[] { new Record().Zeros(324), new Record().U16(2).I16(2).F64s(SpeedData, 40), new Record().U16(21).I16(1).F64s(SpeedDataRpm, 40) });
 
             Write(dir, "envdata5.DWM", 15, new[] { Head(15, 5) }.Concat(Envelopes.SelectMany(e => Enumerable.Range(0, e.Points.Length / 2)
                 .Select(k => new Record().U16(e.Perf).U8(e.Sequence).I16(0).F32(e.Points[2 * k]).F32(e.Points[2 * k + 1]).U16(e.Control)))));
