@@ -85,7 +85,9 @@ namespace BrireBex
                         op.CondensingTemperature = column;
                         op.useCondTemp = true;
                     }
-                    RateCell(model, isUnit, op, assumeAirCooled, row);
+                    // A unit's column is its ambient, which a unit without condenser data (HLR)
+                    // condenses above only when assumed air-cooled.
+                    RateCell(model, isUnit, op, assumeAirCooled || isUnit, row);
                 }
                 table.theRows.Add(row);
             }

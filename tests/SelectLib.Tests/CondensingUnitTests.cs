@@ -119,6 +119,52 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void HlrUnitCondensesAboveTheAmbientInEveryRating()
+        {
+            // Unit -20 mirrors the HLR compressor 20; without a condenser it condenses 13 K above
+            // the ambient, as the medium-temperature unit presets do.
+            Api.SetMeasurementUnits(_select.UNITS_SI);
+            Api.SetActiveCondensingUnitById(-20);
+            Assert.Equal(_select.UNIT_TYPE_HLR, Unit.Type);
+            Rate(32);
+            Assert.Equal((0, 45.0), (Unit.ErrorStatus, Unit.Data.CondensingTemperature));
+            var table = new double[3, 2];
+            table[1, 0] = 20;
+            table[2, 0] = 32;
+            table[0, 1] = -10;
+            Unit.GetTable(0, ref table);
+            Assert.Equal(Unit.Data.Capacity, table[2, 1]);
+            Assert.True(table[1, 1] > table[2, 1]);
+
+            IKCRate kc = _select.LegacyApi.KCRate;
+            string name = "HLR-130-404";
+            double cap = 0;
+            double pel = 0;
+            double i = 0;
+            double mf = 0;
+            double hr = 0;
+            double cond = 0;
+            short error = 1;
+            kc.U_Rating(0, ref name, 1, 45, -10, 32, false, false, 10, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal((0, 45.0), (error, cond));
+            double unitCap = cap;
+            kc.C_Rating(-20, ref name, 0, 0, -10, 45, false, false, 10, 0, ref cap, ref pel, ref i, ref mf, ref hr, ref cond, ref error);
+            Assert.Equal((0, unitCap), (error, cap));
+
+            var required = new bool[7];
+            required[0] = required[6] = true;
+            var condTemp = new double[3, 2];
+            var unused = new double[3, 2];
+            var codes = new int[3, 2];
+            kc.CURating(name, 1, 45, false, false, 10, 0, ref required, ref table, ref unused, ref unused, ref unused, ref unused, ref condTemp, ref codes);
+            Assert.Equal((0, unitCap, 33.0, 45.0), (codes[2, 1], table[2, 1], condTemp[1, 1], condTemp[2, 1]));
+
+            int index = 0;
+            _select.LegacyApi.TechData.findFirstUElec(null, 0, 0, -20, ref index, out string key, out _, out double value);
+            Assert.Equal(("E16001", 9.0), (key, value));
+        }
+
+        [Fact]
         public void SeprOfACompliantUnitAndZerosOtherwise()
         {
             Api.SetActiveCondensingUnitById(11);
