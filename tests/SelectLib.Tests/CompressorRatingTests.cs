@@ -126,6 +126,31 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void RpmSpeedDataTakeTheSpeedInHzAndGiveTheRangeInRpm()
+        {
+            // Compressor 21 is compressor 2 with its speeds in rpm of a 2-pole motor: 58 rpm per Hz.
+            Activate(21, -10, 45);
+            Api.OpConds.SpeedHz = 100;
+            Near(6.77, Data.Capacity);
+            Assert.Equal((100.0, 20.0), (Data.RequiredSpeedHz, Data.Displacement));
+            var table = new double[2, 2];
+            table[1, 0] = 45;
+            table[0, 1] = -10;
+            Api.ActiveCompressor.GetTable(0, ref table);
+            Assert.Equal(Data.Capacity, table[1, 1]);
+
+            var points = new double[20, 2];
+            short envIndex = 1;
+            _select.LegacyApi.KCRate.getEnvelope(21, null, 0, 0, 40f, ref envIndex, out _, out _, out _, out short count, ref points);
+            Assert.Equal((7, 47.5, -22.5), (count, points[1, 0], points[1, 1]));
+
+            // At -10/60 the outline holds from 40 Hz to 85.71 Hz.
+            Api.OpConds.CondensingTemperature = 60;
+            var range = Api.ActiveCompressor.SpeedRangeValidityForOpPoint;
+            Assert.Equal((2320.0, 4971.0, 1), (range.Min, range.Max, range.Unit));
+        }
+
+        [Fact]
         public void DigitalRatesAtItsLoads()
         {
             Activate(3, -10, 45);
