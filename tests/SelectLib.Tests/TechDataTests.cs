@@ -145,6 +145,19 @@ namespace SelectLib.Tests
         }
 
         [Fact]
+        public void StarDeltaStartOfASecondMotorCode()
+        {
+            _api.Api.SetActiveCompressorById(20);
+            int index = 1;
+            _api.Api.ActiveCompressor.FindMotorCode(ref index, out string code, out _, out _, out string dol, out string start, out string amps);
+            Assert.Equal(("TWD", "D", "Y/D", "1.00"), (code, dol, start, amps));
+
+            _api.LegacyApi.TechData.findFirstMotorCode("HLR-130-404", 1, 45, 0, ref index, out code, out _, out _, out start);
+            _api.LegacyApi.TechData.findNextMotorCode("HLR-130-404", 1, 45, 0, ref index, out code, out _, out _, out start);
+            Assert.Equal(("TWD", "Y/D"), (code, start));
+        }
+
+        [Fact]
         public void InactiveProductOrIndexPastTheEndEndsTheCursor()
         {
             _api.Api.SetActiveCompressorByName("NO-SUCH-MODEL", 1, 45, 1);
