@@ -54,7 +54,8 @@ namespace SelectApiExample
                 }
             }
 
-            string compressorName = null, unitName = null;
+            string compressorName = null;
+            string unitName = null;
             foreach (int refrigerant in refrigerants)
             foreach (int powerSupply in powerSupplies)
             foreach (int family in families)

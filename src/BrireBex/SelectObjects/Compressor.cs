@@ -168,8 +168,10 @@ namespace BrireBex.SelectObjects
             }
             double y = isTL() ? condPressure : condTemp;
             Func<double, bool> inside = s => SpeedOutline(envelope, s)?.contains(evapTemp, y) == true;
-            double min = envelope.minSpeed, step = (envelope.maxSpeed - min) / 100.0;
-            double first = double.NaN, last = double.NaN;
+            double min = envelope.minSpeed;
+            double step = (envelope.maxSpeed - min) / 100.0;
+            double first = double.NaN;
+            double last = double.NaN;
             for (int i = 0; i <= 100; i++)
             {
                 if (inside(min + i * step))
@@ -196,11 +198,15 @@ namespace BrireBex.SelectObjects
         public override double GetOptimizedPressure(OpConditions opConditions)
         {
             Refrigerant r = refrigerant;
-            double t = opConditions.CoolGasTemperature, pe = opConditions.EvaporatingPressure, te = RatedTemp(pe);
-            double hSuction = r.h_V(opConditions.SuctionGasReturnTemperature, pe), hRated = r.h_V(RatedSuctionTemp(pe), pe);
+            double t = opConditions.CoolGasTemperature;
+            double pe = opConditions.EvaporatingPressure;
+            double te = RatedTemp(pe);
+            double hSuction = r.h_V(opConditions.SuctionGasReturnTemperature, pe);
+            double hRated = r.h_V(RatedSuctionTemp(pe), pe);
             double low = t + 1.0 < r.CritTemp ? r.p_t_B(t + 1.0) : r.critPress;
             Envelope envelope = ChooseEnvelope(data, opConditions.useSGR);
-            double best = opConditions.CondensingPressure, bestCop = 0.0;
+            double best = opConditions.CondensingPressure;
+            double bestCop = 0.0;
             for (double p = low; p <= data.maxpd; p += 0.05)
             {
                 double y = isTL() ? p : RatedTemp(p);
@@ -218,7 +224,8 @@ namespace BrireBex.SelectObjects
         /// CO2 ratings hold for gas leaving the gas cooler on p = 3 + 2.5·t (bar, °C), or for liquid
         /// at the rating subcooling where that is colder.
         /// </summary>
-        private const double Co2RatingOffset = 3.0, Co2RatingSlope = 2.5;
+        private const double Co2RatingOffset = 3.0;
+        private const double Co2RatingSlope = 2.5;
 
         /// <summary>
         /// EVI data: the economizer liquid leaves 5 K above the intermediate dew temperature; the
@@ -307,20 +314,22 @@ namespace BrireBex.SelectObjects
         {
             values.Clear();
             Refrigerant r = refrigerant;
-            double pe = op.EvaporatingPressure, pc = op.CondensingPressure;
-            double te = RatedTemp(pe), y = isTL() ? pc : RatedTemp(pc);
+            double pe = op.EvaporatingPressure;
+            double pc = op.CondensingPressure;
+            double te = RatedTemp(pe);
+            double y = isTL() ? pc : RatedTemp(pc);
             var steps = LoadSteps(control);
             if (steps.Count == 0)
             {
                 return ErrorCode.LowLoading;
             }
             double[] k = new double[4];
-            foreach (var (record, weight) in steps)
+            foreach (var step in steps)
             {
-                k[0] += weight * PolynomialFit.Evaluate(record.coeffCap, te, y);
-                k[1] += weight * PolynomialFit.Evaluate(record.coeffPel, te, y);
-                k[2] += weight * PolynomialFit.Evaluate(record.coeffI, te, y);
-                k[3] += weight * PolynomialFit.Evaluate(record.coeffMf, te, y);
+                k[0] += step.Item2 * PolynomialFit.Evaluate(step.Item1.coeffCap, te, y);
+                k[1] += step.Item2 * PolynomialFit.Evaluate(step.Item1.coeffPel, te, y);
+                k[2] += step.Item2 * PolynomialFit.Evaluate(step.Item1.coeffI, te, y);
+                k[3] += step.Item2 * PolynomialFit.Evaluate(step.Item1.coeffMf, te, y);
             }
             ErrorCode code = ErrorCode.NoError;
             double displacement = data.disp;
@@ -341,14 +350,19 @@ namespace BrireBex.SelectObjects
             }
 
             // Suction gas and liquid, as rated and as asked for.
-            double tSuction = op.SuctionGasReturnTemperature, tRated = RatedSuctionTemp(pe);
+            double tSuction = op.SuctionGasReturnTemperature;
+            double tRated = RatedSuctionTemp(pe);
             double density = r.v_V(tRated, pe) / r.v_V(tSuction, pe);
             double hSuction = r.h_V(tSuction, pe);
-            double tLiquid = op.LiquidTemperature, tLiquidRated = RatedLiquidTemp(pc);
-            double mf = k[3] * density, injection = 0.0, hInjection = 0.0;
+            double tLiquid = op.LiquidTemperature;
+            double tLiquidRated = RatedLiquidTemp(pc);
+            double mf = k[3] * density;
+            double injection = 0.0;
+            double hInjection = 0.0;
             if (isEVI())
             {
-                double tsi = PolynomialFit.Evaluate(data.coeffK_VE2, te, y), pInt = r.p_t_D(tsi);
+                double tsi = PolynomialFit.Evaluate(data.coeffK_VE2, te, y);
+                double pInt = r.p_t_D(tsi);
                 double tOut = Math.Min(tLiquid, op.EviSetup == MusselEviSetupOptions.FlashTank ? r.p1_t_B(pInt) : tsi + EconomizerApproach);
                 injection = PolynomialFit.Evaluate(data.coeffK_IE, te, y);
                 hInjection = r.h_V(tsi + op.HXsh, pInt);
@@ -374,7 +388,8 @@ namespace BrireBex.SelectObjects
                 hLiquid = Math.Min(hLiquid, hFlashLiquid);
             }
             double capacity = k[0] * density * (hSuction - hLiquid) / (r.h_V(tRated, pe) - Outlet(tLiquidRated, pc));
-            double power = k[1], total = mf + injection;
+            double power = k[1];
+            double total = mf + injection;
             double hDischarge = (mf * hSuction + injection * hInjection + 1000.0 * power) / total;
             double tDischarge = r.t_hp(hDischarge, pc);
             if (IsNewCoolMediumTemp)
@@ -398,9 +413,9 @@ namespace BrireBex.SelectObjects
             }
 
             // The checks the data carries.
-            foreach (var (record, _) in steps)
+            foreach (var step in steps)
             {
-                Envelope envelope = SpeedOutline(ChooseEnvelope(record, op.useSGR), control);
+                Envelope envelope = SpeedOutline(ChooseEnvelope(step.Item1, op.useSGR), control);
                 if (envelope == null)
                 {
                     return ErrorCode.NoEnvelope;
@@ -453,7 +468,8 @@ namespace BrireBex.SelectObjects
             load = load <= 0 || load > 100 ? 100.0 : load;
             for (int i = 0; i < steps.Count; i++)
             {
-                var (at, record) = steps[i];
+                double at = steps[i].Item1;
+                PerformanceData record = steps[i].Item2;
                 if (load == at)
                 {
                     return new List<(PerformanceData, double)> { (record, 1.0) };

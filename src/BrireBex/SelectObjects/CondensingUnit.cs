@@ -119,7 +119,8 @@ namespace BrireBex.SelectObjects
         /// <summary>
         /// Units with more capacity at point A (kW) declare their COPs instead of a SEPR.
         /// </summary>
-        private const double LtSeprMaxCapacity = 8.0, MtSeprMaxCapacity = 20.0;
+        private const double LtSeprMaxCapacity = 8.0;
+        private const double MtSeprMaxCapacity = 20.0;
 
         private bool rated;
 
@@ -136,7 +137,11 @@ namespace BrireBex.SelectObjects
             values.Clear();
             rated = false;
             OpConditions op = opConditions;
-            double ambient = op.ambient, fanPower = 0.0, fanCurrent = 0.0, auxiliary = 0.0, fanSpeed = ControllerFanSpeed(op);
+            double ambient = op.ambient;
+            double fanPower = 0.0;
+            double fanCurrent = 0.0;
+            double auxiliary = 0.0;
+            double fanSpeed = ControllerFanSpeed(op);
             ErrorCode ec;
             bool gasCooler = CUType == CuType.CO2 && Co2Data != null && Co2Data.FunctionMaxSpeed > 0;
             if (gasCooler)
@@ -187,7 +192,9 @@ namespace BrireBex.SelectObjects
             {
                 // The receiver flashes the gas-cooler outlet: its vapour bypasses to suction, its
                 // saturated liquid feeds the evaporator.
-                double pr = Co2Data.LiqReceiverPressure, tr = refrigerant.p1_t_B(pr), hLiquid = refrigerant.h_L(tr);
+                double pr = Co2Data.LiqReceiverPressure;
+                double tr = refrigerant.p1_t_B(pr);
+                double hLiquid = refrigerant.h_L(tr);
                 double hOut = transcritical ? refrigerant.h_V(op.LiquidTemperature, op.CondensingPressure) : refrigerant.h_L(op.LiquidTemperature);
                 double quality = (hOut - hLiquid) / (refrigerant.h_V(refrigerant.t_p_D(pr), pr) - hLiquid);
                 values[Params.ByPassMassFlow] = values[Params.MassFlow] * Math.Clamp(quality, 0.0, 1.0);
@@ -216,7 +223,8 @@ namespace BrireBex.SelectObjects
         private SeprResult Sepr(OpCondsPreset preset, double maxCapacity)
         {
             var result = new SeprResult { COP = new double[SeprAmbients.Length] };
-            double cooling = 0.0, power = 0.0;
+            double cooling = 0.0;
+            double power = 0.0;
             for (int i = 0; i < SeprAmbients.Length; i++)
             {
                 var op = new OpConditions();
@@ -252,7 +260,8 @@ namespace BrireBex.SelectObjects
                 Rate(op, productClass, matchRequirement);
                 return rated ? comp.getValue(Params.HeatRejection) - PolynomialFit.Evaluate(u_data.coeffCap, op.ambient, tc) : double.PositiveInfinity;
             };
-            double low = Math.Max(op.ambient, op.EvaporatingTemperature), high = maxCond;
+            double low = Math.Max(op.ambient, op.EvaporatingTemperature);
+            double high = maxCond;
             if (excess(high) > 0.0)
             {
                 return ErrorCode.HighAmbient;
@@ -282,7 +291,8 @@ namespace BrireBex.SelectObjects
             Co2UnitData d = Co2Data;
             double dtMin = d.DeltaTMinSpeedConstantTerm + d.DeltaTMinSpeedFirstDegreeTermCoeff * op.ambient;
             double dtMax = d.DeltaTMaxSpeedConstantTerm + d.DeltaTMaxSpeedFirstDegreeTermCoeff * op.ambient;
-            double span = d.FunctionMaxSpeed - d.FunctionMinSpeed, needed = d.SwitchPointTemperature - op.ambient;
+            double span = d.FunctionMaxSpeed - d.FunctionMinSpeed;
+            double needed = d.SwitchPointTemperature - op.ambient;
             if (double.IsNaN(fanSpeed))
             {
                 fanSpeed = needed <= dtMax ? d.FunctionMaxSpeed : needed >= dtMin ? d.FunctionMinSpeed : d.FunctionMinSpeed + span * (dtMin - needed) / (dtMin - dtMax);

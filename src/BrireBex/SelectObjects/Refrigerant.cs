@@ -136,7 +136,17 @@ namespace BrireBex.SelectObjects
             return t;
         }
 
-        private static (double p, double t) CriticalPoint => _criticalPoint ??= ReadCriticalPoint();
+        private static (double p, double t) CriticalPoint
+        {
+            get
+            {
+                if (_criticalPoint == null)
+                {
+                    _criticalPoint = ReadCriticalPoint();
+                }
+                return _criticalPoint.Value;
+            }
+        }
 
         private static (double p, double t)? _criticalPoint;
 
