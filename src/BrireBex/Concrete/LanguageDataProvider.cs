@@ -48,10 +48,10 @@ namespace BrireBex.Concrete
 			var langPath = allowUpdates ? Config.GetSetting("LanguagePath") : Config.GetSetting("LanguageInstallPath");
 			var localFolder = allowUpdates ? System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) : System.AppDomain.CurrentDomain.BaseDirectory;
 
-			if (Config.BuildConfiguration != BuildVersion.TEST)
+			if (Config.BuildConfiguration != BuildVersion.TEST && !string.IsNullOrWhiteSpace(langPath))
 			{
-				// Builds other than TEST read from a subfolder named after the build
-				// configuration.
+				// Builds other than TEST read a configured path from a subfolder named after the
+				// build configuration.
 				langPath += Config.BuildConfiguration + System.IO.Path.DirectorySeparatorChar.ToString();
 			}
 

@@ -122,11 +122,14 @@ namespace BrireBex.ViewModels
                 {
                     ShowTranscritOpConds = conditions.CondensingPressure.GetValueOrDefault() >= critPress;
                 }
-
-                // CondIsTemp selects which comparison applies: temperature against critical
-                // temperature, or pressure against critical pressure. A missing input counts as 0.
-                ShowTranscritOpConds = (conditions.CondIsTemp && (conditions.CondensingTemp.GetValueOrDefault() >= critTemp))
-                       || (!conditions.CondIsTemp && (conditions.CondensingPressure.GetValueOrDefault() >= critPress));
+                else
+                {
+                    // CondIsTemp selects which comparison applies: temperature against critical
+                    // temperature, or pressure against critical pressure. A missing input counts
+                    // as 0.
+                    ShowTranscritOpConds = (conditions.CondIsTemp && (conditions.CondensingTemp.GetValueOrDefault() >= critTemp))
+                           || (!conditions.CondIsTemp && (conditions.CondensingPressure.GetValueOrDefault() >= critPress));
+                }
             }
             else
             {
