@@ -1659,8 +1659,8 @@ namespace FileReader
                             data2.envHeaderIndexes = list.ToArray();
 
                             // One unit byte per slot: 2 is Imperial, 3 is KCal, anything else is
-                            // SI. The byte must be read even when no envelope matches, to keep the
-                            // record aligned.
+                            // SI. The envelopes do not exist yet, so the unit is kept by slot for
+                            // CreateEnvelopes.
                             for (int j = 0; j < 6; j++)
                             {
                                 byte unit = bin.ReadByte();
@@ -1674,17 +1674,7 @@ namespace FileReader
                                     u = MeasurementUnits.KCal;
                                 }
 
-                                if (u != MeasurementUnits.SI)
-                                {
-                                    foreach (var env in data2.envelopeList)
-                                    {
-                                        if (env.number == j)
-                                        {
-                                            env.units = u;
-                                            break;
-                                        }
-                                    }
-                                }
+                                data2.envUnits[j] = u;
                             }
 
                             data2.gFactor = bin.ReadSingle();
@@ -1743,8 +1733,9 @@ namespace FileReader
                             {
                                 // Nominal speed at 50 Hz is 1450 for open compressors and 3000 for
                                 // synchronous motors. Otherwise it is 2900 divided by the pole
-                                // pairs, so 2 pole pairs give 1450.
-                                env2.MotorNominalSpeedAt50Hz = !compressor.NativeMotorCode.isSync ? 2900 / compressor.NativeMotorCode.polePairs : 3000;
+                                // pairs, so 2 pole pairs give 1450; a missing native motor code or
+                                // one with fewer than two poles counts as one pole pair.
+                                env2.MotorNominalSpeedAt50Hz = compressor.NativeMotorCode?.isSync != true ? 2900 / Math.Max(compressor.NativeMotorCode?.polePairs ?? 1, 1) : 3000;
                             }
                         }
 
@@ -1792,7 +1783,7 @@ namespace FileReader
                             }
                             else
                             {
-                                env3.MotorNominalSpeedAt50Hz = !cp.NativeMotorCode.isSync ? 2900 / cp.NativeMotorCode.polePairs : 3000;
+                                env3.MotorNominalSpeedAt50Hz = cp.NativeMotorCode?.isSync != true ? 2900 / Math.Max(cp.NativeMotorCode?.polePairs ?? 1, 1) : 3000;
                             }
                         }
                         if (cp.id_66or50 > 0)
@@ -1919,13 +1910,13 @@ namespace FileReader
                             {
                                 if (i % 2 == 0)
                                 {
-                                    var envelope = new VariableEnvelope(envHeader, i, perfData.speed, isCapacityControlOn);
+                                    var envelope = new VariableEnvelope(envHeader, i, perfData.speed, isCapacityControlOn) { units = perfData.envUnits[i] };
                                     perfData.envelopeList.Add(envelope);
                                 }
                             }
                             else
                             {
-                                var envelope = new Envelope(envHeader, i);
+                                var envelope = new Envelope(envHeader, i) { units = perfData.envUnits[i] };
                                 perfData.envelopeList.Add(envelope);
                             }
                         }
@@ -3495,13 +3486,14 @@ namespace FileReader
 
         /// <summary>
         /// Reads a length byte, then the full fixed-width buffer, so the stream stays aligned
-        /// whatever the length; only the first length bytes are decoded. The length byte must not
-        /// exceed the buffer width, or GetString throws ArgumentOutOfRangeException.
+        /// whatever the length; only the first length bytes are decoded, each to the char with the
+        /// same value. The length byte must not exceed the buffer width, or GetString throws
+        /// ArgumentOutOfRangeException.
         /// </summary>
         private static string ReadDelphiString(BinaryReader Reader, int length)
         {
             byte b = Reader.ReadByte();
-            return Encoding.UTF7.GetString(Reader.ReadBytes(length), 0, (int)b);
+            return Encoding.GetEncoding("ISO-8859-1").GetString(Reader.ReadBytes(length), 0, (int)b);
         }
 
         /// <summary>

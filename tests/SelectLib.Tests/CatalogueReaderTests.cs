@@ -70,6 +70,35 @@ namespace SelectLib.Tests
             Assert.NotEmpty(store.CondensingUnits);
         }
 
+        [Fact]
+        public void EnvelopeUnitByteReachesItsSlotsEnvelope()
+        {
+            CopyShipped();
+            // The first record after the header, performance index 1, has envelopes in slots 0 and 1.
+            Patch("crate5.DWM", 642 + 604, new byte[] { 2 });
+
+            var store = new DataStore();
+            Assert.True(new SelectReader(_copy).LoadData(store));
+            PerformanceData performance = store.Compressors.Values.First(c => c.bks_idx == 1).data;
+            Assert.Equal(MeasurementUnits.Imperial, performance.envelopeList.Single(e => e.number == 0).units);
+            Assert.All(performance.envelopeList.Where(e => e.number != 0), e => Assert.Equal(MeasurementUnits.SI, e.units));
+        }
+
+        [Fact]
+        public void MotorCodeWithoutPolePairsCountsAsOnePair()
+        {
+            CopyShipped();
+            // Motor code 1, the native code of the compressors, gets no poles.
+            Patch("motcod5.DWM", 83 + 79, BitConverter.GetBytes((ushort)0));
+
+            var store = new DataStore();
+            Assert.True(new SelectReader(_copy).LoadData(store));
+            Compressor compressor = store.Compressors.Values.First(c => c.bks_idx == 1);
+            Assert.Equal(0, compressor.NativeMotorCode.polePairs);
+            Assert.All(compressor.data.envelopeList, e => Assert.Equal(2900, e.MotorNominalSpeedAt50Hz));
+            Assert.Equal(2900.0 * compressor.powerSupply.frequency / 50.0, compressor.NominalSpeed);
+        }
+
         private void CopyShipped()
         {
             foreach (var file in Directory.GetFiles(Shipped).Where(f => f.EndsWith(".DWM") || f.EndsWith(".dat") || f.EndsWith(".REF")))

@@ -89,13 +89,13 @@ namespace BrireBex.SelectObjects
 
         /// <summary>
         /// Motor speed in rpm at the supply frequency: 1450 at 50 Hz for open compressors, 3000 for
-        /// synchronous motors, otherwise 2900 over the pole pairs.
+        /// synchronous motors, otherwise 2900 over the pole pairs (at least one).
         /// </summary>
         public double NominalSpeed
         {
             get
             {
-                double at50Hz = isOpen() ? 1450.0 : (NativeMotorCode.isSync ? 3000.0 : 2900.0 / NativeMotorCode.polePairs);
+                double at50Hz = isOpen() ? 1450.0 : (NativeMotorCode?.isSync == true ? 3000.0 : 2900.0 / Math.Max(NativeMotorCode?.polePairs ?? 1, 1));
                 return at50Hz * (powerSupply?.frequency ?? 50) / 50.0;
             }
         }

@@ -70,6 +70,11 @@ namespace BrireBex.SelectObjects
 
         public int[] envHeaderIndexes { get; set; } = new int[6];
 
+        /// <summary>
+        /// The units of each slot's envelope, read before the envelopes are built.
+        /// </summary>
+        public MeasurementUnits[] envUnits { get; } = new MeasurementUnits[6];
+
         public List<Envelope> envelopeList { get; } = new List<Envelope>();
 
         public double gFactor { get; set; }

@@ -476,8 +476,8 @@ internal sealed class SelectData : IDisposable, ISelectData
 		{
 			BaseModel baseModelByIndex = GetBaseModelByIndex(project.BaseModelIndex, project.View);
 			// The nominal voltage of the project's model goes into the unit, e.g. getVNom() of 400
-			// gives "400 V, A".
-			text = string.Format("{0} V, A", baseModelByIndex.getVNom());
+			// gives "400 V, A". Without a model the unit is "A".
+			text = (baseModelByIndex == null) ? "A" : string.Format("{0} V, A", baseModelByIndex.getVNom());
 			break;
 		}
 		case Params.CondPressure:
