@@ -7,11 +7,11 @@ namespace SelectConfiguration
     static class Aserep
     {
         [DllImport("KERNEL32.DLL", EntryPoint = "LoadLibrary", CharSet = CharSet.None)]
-        private static extern int LoadLibrary([MarshalAs(
+        private static extern IntPtr LoadLibrary([MarshalAs(
                                                UnmanagedType.LPStr)] string lpModuleName);
 
         [DllImport("KERNEL32.DLL", EntryPoint = "FreeLibrary", CharSet = CharSet.None)]
-        private static extern int FreeLibrary(int libraryPointer);
+        private static extern int FreeLibrary(IntPtr libraryPointer);
 
         #region Import functions
         [DllImport("Aserep64.dll", EntryPoint = "ILK_p_D", CallingConvention = CallingConvention.StdCall)]
@@ -173,7 +173,7 @@ namespace SelectConfiguration
         /// </summary>
         /// <param name="path2Library"></param>
         /// <returns></returns>
-        public static Int32 Load(string path2Library)
+        public static IntPtr Load(string path2Library)
         {
             if (System.Environment.Is64BitProcess)
             {
@@ -190,7 +190,7 @@ namespace SelectConfiguration
         /// Unload Aserep.dll
         /// </summary>
         /// <param name="libHandle"></param>
-        public static void UnLoad(Int32 libHandle)
+        public static void UnLoad(IntPtr libHandle)
         {
             FreeLibrary(libHandle);
         }

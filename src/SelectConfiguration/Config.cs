@@ -29,7 +29,8 @@ namespace SelectConfiguration
 
         public static string GetSetting(string settingName, string defaultValue)
         {
-            return ApiConfig.GetApiSetting(settingName);
+            var setting = ApiConfig.GetApiSetting(settingName);
+            return string.IsNullOrEmpty(setting) ? defaultValue : setting;
         }
 
         /// <summary>

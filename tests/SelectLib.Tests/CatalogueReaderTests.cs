@@ -99,6 +99,15 @@ namespace SelectLib.Tests
             Assert.Equal(2900.0 * compressor.powerSupply.frequency / 50.0, compressor.NominalSpeed);
         }
 
+        [Fact]
+        public void PropertyLibraryUnloadsThroughItsFullHandle()
+        {
+            IntPtr handle = SelectConfiguration.Aserep.Load(Shipped);
+
+            Assert.NotEqual(IntPtr.Zero, handle);
+            SelectConfiguration.Aserep.UnLoad(handle);
+        }
+
         private void CopyShipped()
         {
             foreach (var file in Directory.GetFiles(Shipped).Where(f => f.EndsWith(".DWM") || f.EndsWith(".dat") || f.EndsWith(".REF")))

@@ -17,7 +17,7 @@ internal sealed class SelectData : IDisposable, ISelectData
 {
 	private bool _customCUsLoaded;
 
-	private int _libraryPointer;
+	private IntPtr _libraryPointer;
 
 	private string thePath;
 
@@ -329,10 +329,10 @@ internal sealed class SelectData : IDisposable, ISelectData
 	public void Dispose()
 	{
 		// Zeroing the pointer makes a second Dispose call do nothing.
-		if (_libraryPointer != 0)
+		if (_libraryPointer != IntPtr.Zero)
 		{
 			SelectConfiguration.Aserep.UnLoad(_libraryPointer);
-			_libraryPointer = 0;
+			_libraryPointer = IntPtr.Zero;
 		}
 	}
 
