@@ -1084,7 +1084,7 @@ namespace SelectLib
             // Only a positive SeprStatus counts as compliant; a null unit maps to -1.
             _apiCondensingUnit.IsSEPRCompliant = (condensingUnit?.SeprStatus ?? -1) > 0;
 
-            _apiCondensingUnit.IsTandemCompressor = condensingUnit?.comp.IsTandem ?? false;
+            _apiCondensingUnit.IsTandemCompressor = condensingUnit?.comp?.IsTandem ?? false;
 
             _apiCondensingUnit.UpdateRequired = true;
             _apiCondensingUnit.TableUpdateRequired = true;

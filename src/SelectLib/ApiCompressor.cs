@@ -329,8 +329,8 @@ namespace SelectLib
 
                 if (compressor.isEVI())
                 {
-                    // Economizer load is converted and rounded as a load ratio.
-                    _data.EVIPerfEconomizerLoad = Rounding.KRound(UnitConversions.ConvertFromSI(compressor.getValue(Params.SubcoolerCapacity), Params.LoadRatio, Api.Units), Params.LoadRatio);
+                    // Economizer load is the subcooler's capacity, converted and rounded as one.
+                    _data.EVIPerfEconomizerLoad = Rounding.KRound(UnitConversions.ConvertFromSI(compressor.getValue(Params.SubcoolerCapacity), Params.SubcoolerCapacity, Api.Units), Params.SubcoolerCapacity);
                     _data.EVIPerfInjectionMassflow = Rounding.KRound(UnitConversions.ConvertFromSI(compressor.getValue(Params.InjectionMassFlow), Params.InjectionMassFlow, Api.Units), Params.InjectionMassFlow);
                     _data.EVIPerfIntermediateDewTemp = Rounding.KRound(UnitConversions.ConvertFromSI(compressor.getValue(Params.TsiDew), Params.TsiDew, Api.Units), Params.TsiDew);
                     _data.EVIPerfIntermediatePressure = Rounding.KRound(UnitConversions.ConvertFromSI(compressor.getValue(Params.IntermediatePressure), Params.IntermediatePressure, Api.Units), Params.IntermediatePressure);

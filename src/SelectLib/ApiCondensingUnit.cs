@@ -308,6 +308,7 @@ namespace SelectLib
                 _data.FanSpeed = 0;
                 _data.MassflowBypass = 0;
                 _data.UnitOutletTemp = 0;
+                _data.RequiredSpeedHz = 0;
             }
         }
 
