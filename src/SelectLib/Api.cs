@@ -739,11 +739,12 @@ namespace SelectLib
                 if (ec >= ErrorCode.HardOpCondStop)
                 {
                     _apiCondensingUnit.SetResults(null, ec);
+                    _apiCondensingUnit.SetTable(null, null);
                     return;
                 }
 
                 // Unlike the compressor path, the table is built only after the checks. A hard
-                // stop is reported through SetResults, not SetTable.
+                // stop is reported through SetResults and leaves no table.
                 CustomTableModel customTable = Helpers.GetCustomTable(tableArray, Units);
 
                 var o = _tableManager.SelectTableData(_condensingUnit, ProductGroup.CondensingUnits, _opConditions, Units, customTable, false);
@@ -1131,7 +1132,7 @@ namespace SelectLib
 
                 // The speed-range check supplies the error code; calculate is not called on this
                 // path.
-                ec = _apiCompressor.SetSpeedRange(_compressor);
+                ec = _apiCompressor.SetSpeedRange(_compressor, _opConditions);
                 _apiCompressor.SetResults(_compressor, _opConditions, ec);
             }
             else

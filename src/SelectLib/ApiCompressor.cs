@@ -380,10 +380,10 @@ namespace SelectLib
         }
 
         /// <summary>
-        /// Only variable-speed compressors get a range from the current operating conditions. The
-        /// error code from that lookup is returned as is.
+        /// Only variable-speed compressors get a range from the current operating conditions, in SI.
+        /// The error code from that lookup is returned as is.
         /// </summary>
-        internal ErrorCode SetSpeedRange(Compressor compressor)
+        internal ErrorCode SetSpeedRange(Compressor compressor, OpConditions opConds)
         {
             if (compressor != null && compressor.isVariableSpeed())
             {
@@ -391,7 +391,7 @@ namespace SelectLib
                 _speedRangeData.Max = 0.0;
                 _speedRangeData.Unit = 0;
                 double l, u;
-                ErrorCode ec = compressor.getSpeedRange(Api.OpConds.EvaporatingTemperature, Api.OpConds.CondensingTemperature, Api.OpConds.CondensingPressure, Api.OpConds.SuctionGasReturn, Api.OpConds.SuctionSuperheat, out l, out u);
+                ErrorCode ec = compressor.getSpeedRange(opConds.EvaporatingTemperature, opConds.CondensingTemperature, opConds.CondensingPressure, opConds.SuctionGasReturnTemperature, opConds.Superheat, out l, out u);
                 // If the first full-load envelope works in RPM, bounds are whole numbers with unit
                 // 1; otherwise they have two decimals with unit 0. No envelope counts as not RPM.
                 if (compressor.EnvelopeList(100).FirstOrDefault()?.useRPM ?? false)

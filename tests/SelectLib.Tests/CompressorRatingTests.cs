@@ -123,6 +123,14 @@ namespace SelectLib.Tests
             Api.OpConds.CondensingTemperature = 60;
             var range = Api.ActiveCompressor.SpeedRangeValidityForOpPoint;
             Assert.Equal((40.0, 85.71, 0), (range.Min, range.Max, range.Unit));
+            // The same point in Imperial units.
+            Api.SetMeasurementUnits(_select.UNITS_IMPERIAL);
+            Api.OpConds.EvaporatingTemperature = 14;
+            Api.OpConds.CondensingTemperature = 140;
+            Api.OpConds.SuctionSuperheat = 18;
+            range = Api.ActiveCompressor.SpeedRangeValidityForOpPoint;
+            Assert.Equal((40.0, 85.71), (range.Min, range.Max));
+            Api.SetMeasurementUnits(_select.UNITS_SI);
         }
 
         [Fact]

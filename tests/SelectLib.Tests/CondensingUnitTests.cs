@@ -164,6 +164,16 @@ namespace SelectLib.Tests
             Assert.InRange(Unit.Data.DischargeTemp, 60, 140);
             op.FlashTankAbsPressure = 45;
             Assert.True(Unit.Data.MassFlowLiquidInj < injected - 1);
+
+            // A tank pressure out of range leaves no table cells from the last good conditions.
+            var table = new double[2, 2];
+            table[1, 0] = 32;
+            table[0, 1] = -10;
+            Unit.GetTable(0, ref table);
+            Assert.True(table[1, 1] > 0);
+            op.FlashTankAbsPressure = 70;
+            Unit.GetTable(0, ref table);
+            Assert.Equal(0, table[1, 1]);
         }
 
         [Fact]
