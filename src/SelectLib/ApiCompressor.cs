@@ -380,8 +380,8 @@ namespace SelectLib
         }
 
         /// <summary>
-        /// Only variable-speed compressors get a range from the current operating conditions, in SI.
-        /// The error code from that lookup is returned as is.
+        /// Only variable-speed compressors get a range from the current operating conditions,
+        /// taken in SI. The error code from that lookup is returned as is.
         /// </summary>
         internal ErrorCode SetSpeedRange(Compressor compressor, OpConditions opConds)
         {
