@@ -169,18 +169,18 @@ namespace BrireBex
             Double[] coeffs_Serep = new Double[10];
             if (isTL)
             {
-                Double L_tranamssion = 0.06894757293;
+                Double barPerPsi = 0.06894757293;
 
                 coeffs_Serep[0] = coeffs_ARI[0] - (coeffs_ARI[1] * 160.0 / 9.0) + (coeffs_ARI[3] * 25600.0 / 81.0) - (coeffs_ARI[6] * 32.0 * 32.0 * 32.0 * 125.0 / 729.0);
                 coeffs_Serep[1] = (coeffs_ARI[1] * 5.0 / 9.0) - (coeffs_ARI[3] * 64.0 * 25.0 / 81.0) + (coeffs_ARI[6] * 3.0 * 32.0 * 32.0 * 125.0 / 729.0);
-                coeffs_Serep[2] = L_tranamssion * (coeffs_ARI[2] - (coeffs_ARI[4] * 160.0 / 9.0) + (coeffs_ARI[7] * 32.0 * 32.0 * 25.0 / 81.0));
+                coeffs_Serep[2] = barPerPsi * (coeffs_ARI[2] - (coeffs_ARI[4] * 160.0 / 9.0) + (coeffs_ARI[7] * 32.0 * 32.0 * 25.0 / 81.0));
                 coeffs_Serep[3] = (coeffs_ARI[3] * 25.0 / 81.0) - (coeffs_ARI[6] * 96.0 * 125.0 / 729.0);
-                coeffs_Serep[4] = L_tranamssion * ((coeffs_ARI[4] * 5.0 / 9.0) - (coeffs_ARI[7] * 64.0 * 25.0 / 81.0));
-                coeffs_Serep[5] = L_tranamssion * L_tranamssion * (coeffs_ARI[5] - (coeffs_ARI[8] * 160.0 / 9.0));
+                coeffs_Serep[4] = barPerPsi * ((coeffs_ARI[4] * 5.0 / 9.0) - (coeffs_ARI[7] * 64.0 * 25.0 / 81.0));
+                coeffs_Serep[5] = barPerPsi * barPerPsi * (coeffs_ARI[5] - (coeffs_ARI[8] * 160.0 / 9.0));
                 coeffs_Serep[6] = (coeffs_ARI[6] * 5.0 / 9.0 * 5.0 / 9.0 * 5.0 / 9.0);
-                coeffs_Serep[7] = L_tranamssion * (coeffs_ARI[7] * 5.0 / 9.0 * 5.0 / 9.0);
-                coeffs_Serep[8] = (coeffs_ARI[8] * 5.0 / 9.0) * (L_tranamssion * L_tranamssion);
-                coeffs_Serep[9] = (coeffs_ARI[9]) * (L_tranamssion * L_tranamssion * L_tranamssion);
+                coeffs_Serep[7] = barPerPsi * (coeffs_ARI[7] * 5.0 / 9.0 * 5.0 / 9.0);
+                coeffs_Serep[8] = (coeffs_ARI[8] * 5.0 / 9.0) * (barPerPsi * barPerPsi);
+                coeffs_Serep[9] = (coeffs_ARI[9]) * (barPerPsi * barPerPsi * barPerPsi);
             }
             else
             {
@@ -210,19 +210,19 @@ namespace BrireBex
             Double[] coeffs_NIST = new Double[10];
             if (isTL)
             {
-                Double temperature = 14.503773773375084; //1/0.06894757293
+                Double psiPerBar = 14.503773773375084; //1/0.06894757293
                 //theta_tl * theta_tl =  210.363852486823 
 
                 coeffs_NIST[0] = coeffs_ARI[0] + coeffs_ARI[1] * 32.0 + coeffs_ARI[3] * 32.0 * 32.0 + coeffs_ARI[6] * 32.0 * 32.0 * 32.0;
                 coeffs_NIST[1] = coeffs_ARI[1] * 9.0 / 5.0 + coeffs_ARI[3] * 2.0 * 9.0 / 5.0 * 32.0 + coeffs_ARI[6] * 9.0 / 5.0 * 3.0 * 32.0 * 32.0;
-                coeffs_NIST[2] = coeffs_ARI[2] * temperature + coeffs_ARI[4] * 32.0 * temperature + coeffs_ARI[7] * 32.0 * 32.0 * temperature;
+                coeffs_NIST[2] = coeffs_ARI[2] * psiPerBar + coeffs_ARI[4] * 32.0 * psiPerBar + coeffs_ARI[7] * 32.0 * 32.0 * psiPerBar;
                 coeffs_NIST[3] = coeffs_ARI[3] * (9.0 / 5.0 * 9.0 / 5.0) + coeffs_ARI[6] * 3.0 * 32.0 * (9.0 / 5.0 * 9.0 / 5.0);
-                coeffs_NIST[4] = coeffs_ARI[4] * (9.0 / 5.0) * temperature + coeffs_ARI[7] * 2.0 * (9.0 / 5.0) * 32.0 * temperature;
-                coeffs_NIST[5] = coeffs_ARI[5] * temperature * temperature + coeffs_ARI[8] * temperature * temperature * 32.0;
+                coeffs_NIST[4] = coeffs_ARI[4] * (9.0 / 5.0) * psiPerBar + coeffs_ARI[7] * 2.0 * (9.0 / 5.0) * 32.0 * psiPerBar;
+                coeffs_NIST[5] = coeffs_ARI[5] * psiPerBar * psiPerBar + coeffs_ARI[8] * psiPerBar * psiPerBar * 32.0;
                 coeffs_NIST[6] = coeffs_ARI[6] * (9.0 / 5.0) * (9.0 / 5.0) * (9.0 / 5.0);
-                coeffs_NIST[7] = coeffs_ARI[7] * (9.0 / 5.0) * (9.0 / 5.0) * temperature;
-                coeffs_NIST[8] = coeffs_ARI[8] * (9.0 / 5.0) * temperature * temperature;
-                coeffs_NIST[9] = coeffs_ARI[9] * (temperature * temperature * temperature);
+                coeffs_NIST[7] = coeffs_ARI[7] * (9.0 / 5.0) * (9.0 / 5.0) * psiPerBar;
+                coeffs_NIST[8] = coeffs_ARI[8] * (9.0 / 5.0) * psiPerBar * psiPerBar;
+                coeffs_NIST[9] = coeffs_ARI[9] * (psiPerBar * psiPerBar * psiPerBar);
             }
             else
             {
