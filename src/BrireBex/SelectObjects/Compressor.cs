@@ -244,7 +244,8 @@ namespace BrireBex.SelectObjects
             }
             if (this is TandemCompressor tandem && tandem.CapControlledComp != null && tandem.FixSpeedComp != null)
             {
-                Compressor fix = tandem.FixSpeedComp, member = tandem.CapControlledComp;
+                Compressor fix = tandem.FixSpeedComp;
+                Compressor member = tandem.CapControlledComp;
                 ErrorCode fixCode = op.IsFixSpeedRunning ? fix.Calculate(op, double.NaN) : ErrorCode.NoError;
                 double fixCapacity = op.IsFixSpeedRunning ? fix.getValue(Params.Capacity) : 0.0;
                 ErrorCode code = member.Calculate(op, required - fixCapacity);

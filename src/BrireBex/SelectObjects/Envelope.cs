@@ -113,7 +113,8 @@ namespace BrireBex.SelectObjects
             double evap = double.NaN;
             for (int i = 0; i + 1 < side.Count; i++)
             {
-                EnvPoint a = side[i], b = side[i + 1];
+                EnvPoint a = side[i];
+                EnvPoint b = side[i + 1];
                 if (cond < Math.Min(a.cond, b.cond) - 1e-9 || cond > Math.Max(a.cond, b.cond) + 1e-9)
                 {
                     continue;
