@@ -10,15 +10,15 @@ namespace BrireBex.SelectObjects
     /// </summary>
     public class Refrigerant
     {
-        public Refrigerant(string name, double version, int index, char classification, int ed)
+        public Refrigerant(string name, double version, int index, char glide, int sortOrder)
         {
             this.name = name;
             this.version = version;
             this.index = index;
             // The header's classification char is the glide kind: 'N' no glide, 'D' glide rated at
             // dew point ('G' arrives here as 'D').
-            glide = classification;
-            SortOrder = ed;
+            this.glide = glide;
+            SortOrder = sortOrder;
         }
 
         public string name { get; }
