@@ -7,7 +7,7 @@ namespace BrireBex.SelectObjects
     /// </summary>
     public class Component : BaseModel
     {
-        public Component(int index, string name, string link, double minEvap, double maxCond, int draw2d, int draw3d, int drawPr, string introText, string stdCond, string sparePartsKey, int appRange, int nvml, int hso, int eRefri, int sdci, double discharge, int spareChar2)
+        public Component(int index, string name, string link, double minEvap, double maxCond, int draw2d, int draw3d, int drawPr, string introText, string stdCond, string sparePartsKey, int appRange, int connectionType, int mopType, int equalizerType, int connectionSoU, double discharge, int valveType)
         {
             this.index = index;
             modelName = name;
@@ -21,12 +21,12 @@ namespace BrireBex.SelectObjects
             this.stdCond = stdCond;
             SparePartsKey = sparePartsKey;
             this.appRange = appRange;
-            ConnectionType = nvml;
-            MOPType = hso;
-            EqualizerType = eRefri;
-            ConnectionSoU = sdci;
+            ConnectionType = connectionType;
+            MOPType = mopType;
+            EqualizerType = equalizerType;
+            ConnectionSoU = connectionSoU;
             this.discharge = discharge;
-            ValveType = spareChar2;
+            ValveType = valveType;
         }
 
         public string link { get; }

@@ -10,7 +10,7 @@ namespace BrireBex.SelectObjects
     /// </summary>
     public class Compressor : BaseModel
     {
-        public Compressor(string modelName, int nonUniqueId, int modelIndex, int elInd, int mechInd, int index, int draw2d, int draw3d, int drawPr, int id66or50, int id33, string introText, double minCond, double maxEvap, double matchDual, byte pressMode, string sparePartsKey, string fluid, byte mapsMCcC, byte notSuppFlMC)
+        public Compressor(string modelName, int nonUniqueId, int modelIndex, int elInd, int mechInd, int index, int draw2d, int draw3d, int drawPr, int id66or50, int id33, string introText, double minCond, double maxEvap, double matchDual, byte pressMode, string sparePartsKey, string documentationKey, byte mapsMCcC, byte notSuppFlMC)
         {
             this.modelName = modelName;
             this.nonUniqueId = nonUniqueId;
@@ -29,7 +29,7 @@ namespace BrireBex.SelectObjects
             this.matchDual = matchDual;
             this.pressMode = pressMode;
             SparePartsKey = sparePartsKey;
-            DocumentationKey = fluid;
+            DocumentationKey = documentationKey;
             this.mapsMCcC = mapsMCcC;
             this.notSuppFlMC = notSuppFlMC;
         }
