@@ -76,7 +76,7 @@ namespace BrireBex.SelectObjects
         /// <summary>
         /// The standard rating condition of the supply: AHRI for 60 Hz, EN 12900 otherwise.
         /// </summary>
-        public int stdCond => (int)(powerSupply?.frequency == 60 ? StandardCondition.AHRI : StandardCondition.EN12900);
+        public int stdCond => (int)(powerSupply?.frequency == (int)PowerFrequency.sixtyHz ? StandardCondition.AHRI : StandardCondition.EN12900);
 
         public bool IsTandem => HasSubType(CompressorSubType.TANDEM);
 
@@ -96,7 +96,7 @@ namespace BrireBex.SelectObjects
             get
             {
                 double at50Hz = isOpen() ? 1450.0 : (NativeMotorCode?.isSync == true ? 3000.0 : 2900.0 / Math.Max(NativeMotorCode?.polePairs ?? 1, 1));
-                return at50Hz * (powerSupply?.frequency ?? 50) / 50.0;
+                return at50Hz * (powerSupply?.frequency ?? (int)PowerFrequency.fiftyHz) / (int)PowerFrequency.fiftyHz;
             }
         }
 

@@ -51,7 +51,7 @@ namespace BrireBex.SelectObjects
         /// </summary>
         public override Envelope getSpeedEnvelope(double speed)
         {
-            double at = useRPM ? speed * MotorNominalSpeedAt50Hz / 50.0 : speed;
+            double at = useRPM ? speed * MotorNominalSpeedAt50Hz / (int)PowerFrequency.fiftyHz : speed;
             if (SpeedEnvelopes.Count == 0 || at < minSpeed || at > maxSpeed)
             {
                 return null;
