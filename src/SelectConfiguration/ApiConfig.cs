@@ -11,7 +11,7 @@ namespace SelectConfiguration
                     return "false";
                 case "AppDataPath":
                 case "AppDataInstallPath":
-                    return "ROOT"; // Default app root
+                    return Config.APPLICATION_ROOT; // Default app root
                 // Any other name, ConnectionString included, yields an empty string and never
                 // null.
                 default:
