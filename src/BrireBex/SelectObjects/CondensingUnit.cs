@@ -132,11 +132,10 @@ namespace BrireBex.SelectObjects
         /// follows its Co2Data. A unit with neither (HLR) runs at the conditions' condensing
         /// temperature or, assumeAirCooled, as far above the ambient as in the standard unit rating.
         /// </summary>
-        public ErrorCode calculate(OpConditions opConditions, ProductClass productClass, bool matchRequirement, bool assumeAirCooled)
+        public ErrorCode calculate(OpConditions op, ProductClass productClass, bool matchRequirement, bool assumeAirCooled)
         {
             values.Clear();
             rated = false;
-            OpConditions op = opConditions;
             double ambient = op.ambient;
             double fanPower = 0.0;
             double fanCurrent = 0.0;
