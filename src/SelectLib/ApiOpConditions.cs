@@ -20,10 +20,10 @@ namespace SelectLib
         bool _massUpdateInProgress;
         double _evapTemp;
         double _evapPressure;
-        bool _useUseEvapTemp;
+        bool _useEvapTemp;
         double _condTemp;
         double _condPressure;
-        bool _useUseCondTemp;
+        bool _useCondTemp;
         double _sgr;
         double _suctSuperheat;
         bool _useSGR;
@@ -71,11 +71,11 @@ namespace SelectLib
         {
             get
             {
-                return _useUseEvapTemp;
+                return _useEvapTemp;
             }
             set
             {
-                _useUseEvapTemp = value;
+                _useEvapTemp = value;
                 OpCondsUpdated();
             }
 
@@ -118,11 +118,11 @@ namespace SelectLib
         {
             get
             {
-                return _useUseCondTemp;
+                return _useCondTemp;
             }
             set
             {
-                _useUseCondTemp = value;
+                _useCondTemp = value;
                 OpCondsUpdated();
             }
         }
@@ -367,11 +367,11 @@ namespace SelectLib
         /// </summary>
         public void SetToPreset(int productType, int presetType)
         {
-            var compressor = productType == 0 ? (ApiBaseModel)Api.ActiveCompressor : (ApiBaseModel)Api.ActiveCondensingUnit;
-            var isCo2 = compressor?.IsCO2 ?? false;
+            var product = productType == (int)SelectionType.Compressor ? (ApiBaseModel)Api.ActiveCompressor : (ApiBaseModel)Api.ActiveCondensingUnit;
+            var isCo2 = product?.IsCO2 ?? false;
             // The new-cool low-temp variant only matters for condensing units, so compressors
             // always pass false.
-            var isNewCoolLT = productType == 1 ? Api.ActiveCondensingUnit.Type == (int)BrireBex.SelectObjects.SelectionType.CoolLTOption : false;
+            var isNewCoolLT = productType == (int)SelectionType.CondensingUnit ? Api.ActiveCondensingUnit.Type == (int)BrireBex.SelectObjects.SelectionType.CoolLTOption : false;
             var preset = Helpers.GetOpCondPreset(productType, presetType, isCo2, isNewCoolLT);
             if (preset != null)
             {
