@@ -837,14 +837,14 @@ namespace SelectLib
                     // flash tank pressure between 30 and 60 inclusive, in SI after conversion. Any
                     // other case turns the booster cycle off.
                     if (!baseModel.IsBoosterCycleCompatible &&
-                        OpConds.MultiStageCycleConfiguration == 2)
+                        OpConds.MultiStageCycleConfiguration == (int)ApiMultiStageCycleOption.CycleOptionBooster)
                     {
                         return ErrorCode.IncompatibleMultiStageCycle;
                     }
 
                     if (baseModel.IsBoosterCycleCompatible &&
-                        (OpConds.MultiStageCycleConfiguration == 0 ||
-                         OpConds.MultiStageCycleConfiguration == 2))
+                        (OpConds.MultiStageCycleConfiguration == (int)ApiMultiStageCycleOption.CycleOptionAuto ||
+                         OpConds.MultiStageCycleConfiguration == (int)ApiMultiStageCycleOption.CycleOptionBooster))
                     {
                         if (_opConditions.FlashTankAbsPressure < 30 || _opConditions.FlashTankAbsPressure > 60)
                         {
@@ -982,7 +982,7 @@ namespace SelectLib
                 if (_compressor.IsBoosterCycleCompatible)
                 {
                     _opConditions.FlashTankAbsPressure = UnitConversions.ConvertToSI(OpConds.FlashTankAbsPressure, Params.EvapPressure, Units);
-                    _opConditions.useBoosterCycle = OpConds.MultiStageCycleConfiguration == 0 || OpConds.MultiStageCycleConfiguration == 2;
+                    _opConditions.useBoosterCycle = OpConds.MultiStageCycleConfiguration == (int)ApiMultiStageCycleOption.CycleOptionAuto || OpConds.MultiStageCycleConfiguration == (int)ApiMultiStageCycleOption.CycleOptionBooster;
                 }
             }
 

@@ -507,7 +507,7 @@ namespace SelectLib
             // subscribers yet, so they still notify nobody.
             this._massUpdateInProgress = false;
 
-            MultiStageCycleConfiguration = 0;
+            MultiStageCycleConfiguration = (int)ApiMultiStageCycleOption.CycleOptionAuto;
             FlashTankAbsPressure = 38;
             RequiredCapacity = 0;
         }
