@@ -412,11 +412,11 @@ namespace SelectLib
             // A productType other than 0 or 1 filters on FamilyKind.Unknown.
             FamilyKind family = FamilyKind.Unknown;
 
-            if (productType == 0)
+            if (productType == (int)SelectionType.Compressor)
             {
                 family = FamilyKind.Compressor;
             }
-            if (productType == 1)
+            if (productType == (int)SelectionType.CondensingUnit)
             {
                 family = FamilyKind.CondensingUnit;
             }
@@ -478,12 +478,12 @@ namespace SelectLib
         {
             // Compressors are added before condensing units, so cursor positions cover all
             // matching compressors first, then units.
-            var list = new List<BaseModel>();
-            list.AddRange(_data.Compressors.Where(c =>
+            var products = new List<BaseModel>();
+            products.AddRange(_data.Compressors.Where(c =>
                 c.refrigerant?.index == refrigerantId &&
                 c.powerSupply?.index == powerSupplyId &&
                 c.family?.index == familyId));
-            list.AddRange(_data.CondensingUnits.Where(c =>
+            products.AddRange(_data.CondensingUnits.Where(c =>
                 c.refrigerant?.index == refrigerantId &&
                 c.powerSupply?.index == powerSupplyId &&
                 c.family?.index == familyId));
@@ -492,10 +492,10 @@ namespace SelectLib
             // -1.
             if (systemDesign >= 0)
             {
-                list.RemoveAll(bm =>
+                products.RemoveAll(model =>
                 {
-                    var compatibility = Helpers.GetCompatibleSystemDesigns(bm);
-                    var b = Helpers.NoSystemDesignApplicable(compatibility);
+                    var compatibility = Helpers.GetCompatibleSystemDesigns(model);
+                    var noDesignApplicable = Helpers.NoSystemDesignApplicable(compatibility);
                     var found = false;
 
                     for (int i = 0; i < compatibility.Length; i++)
@@ -505,7 +505,7 @@ namespace SelectLib
                             // Design 0 matches only products for which NoSystemDesignApplicable is
                             // true; a positive design matches whenever it appears in the product's
                             // list.
-                            if (systemDesign > 0 || (systemDesign == 0 && b))
+                            if (systemDesign > 0 || (systemDesign == 0 && noDesignApplicable))
                             {
                                 found = true;
                             }
@@ -516,20 +516,20 @@ namespace SelectLib
                 });
             }
 
-            if (index >= 0 && index < list.Count)
+            if (index >= 0 && index < products.Count)
             {
-                var p = list[index];
-                name = p.modelName;
-                productId = p.index;
+                var product = products[index];
+                name = product.modelName;
+                productId = product.index;
 
                 // The 0/1 values match the productType that FindFamily accepts.
-                if (p is Compressor)
+                if (product is Compressor)
                 {
-                    productType = 0;
+                    productType = (int)SelectionType.Compressor;
                 }
-                else if (p is CondensingUnit)
+                else if (product is CondensingUnit)
                 {
-                    productType = 1;
+                    productType = (int)SelectionType.CondensingUnit;
                 }
                 else
                 {
@@ -711,12 +711,12 @@ namespace SelectLib
                     return;
                 }
 
-                var o = _tableManager.SelectTableData(_compressor, ProductGroup.Compressors, _opConditions, Units, customTable, false);
+                var table = _tableManager.SelectTableData(_compressor, ProductGroup.Compressors, _opConditions, Units, customTable, false);
 
                 // Stamps the result with the units it was produced in, so the wrapper can tell
                 // which system the values use.
-                o.units = Units;
-                _apiCompressor.SetTable(customTable, o);
+                table.units = Units;
+                _apiCompressor.SetTable(customTable, table);
             }
             else
             {
@@ -747,10 +747,10 @@ namespace SelectLib
                 // stop is reported through SetResults and leaves no table.
                 CustomTableModel customTable = Helpers.GetCustomTable(tableArray, Units);
 
-                var o = _tableManager.SelectTableData(_condensingUnit, ProductGroup.CondensingUnits, _opConditions, Units, customTable, false);
+                var table = _tableManager.SelectTableData(_condensingUnit, ProductGroup.CondensingUnits, _opConditions, Units, customTable, false);
 
-                o.units = Units;
-                _apiCondensingUnit.SetTable(customTable, o);
+                table.units = Units;
+                _apiCondensingUnit.SetTable(customTable, table);
             }
             else
             {
@@ -782,9 +782,7 @@ namespace SelectLib
                 {
                     // This overload takes a flag in place of a custom table.
                     // PolynomialUpdateRequired is not cleared in this method.
-                    var o = _tableManager.SelectTableData(_compressor, ProductGroup.Compressors, _opConditions, Units, true);
-
-                    return o;
+                    return _tableManager.SelectTableData(_compressor, ProductGroup.Compressors, _opConditions, Units, true);
                 }
             }
 
