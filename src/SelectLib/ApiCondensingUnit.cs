@@ -220,7 +220,7 @@ namespace SelectLib
                 // Type comes from the last SetUnitSystemType call, so that call must run on the
                 // same unit before this one. Discharge temperature is reported only for types 2
                 // and 3.
-                if (Type == 2 || Type == 3)
+                if (Type == (int)ApiCondUnitSystemType.LT_MODULE || Type == (int)ApiCondUnitSystemType.MT_CO2SCROLLS)
                     _data.DischargeTemp = UnitConversions.ConvertFromSI(condensingUnit.getValue(Params.DischargeTemp), Params.Temperature, Api.Units).KRound(Params.Temperature);
                 _data.CondensingTemperature = UnitConversions.ConvertFromSI(condensingUnit.getValue(Params.CondTemp), Params.CondTemp, Api.Units).KRound(Params.CondTemp);
                 // Plain CO2 units report the saturation temperature at the liquid receiver
@@ -242,11 +242,11 @@ namespace SelectLib
                 // 0 rather than a previous unit's value.
                 _data.OptimizedDischargePressure = 0;
                 _data.MassFlowLiquidInj = 0;
-                if (Type == 2)
+                if (Type == (int)ApiCondUnitSystemType.LT_MODULE)
                 {
                     _data.MassFlowLiquidInj = UnitConversions.ConvertFromSI(condensingUnit.getValue(Params.InjectionMassFlow), Params.MassFlow, Api.Units).KRound(Params.MassFlow);
                 }
-                else if (Type == 3)
+                else if (Type == (int)ApiCondUnitSystemType.MT_CO2SCROLLS)
                 {
                     _data.MassFlowLiquidInj = UnitConversions.ConvertFromSI(condensingUnit.getValue(Params.LiquidInjectionMassFlow), Params.MassFlow, Api.Units).KRound(Params.MassFlow);
                 }
@@ -258,7 +258,7 @@ namespace SelectLib
                 _data.FanPower = condensingUnit.MechanicalData.Find(item => item.Header?.Name.Equals("M2490") == true)?.SortValue ?? condensingUnit.ElectricalData.Find(item => item.Header?.Name.Equals("E16039") == true)?.SortValue ?? 0;
                 _data.FanSpeed = 0;
                 _data.MassflowBypass = 0;
-                if (Type == 3)
+                if (Type == (int)ApiCondUnitSystemType.MT_CO2SCROLLS)
                 {
                     _data.DischargePressure = UnitConversions.ConvertFromSI(condensingUnit.getValue(Params.DischAbsPressure), Params.EvapPressure, Api.Units).KRound(Params.EvapPressure);
                     _data.CondenserOutletTemp = UnitConversions.ConvertFromSI(condensingUnit.getValue(Params.CoolGasTemp), Params.Temperature, Api.Units).KRound(Params.Temperature);
@@ -334,19 +334,19 @@ namespace SelectLib
             {
                 if (condensingUnit.isHlr)
                 {
-                    Type = 1;
+                    Type = (int)ApiCondUnitSystemType.HLR;
                 }
                 else if (condensingUnit.IsBoosterCycleCompatible)
                 {
-                    Type = 2;
+                    Type = (int)ApiCondUnitSystemType.LT_MODULE;
                 }
                 else if (condensingUnit.IsNewCoolMediumTemp)
                 {
-                    Type = 3;
+                    Type = (int)ApiCondUnitSystemType.MT_CO2SCROLLS;
                 }
                 else
                 {
-                    Type = 0;
+                    Type = (int)ApiCondUnitSystemType.DEFAULT;
                 }
             }
         }
@@ -357,34 +357,34 @@ namespace SelectLib
             {
                 // SEPR figures must be calculated before they are read below.
                 condensingUnit.CalcSepr();
-                _seprData.EnergyIndex = 0;
+                _seprData.EnergyIndex = (int)ApiUnitEnergyIndexes.NotApplicable;
                 _seprData.LT = 0;
                 _seprData.MT = 0;
-                _seprData.TemperatureReference = 0;
+                _seprData.TemperatureReference = (int)ApiTemperatureReferences.DewPoint;
                 // 1 when the refrigerant has glide and dew is not used for glide, otherwise 0.
-                _seprData.TemperatureReference = (condensingUnit.refrigerant.glide.ToString() != "N" && !condensingUnit.refrigerant.useDewForGlide) ? 1 : 0;
+                _seprData.TemperatureReference = (condensingUnit.refrigerant.glide.ToString() != "N" && !condensingUnit.refrigerant.useDewForGlide) ? (int)ApiTemperatureReferences.ArthMeanTemp : (int)ApiTemperatureReferences.DewPoint;
 
                 // Internal errors below 10 still count as valid results, matching the NoError
                 // threshold in ApiErrorHandling.
-                if (condensingUnit.SeprLt != null && (int)condensingUnit.SeprLt.Error < 10)
+                if (condensingUnit.SeprLt != null && condensingUnit.SeprLt.Error < ErrorCode.FirstFatalError)
                 {
                     // 1 means the figure is a COP, 2 means it is a SEPR value. Both values are
                     // rounded to 2 decimals.
-                    _seprData.EnergyIndex = condensingUnit.SeprLt.UsesCOP ? 1 : 2;
+                    _seprData.EnergyIndex = condensingUnit.SeprLt.UsesCOP ? (int)ApiUnitEnergyIndexes.COP : (int)ApiUnitEnergyIndexes.SEPR;
                     _seprData.LT = (condensingUnit.SeprLt.UsesCOP ? condensingUnit.SeprLt.COP[0] : condensingUnit.SeprLt.Sepr).ToRoundedDouble(2);
                 }
 
-                if (condensingUnit.SeprMt != null && (int)condensingUnit.SeprMt.Error < 10)
+                if (condensingUnit.SeprMt != null && condensingUnit.SeprMt.Error < ErrorCode.FirstFatalError)
                 {
                     // When both LT and MT results are valid, the MT result decides EnergyIndex.
-                    _seprData.EnergyIndex = condensingUnit.SeprMt.UsesCOP ? 1 : 2;
+                    _seprData.EnergyIndex = condensingUnit.SeprMt.UsesCOP ? (int)ApiUnitEnergyIndexes.COP : (int)ApiUnitEnergyIndexes.SEPR;
                     _seprData.MT = (condensingUnit.SeprMt.UsesCOP ? condensingUnit.SeprMt.COP[0] : condensingUnit.SeprMt.Sepr).ToRoundedDouble(2);
                 }
             }
             else
             {
-                _seprData.TemperatureReference = 0;
-                _seprData.EnergyIndex = 0;
+                _seprData.TemperatureReference = (int)ApiTemperatureReferences.DewPoint;
+                _seprData.EnergyIndex = (int)ApiUnitEnergyIndexes.NotApplicable;
                 _seprData.LT = 0;
                 _seprData.MT = 0;
             }
