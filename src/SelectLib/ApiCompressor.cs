@@ -173,16 +173,16 @@ namespace SelectLib
                 // This numbering differs from the ApiResultType values used by GetTable.
                 switch (requiredOutput)
                 {
-                    case 0:
+                    case (int)RequiredOutput.Capacity:
                         Helpers.SetPolynomialCoeffs(Params.Capacity, _polynomialsTable, Api.Units, ref coefficients);
                         break;
-                    case 1:
+                    case (int)RequiredOutput.Power:
                         Helpers.SetPolynomialCoeffs(Params.Power, _polynomialsTable, Api.Units, ref coefficients);
                         break;
-                    case 2:
+                    case (int)RequiredOutput.Current:
                         Helpers.SetPolynomialCoeffs(Params.Current, _polynomialsTable, Api.Units, ref coefficients);
                         break;
-                    case 3:
+                    case (int)RequiredOutput.MassFlow:
                         Helpers.SetPolynomialCoeffs(Params.MassFlow, _polynomialsTable, Api.Units, ref coefficients);
                         break;
 
@@ -252,7 +252,7 @@ namespace SelectLib
                     for (int j = 0; j < tableErrors.GetLength(1); j++)
                     {
                         // With no table every entry, headers included, gets -27.
-                        tableErrors[i, j] = -27;
+                        tableErrors[i, j] = (int)ApiErrorCode.ItemNotSelected;
                     }
                 }
             }
@@ -389,22 +389,23 @@ namespace SelectLib
             {
                 _speedRangeData.Min = 0.0;
                 _speedRangeData.Max = 0.0;
-                _speedRangeData.Unit = 0;
-                double l, u;
-                ErrorCode ec = compressor.getSpeedRange(opConds.EvaporatingTemperature, opConds.CondensingTemperature, opConds.CondensingPressure, opConds.SuctionGasReturnTemperature, opConds.Superheat, out l, out u);
+                _speedRangeData.Unit = (int)SpeedUnit.SpeedUnitHz;
+                double minSpeed;
+                double maxSpeed;
+                ErrorCode ec = compressor.getSpeedRange(opConds.EvaporatingTemperature, opConds.CondensingTemperature, opConds.CondensingPressure, opConds.SuctionGasReturnTemperature, opConds.Superheat, out minSpeed, out maxSpeed);
                 // If the first full-load envelope works in RPM, bounds are whole numbers with unit
                 // 1; otherwise they have two decimals with unit 0. No envelope counts as not RPM.
                 if (compressor.EnvelopeList(100).FirstOrDefault()?.useRPM ?? false)
                 {
-                    _speedRangeData.Min = l.ToRoundedDouble(0);
-                    _speedRangeData.Max = u.ToRoundedDouble(0);
-                    _speedRangeData.Unit = 1;
+                    _speedRangeData.Min = minSpeed.ToRoundedDouble(0);
+                    _speedRangeData.Max = maxSpeed.ToRoundedDouble(0);
+                    _speedRangeData.Unit = (int)SpeedUnit.SpeedUnitRpm;
                 }
                 else
                 {
-                    _speedRangeData.Min = l.ToRoundedDouble(2);
-                    _speedRangeData.Max = u.ToRoundedDouble(2);
-                    _speedRangeData.Unit = 0;
+                    _speedRangeData.Min = minSpeed.ToRoundedDouble(2);
+                    _speedRangeData.Max = maxSpeed.ToRoundedDouble(2);
+                    _speedRangeData.Unit = (int)SpeedUnit.SpeedUnitHz;
                 }
                 return ec;
             }
@@ -414,7 +415,7 @@ namespace SelectLib
                 // HighSuperheat code.
                 _speedRangeData.Min = 0.0;
                 _speedRangeData.Max = 0.0;
-                _speedRangeData.Unit = 0;
+                _speedRangeData.Unit = (int)SpeedUnit.SpeedUnitHz;
                 return ErrorCode.HighSuperheat;
             }
         }
