@@ -92,7 +92,7 @@ namespace SelectLib
                     value = item.Name;
                     // Category 1 marks electrical data and 0 mechanical. This index test is only
                     // valid because electrical items were added first.
-                    category = index < model.ElectricalData.Count ? 1 : 0;
+                    category = index < model.ElectricalData.Count ? (int)TechDataCategory.Electrical : (int)TechDataCategory.Mechanical;
                     index++;
                     return;
                 }
@@ -123,7 +123,7 @@ namespace SelectLib
                     transKey = $"Acc{item.TransKey}";
                     name = _language.GetTranslatedWord(_language.CurrentLanguage, headerKey);
                     value = _language.GetTranslatedWord(_language.CurrentLanguage, transKey);
-                    category = index < model.AccessoriesIncluded.Count ? 0 : 1;
+                    category = index < model.AccessoriesIncluded.Count ? (int)AccessoryCategory.Included : (int)AccessoryCategory.Optional;
                     index++;
                     return;
                 }
@@ -222,11 +222,11 @@ namespace SelectLib
         /// </summary>
         protected void PopulateErrorTableArray(BrireBex.SelectObjects.TableObject table, ref int[,] output)
         {
-            int outputRows = output.GetLength(0);
-            int outputCols = output.GetLength(1);
-            for (int row = 0; row < outputCols; row++)
+            int outputColumns = output.GetLength(0);
+            int outputRows = output.GetLength(1);
+            for (int row = 0; row < outputRows; row++)
             {
-                for (int col = 0; col < outputRows; col++)
+                for (int col = 0; col < outputColumns; col++)
                 {
                     if (col > 0 && row > 0 && col <= table.columnValues.Count && row <= table.theRows.Count)
                     {
@@ -243,13 +243,13 @@ namespace SelectLib
         /// </summary>
         protected void PopulateTableArray(BrireBex.SelectObjects.TableObject table, int requiredOutput, ref double[,] output)
         {
-            int outputRows = output.GetLength(0);
-            int outputCols = output.GetLength(1);
+            int outputColumns = output.GetLength(0);
+            int outputRows = output.GetLength(1);
             if (table != null)
             {
-                for (int row = 0; row < outputCols; row++)
+                for (int row = 0; row < outputRows; row++)
                 {
-                    for (int col = 0; col < outputRows; col++)
+                    for (int col = 0; col < outputColumns; col++)
                     {
                         if (row == 0 && col == 0)
                         {
@@ -312,7 +312,7 @@ namespace SelectLib
         {
             // Error numbers of 10 and above blank the cell to 0; lower numbers still return a
             // value.
-            bool isError = ((int)table.theRows[row - 1].ErrorNumber(column - 1) >= 10);
+            bool isError = table.theRows[row - 1].ErrorNumber(column - 1) >= ErrorCode.FirstFatalError;
             Params outputParams = GetParamsForRequiredOutput(requiredOutput);
             if (!isError)
             {
