@@ -402,11 +402,11 @@ namespace SelectLib
                 // Variable speed is tested before digital, so a compressor reporting both returns
                 // 1. 0 means neither.
                 if ( theCompressor.isVariableSpeed() )
-                    cctrl = 1;
+                    cctrl = (short)CapacityControl.VariableSpeed;
                 else if ( theCompressor.isDigital() )
-                    cctrl = 2;
+                    cctrl = (short)CapacityControl.VariableLoad;
                 else
-                    cctrl = 0;
+                    cctrl = (short)CapacityControl.FixedCapacity;
 
                 idx += 1;
             }
@@ -773,20 +773,18 @@ namespace SelectLib
         private void PopulateTableCell(TableObject table, int row, int column, bool[] requiredOutput, ref double[,] capacity, ref double[,] power, ref double[,] current, ref double[,] massFlow, ref double[,] heatReject, ref int[,] errorCode)
         {
             // A cell whose error is Major or worse keeps whatever value the caller passed in for
-            // every output. Its error code is still written when requiredOutput[5] is set. The
-            // literal indexes 0 to 5 here must match the TableRequestType values used for the
-            // headers: 0 capacity, 1 power, 2 current, 3 mass flow, 4 heat rejection, 5 error
-            // code.
-            bool isMajor = (int)table.theRows[row - 1].ErrorNumber(column - 1) >= (int)ErrorCode.Major;
-            if (requiredOutput[0] && isMajor == false)
+            // every output. Its error code is still written when requiredOutput[5] is set, the
+            // error-code slot that TableRequestType has no member for.
+            bool isMajor = table.theRows[row - 1].ErrorNumber(column - 1) >= ErrorCode.Major;
+            if (requiredOutput[(int)TableRequestType.Capacity] && isMajor == false)
                 capacity[column, row] = Rounding.KRound(UnitConversions.ConvertFromSI(table.theRows[row - 1].GetData(column - 1, Params.Capacity), Params.Capacity, table.units), Params.Capacity);
-            if (requiredOutput[2] && isMajor == false)
+            if (requiredOutput[(int)TableRequestType.Current] && isMajor == false)
                 current[column, row] = Rounding.KRound(UnitConversions.ConvertFromSI(table.theRows[row - 1].GetData(column - 1, Params.Current), Params.Current, table.units), Params.Current);
-            if (requiredOutput[1] && isMajor == false)
+            if (requiredOutput[(int)TableRequestType.Power] && isMajor == false)
                 power[column, row] = Rounding.KRound(UnitConversions.ConvertFromSI(table.theRows[row - 1].GetData(column - 1, Params.Power), Params.Power, table.units), Params.Power);
-            if (requiredOutput[3] && isMajor == false)
+            if (requiredOutput[(int)TableRequestType.MassFlow] && isMajor == false)
                 massFlow[column, row] = Rounding.KRound(UnitConversions.ConvertFromSI(table.theRows[row - 1].GetData(column - 1, Params.MassFlow), Params.MassFlow, table.units), Params.MassFlow);
-            if (requiredOutput[4] && isMajor == false)
+            if (requiredOutput[(int)TableRequestType.HeatRejection] && isMajor == false)
                 heatReject[column, row] = Rounding.KRound(UnitConversions.ConvertFromSI(table.theRows[row - 1].GetData(column - 1, Params.HeatRejection), Params.HeatRejection, table.units), Params.HeatRejection);
             if (requiredOutput[5])
                 errorCode[column, row] = (int)ApiErrorHandling.GetApiErrorCode(table.theRows[row - 1].ErrorNumber(column - 1));
