@@ -11,10 +11,10 @@ namespace SelectLib
     {
         /// <summary>
         /// Fits a 10-term polynomial to the table's data points for tableParam. If the fit fails,
-        /// all coefficients are zero. Only min(coeffs.Length, array.Length) entries are written:
+        /// all coefficients are zero. Only min(coeffs.Length, coefficients.Length) entries are written:
         /// surplus coefficients are dropped, and surplus array entries keep their old values.
         /// </summary>
-        internal static void SetPolynomialCoeffs(Params tableParam, TableObject table, MeasurementUnits units, ref double[] array)
+        internal static void SetPolynomialCoeffs(Params tableParam, TableObject table, MeasurementUnits units, ref double[] coefficients)
         {
             var dataPts = BrireBex.SelectObjects.PolynomialFit.GetDataPointsForParam(tableParam, table, units);
             double[] coeffs;
@@ -25,9 +25,9 @@ namespace SelectLib
 
             for (int i = 0; i < coeffs.Length; i++)
             {
-                if (i < array.Length)
+                if (i < coefficients.Length)
                 {
-                    array[i] = coeffs[i];
+                    coefficients[i] = coeffs[i];
                 }
             }
 
@@ -226,7 +226,7 @@ namespace SelectLib
 
             // Splits the bit-flag code into its power-of-two parts.
             int[] splitSystemDesigns = BrireBex.SelectObjects.BaseModel.getSumTermsOfPowerOf2(compressor.systemDesignCode);
-            var indexX = 0;
+            var slot = 0;
 
             for (var i = 0; i < splitSystemDesigns.Length; ++i)
             {
@@ -234,12 +234,12 @@ namespace SelectLib
                 {
                     // Each term lands at its log2 slot. Example: code 5 gives terms 1 and 4, so
                     // the result is {1,0,0,0,4,0,0,0}.
-                    indexX = (int)(Math.Log(splitSystemDesigns[i], 2));
+                    slot = (int)(Math.Log(splitSystemDesigns[i], 2));
                 }
                 else
-                    indexX = 0;
+                    slot = 0;
                 
-                systemDesigns[indexX] = splitSystemDesigns[i];
+                systemDesigns[slot] = splitSystemDesigns[i];
                 
             }
 
