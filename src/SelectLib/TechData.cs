@@ -56,8 +56,7 @@ namespace SelectLib
                 // The name must match exactly and is case-sensitive. A unit with a null
                 // refrigerant or power supply never matches, because the null from ?. never equals
                 // a short.
-                IEnumerable<Compressor> comps = _data.Compressors.ToList();
-                compressor = comps.FirstOrDefault(c =>
+                compressor = _data.Compressors.FirstOrDefault(c =>
                     c.modelName == name &&
                     c.refrigerant?.index == refrig &&
                     c.powerSupply?.index == supply
@@ -105,8 +104,7 @@ namespace SelectLib
 
             if (compressor == null)
             {
-                IEnumerable<Compressor> comps = _data.Compressors.ToList();
-                compressor = comps.FirstOrDefault(c =>
+                compressor = _data.Compressors.FirstOrDefault(c =>
                     c.modelName == name &&
                     c.refrigerant?.index == refrig &&
                     c.powerSupply?.index == supply
@@ -234,8 +232,7 @@ namespace SelectLib
 
             if (compressor == null)
             {
-                IEnumerable<Compressor> comps = _data.Compressors.ToList();
-                compressor = comps.FirstOrDefault(c =>
+                compressor = _data.Compressors.FirstOrDefault(c =>
                     c.modelName == name &&
                     c.refrigerant?.index == refrig &&
                     c.powerSupply?.index == supply
@@ -274,8 +271,7 @@ namespace SelectLib
 
             if (compressor == null)
             {
-                IEnumerable<Compressor> comps = _data.Compressors.ToList();
-                compressor = comps.FirstOrDefault(c =>
+                compressor = _data.Compressors.FirstOrDefault(c =>
                     c.modelName == name &&
                     c.refrigerant?.index == refrig &&
                     c.powerSupply?.index == supply
@@ -394,8 +390,7 @@ namespace SelectLib
 
             if (compressor == null)
             {
-                IEnumerable<Compressor> comps = _data.Compressors.ToList();
-                compressor = comps.FirstOrDefault(c =>
+                compressor = _data.Compressors.FirstOrDefault(c =>
                     c.modelName == name &&
                     c.refrigerant?.index == refrig &&
                     c.powerSupply?.index == supply
