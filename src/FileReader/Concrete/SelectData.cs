@@ -66,61 +66,61 @@ internal sealed class SelectData : IDisposable, ISelectData
 	public SelectData()
 	{
 		RawData = new DataStore();
-		bool flag = SelectConfiguration.Config.GetSetting("AllowUpdates") == "true";
-		string text3;
-		string text;
+		bool allowUpdates = SelectConfiguration.Config.GetSetting("AllowUpdates") == "true";
+		string libraryPath;
+		string dataPath;
 		// With AllowUpdates set to "true" the data folder comes from AppDataPath under
 		// LocalApplicationData; otherwise it comes from AppDataInstallPath under the application
 		// base directory.
-		string text2 = ((!flag) ? SelectConfiguration.Config.GetSetting("AppDataInstallPath") : SelectConfiguration.Config.GetSetting("AppDataPath"));
-		string text4 = ((!flag) ? AppDomain.CurrentDomain.BaseDirectory : Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
-		if (SelectConfiguration.Config.BuildConfiguration != SelectConfiguration.BuildVersion.TEST && !text2.Equals("ROOT"))
+		string dataFolder = ((!allowUpdates) ? SelectConfiguration.Config.GetSetting("AppDataInstallPath") : SelectConfiguration.Config.GetSetting("AppDataPath"));
+		string baseFolder = ((!allowUpdates) ? AppDomain.CurrentDomain.BaseDirectory : Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+		if (SelectConfiguration.Config.BuildConfiguration != SelectConfiguration.BuildVersion.TEST && !dataFolder.Equals("ROOT"))
 		{
 			// Outside TEST builds a subfolder is appended: the build source folder name, or the
 			// build configuration name when that is empty. For example a setting "Data/" with
 			// folder name "X" becomes "Data/X/" (with the platform's separator). "ROOT" is left as
 			// is so it can still be recognised below.
-			text2 = text2 + (string.IsNullOrEmpty(SelectConfiguration.Config.BuildSource?.FolderName) ? SelectConfiguration.Config.BuildConfiguration.ToString() : SelectConfiguration.Config.BuildSource?.FolderName) + Path.DirectorySeparatorChar;
+			dataFolder = dataFolder + (string.IsNullOrEmpty(SelectConfiguration.Config.BuildSource?.FolderName) ? SelectConfiguration.Config.BuildConfiguration.ToString() : SelectConfiguration.Config.BuildSource?.FolderName) + Path.DirectorySeparatorChar;
 		}
-		if (text2 != null)
+		if (dataFolder != null)
 		{
-			if (text2.Length > 0)
+			if (dataFolder.Length > 0)
 			{
-				if (text2.Equals("ROOT"))
+				if (dataFolder.Equals("ROOT"))
 				{
 					// CodeBase is a URI, so its path is unescaped (for example %20 back to a
 					// space) before the directory is taken.
 					string localPath = Uri.UnescapeDataString(new UriBuilder(Assembly.GetExecutingAssembly().CodeBase).Path);
-					text3 = Path.GetDirectoryName(localPath) + Path.DirectorySeparatorChar;
-					text = Path.GetDirectoryName(localPath) + Path.DirectorySeparatorChar;
+					libraryPath = Path.GetDirectoryName(localPath) + Path.DirectorySeparatorChar;
+					dataPath = Path.GetDirectoryName(localPath) + Path.DirectorySeparatorChar;
 				}
 				else
 				{
-					text3 = text4 + text2;
-					text = text4 + text2;
+					libraryPath = baseFolder + dataFolder;
+					dataPath = baseFolder + dataFolder;
 				}
 			}
 			else
 			{
 				// An empty setting falls back to a Data folder under the application base
 				// directory.
-				text3 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data") + Path.DirectorySeparatorChar;
-				text = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data") + Path.DirectorySeparatorChar;
+				libraryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data") + Path.DirectorySeparatorChar;
+				dataPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data") + Path.DirectorySeparatorChar;
 			}
 		}
 		else
 		{
 			throw new Exception("Unable to load data");
 		}
-		// The library and the refrigerant data are loaded from text3 and the catalogue is read
-		// from text. Both hold the same folder here; the two-argument constructor lets them
+		// The library and the refrigerant data are loaded from libraryPath and the catalogue is read
+		// from dataPath. Both hold the same folder here; the two-argument constructor lets them
 		// differ.
-		_libraryPointer = SelectConfiguration.Aserep.Load(text3);
-		Refrigerant.initialise(text3);
-		SelectDataLoader selectDataLoader = new SelectReader(text);
+		_libraryPointer = SelectConfiguration.Aserep.Load(libraryPath);
+		Refrigerant.initialise(libraryPath);
+		SelectDataLoader selectDataLoader = new SelectReader(dataPath);
 		// A failed read does not throw; callers must check SuccessfullyLoaded.
 		SuccessfullyLoaded = selectDataLoader.LoadData(RawData);
-		thePath = text;
+		thePath = dataPath;
 		Currencies = ResourceReader.GetCurrencyData();
 	}
 
@@ -453,42 +453,42 @@ internal sealed class SelectData : IDisposable, ISelectData
 	public string GetUnitForParam(Params param, BrireBex.Models.ProjectModel project)
 	{
 		// Parameters not listed get an empty unit.
-		string text = string.Empty;
+		string unit = string.Empty;
 		switch (param)
 		{
 		case Params.Capacity:
 		case Params.Power:
 		case Params.HeatRejection:
 		case Params.HeatingCapacity:
-			text = "kW";
+			unit = "kW";
 			break;
 		case Params.IsenEfficiency:
-			text = "%";
+			unit = "%";
 			break;
 		case Params.MassFlow:
-			text = "g/s";
+			unit = "g/s";
 			break;
 		case Params.CondTemp:
 			// HTML entity, so this text is meant to be rendered as HTML.
-			text = "&deg;C";
+			unit = "&deg;C";
 			break;
 		case Params.Current:
 		{
 			BaseModel baseModelByIndex = GetBaseModelByIndex(project.BaseModelIndex, project.View);
 			// The nominal voltage of the project's model goes into the unit, e.g. getVNom() of 400
 			// gives "400 V, A". Without a model the unit is "A".
-			text = (baseModelByIndex == null) ? "A" : string.Format("{0} V, A", baseModelByIndex.getVNom());
+			unit = (baseModelByIndex == null) ? "A" : string.Format("{0} V, A", baseModelByIndex.getVNom());
 			break;
 		}
 		case Params.CondPressure:
-			text = "bar";
+			unit = "bar";
 			break;
 		case Params.SweptVol:
 		case Params.Displacement:
-			text = "m3/h";
+			unit = "m3/h";
 			break;
 		}
-		return text;
+		return unit;
 	}
 
 	/// <summary>
@@ -498,25 +498,25 @@ internal sealed class SelectData : IDisposable, ISelectData
 	/// </summary>
 	public SelectionList GetSelectionList(BrireBex.Models.ProjectModel project, List<BrireBex.Models.CustomFamilyModel> availableCustomFamilies, BrireBex.Models.SelectionListColumn sortColumn, bool descending)
 	{
-		List<BrireBex.Models.SelectionListCompressor> list = new List<BrireBex.Models.SelectionListCompressor>();
-		List<Refrigerant> list2 = new List<Refrigerant>();
-		List<PowerSupply> list3 = new List<PowerSupply>();
-		List<BaseModel> list4 = new List<BaseModel>();
-		list2.AddRange(project.SelectedRefrigerants);
-		list3.AddRange(project.SelectedPowerSupplies);
+		List<BrireBex.Models.SelectionListCompressor> rows = new List<BrireBex.Models.SelectionListCompressor>();
+		List<Refrigerant> refrigerants = new List<Refrigerant>();
+		List<PowerSupply> powerSupplies = new List<PowerSupply>();
+		List<BaseModel> models = new List<BaseModel>();
+		refrigerants.AddRange(project.SelectedRefrigerants);
+		powerSupplies.AddRange(project.SelectedPowerSupplies);
 		if (project.View == ProductGroup.CondensingUnits)
 		{
-			foreach (Refrigerant item in list2)
+			foreach (Refrigerant refrigerant in refrigerants)
 			{
-				foreach (PowerSupply item2 in list3)
+				foreach (PowerSupply powerSupply in powerSupplies)
 				{
-					list4.AddRange(GetCondensingUnits(item, item2, project.AvailableCondensingUnitFamilies, project.ErpFilter, project.ModelFilter));
+					models.AddRange(GetCondensingUnits(refrigerant, powerSupply, project.AvailableCondensingUnitFamilies, project.ErpFilter, project.ModelFilter));
 				}
 			}
 		}
 		else if (project.View == ProductGroup.Components)
 		{
-			foreach (Refrigerant item3 in list2)
+			foreach (Refrigerant refrigerant in refrigerants)
 			{
 				// Components go through three paths: non-oil-management families with the valve
 				// filters, oil-management families other than LevelWater through the manufacturer,
@@ -525,52 +525,52 @@ internal sealed class SelectData : IDisposable, ISelectData
 				Family[] filterFamilies = project.AvailableComponentFamilies.Where((Family f) => f.CategoryType != CategoryType.OilManagement).ToArray();
 				Family[] filterFamiliesForOilManagement = project.AvailableComponentFamilies.Where((Family f) => f.CategoryType == CategoryType.OilManagement && f.SubCategoryType != SubCategoryType.LevelWater).ToArray();
 				Family[] filterFamiliesForOilManagementWater = project.AvailableComponentFamilies.Where((Family f) => f.CategoryType == CategoryType.OilManagement && f.SubCategoryType == SubCategoryType.LevelWater).ToArray();
-				list4.AddRange(GetComponents(item3, filterFamilies, project.SelectedValveConnectionType, project.SelectedValveSystemOfUnits, project.SelectedValveMOPFlag, project.SelectedValveEqualizerType, project.SelectedValveValveType));
-				list4.AddRange(GetComponentsForFilter(item3, filterFamiliesForOilManagement, project.SelectedManufacturerFilter, project.SelectedGroupFilter, project.SelectedCompModelFilter, project.SelectedValveSystemOfUnits));
-				list4.AddRange(GetComponentsForFilter(item3, filterFamiliesForOilManagementWater, project.SelectedValveSystemOfUnits));
+				models.AddRange(GetComponents(refrigerant, filterFamilies, project.SelectedValveConnectionType, project.SelectedValveSystemOfUnits, project.SelectedValveMOPFlag, project.SelectedValveEqualizerType, project.SelectedValveValveType));
+				models.AddRange(GetComponentsForFilter(refrigerant, filterFamiliesForOilManagement, project.SelectedManufacturerFilter, project.SelectedGroupFilter, project.SelectedCompModelFilter, project.SelectedValveSystemOfUnits));
+				models.AddRange(GetComponentsForFilter(refrigerant, filterFamiliesForOilManagementWater, project.SelectedValveSystemOfUnits));
 			}
 		}
 		else
 		{
-			foreach (Refrigerant item4 in list2)
+			foreach (Refrigerant refrigerant in refrigerants)
 			{
-				foreach (PowerSupply item5 in list3)
+				foreach (PowerSupply powerSupply in powerSupplies)
 				{
-					list4.AddRange(GetCompressors(item4, item5, project.AvailableCompressorFamilies, project.ModelFilter));
+					models.AddRange(GetCompressors(refrigerant, powerSupply, project.AvailableCompressorFamilies, project.ModelFilter));
 				}
 			}
 			List<Guid> selectedFamilies = project.GetCustomFamilyIndexes();
-			List<BrireBex.Models.CustomFamilyModel> list5 = (from customFamily in availableCustomFamilies
+			List<BrireBex.Models.CustomFamilyModel> customFamilies = (from customFamily in availableCustomFamilies
 				where selectedFamilies.Contains(customFamily.ID)
 				select customFamily).ToList();
-			List<int> list6 = new List<int>();
-			foreach (BrireBex.Models.CustomFamilyModel item6 in list5)
+			List<int> customModelIndexes = new List<int>();
+			foreach (BrireBex.Models.CustomFamilyModel customFamilyModel in customFamilies)
 			{
-				list6.AddRange(item6.BaseModelIndexes);
+				customModelIndexes.AddRange(customFamilyModel.BaseModelIndexes);
 			}
 			// Duplicate indexes across custom families are dropped, then indexes already in the
 			// list are removed so those models are not added twice.
-			list6 = list6.Distinct().ToList();
-			foreach (BaseModel item7 in list4)
+			customModelIndexes = customModelIndexes.Distinct().ToList();
+			foreach (BaseModel model in models)
 			{
-				if (list6.Contains(item7.index))
+				if (customModelIndexes.Contains(model.index))
 				{
-					list6.Remove(item7.index);
+					customModelIndexes.Remove(model.index);
 				}
 			}
-			foreach (Refrigerant item8 in list2)
+			foreach (Refrigerant refrigerant in refrigerants)
 			{
-				foreach (PowerSupply item9 in list3)
+				foreach (PowerSupply powerSupply in powerSupplies)
 				{
-					foreach (int item10 in list6)
+					foreach (int modelIndex in customModelIndexes)
 					{
 						// Remaining indexes resolve as compressors, hidden ones included, and are
 						// kept only when their refrigerant and power supply match a selected pair
 						// by index.
-						BaseModel baseModelByIndex = GetBaseModelByIndex(item10, ProductGroup.Compressors);
-						if (baseModelByIndex != null && baseModelByIndex.refrigerant.index == item8.index && baseModelByIndex.powerSupply.index == item9.index)
+						BaseModel baseModelByIndex = GetBaseModelByIndex(modelIndex, ProductGroup.Compressors);
+						if (baseModelByIndex != null && baseModelByIndex.refrigerant.index == refrigerant.index && baseModelByIndex.powerSupply.index == powerSupply.index)
 						{
-							list4.Add(baseModelByIndex);
+							models.Add(baseModelByIndex);
 						}
 					}
 				}
@@ -581,108 +581,108 @@ internal sealed class SelectData : IDisposable, ISelectData
 			// Unlike the Find methods, this pattern has no exception handling, so CleanSearchKey
 			// must return a valid regular expression.
 			Regex modelName = new Regex(SearchFilter.CleanSearchKey(project.ModelNameFilter), RegexOptions.IgnoreCase);
-			list4 = list4.Where((BaseModel m) => modelName.IsMatch(m.modelName)).ToList();
+			models = models.Where((BaseModel m) => modelName.IsMatch(m.modelName)).ToList();
 			// Advanced mode always drops models with an Unknown application range or a
 			// TechnologyType of 0.
-			list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.Unknown && m.family.TechnologyType != 0).ToList();
+			models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.Unknown && m.family.TechnologyType != 0).ToList();
 			if (project.View == ProductGroup.CondensingUnits)
 			{
 				if (project.IncludeLiquidReceiverFilter)
 				{
 					// With the liquid receiver filter on, only HLR units remain; otherwise units
 					// with no placement (NotSet) are dropped.
-					list4 = list4.Where((BaseModel m) => m.isHlr).ToList();
+					models = models.Where((BaseModel m) => m.isHlr).ToList();
 				}
 				else
 				{
-					list4 = list4.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.NotSet).ToList();
+					models = models.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.NotSet).ToList();
 				}
 			}
 			if (!project.IncludeACFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.AirConditioning).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.AirConditioning).ToList();
 			}
 			if (!project.IncludeRefLTFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.LowTemperature).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.LowTemperature).ToList();
 			}
 			// Medium temperature models stay while the liquid receiver filter is on, even if the
 			// MT filter is off.
 			if (!project.IncludeRefMTFilter && !project.IncludeLiquidReceiverFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.MeduimTemperature).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.MeduimTemperature).ToList();
 			}
 			if (!project.IncludeRefLTBoosterFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.LowTempBooster).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.LowTempBooster).ToList();
 			}
 			if (!project.IncludeHeatingFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.HeatPump).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.HeatPump).ToList();
 			}
 			// A combined range is dropped only when both of its parts are excluded; with AC off
 			// and MT on, BothAirConAndMediumTemperature models stay.
 			if (!project.IncludeACFilter && !project.IncludeRefMTFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.BothAirConAndMediumTemperature).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.BothAirConAndMediumTemperature).ToList();
 			}
 			if (!project.IncludeRefLTFilter && !project.IncludeRefMTFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.BothLowAndMediumTemperature).ToList();
+				models = models.Where((BaseModel m) => m.ApplicationRange != BaseUnitApplicationRange.BothLowAndMediumTemperature).ToList();
 			}
 			if (!project.IncludePistonsFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.family.TechnologyType != TechnologyType.Pistons).ToList();
+				models = models.Where((BaseModel m) => m.family.TechnologyType != TechnologyType.Pistons).ToList();
 			}
 			if (!project.IncludeScrollsFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.family.TechnologyType != TechnologyType.Scrolls).ToList();
+				models = models.Where((BaseModel m) => m.family.TechnologyType != TechnologyType.Scrolls).ToList();
 			}
 			if (!project.IncludeOtherTechFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.family.TechnologyType != TechnologyType.Others).ToList();
+				models = models.Where((BaseModel m) => m.family.TechnologyType != TechnologyType.Others).ToList();
 			}
 			if (!project.IncludeIndoorFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.Indoor).ToList();
+				models = models.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.Indoor).ToList();
 			}
 			if (!project.IncludeOutdoorFilter)
 			{
-				list4 = list4.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.Outdoor).ToList();
+				models = models.Where((BaseModel m) => m.family.UnitPlacementType != UnitPlacementType.Outdoor).ToList();
 			}
 			if (!project.IncludeStandardModelFilter)
 			{
 				// Excluding standard models keeps only EVI, digital, variable speed or inverter
 				// models.
-				list4 = list4.Where((BaseModel m) => m.isEVI() || m.isDigital() || m.isVariableSpeed() || m.isInverter()).ToList();
+				models = models.Where((BaseModel m) => m.isEVI() || m.isDigital() || m.isVariableSpeed() || m.isInverter()).ToList();
 			}
 			if (!project.IncludeDigitalFilter)
 			{
-				list4 = list4.Where((BaseModel m) => !m.isDigital()).ToList();
+				models = models.Where((BaseModel m) => !m.isDigital()).ToList();
 			}
 			if (!project.IncludeVariableSpeedFilter)
 			{
-				list4 = list4.Where((BaseModel m) => !m.isVariableSpeed()).ToList();
+				models = models.Where((BaseModel m) => !m.isVariableSpeed()).ToList();
 			}
 			if (!project.IncludeVapourInjectionFilter)
 			{
-				list4 = list4.Where((BaseModel m) => !m.isEVI()).ToList();
+				models = models.Where((BaseModel m) => !m.isEVI()).ToList();
 			}
 		}
 		OpConditions operatingConditions = project.OperatingConditions;
-		foreach (BaseModel item11 in list4)
+		foreach (BaseModel model in models)
 		{
 			// Every row is computed for the project's operating conditions, with the columns
 			// chosen by the current view.
-			BrireBex.Models.SelectionListCompressor selectionListCompressor = new BrireBex.Models.SelectionListCompressor(item11, operatingConditions, true);
+			BrireBex.Models.SelectionListCompressor selectionListCompressor = new BrireBex.Models.SelectionListCompressor(model, operatingConditions, true);
 			selectionListCompressor.SetVisibility((project.View == ProductGroup.CondensingUnits) ? project.CondensingUnitSelectionListDataColumns : project.CompressorSelectionListDataColumns);
-			list.Add(selectionListCompressor);
+			rows.Add(selectionListCompressor);
 		}
 		if (descending)
 		{
-			list.Reverse();
+			rows.Reverse();
 		}
-		return new SelectionList(list);
+		return new SelectionList(rows);
 	}
 
 	public decimal MaxSpeedHzForCondensingUnitIndex(int index)
@@ -718,29 +718,29 @@ internal sealed class SelectData : IDisposable, ISelectData
 		Compressor compressorByIndex = GetCompressorByIndex(index);
 		if (compressorByIndex != null && compressorByIndex.isVariableSpeed())
 		{
-			decimal num = decimal.MinusOne;
-			List<VariableEnvelope> list = compressorByIndex.EnvelopeList(loading).OfType<VariableEnvelope>().ToList();
-			foreach (VariableEnvelope item in list)
+			decimal speedHz = decimal.MinusOne;
+			List<VariableEnvelope> envelopes = compressorByIndex.EnvelopeList(loading).OfType<VariableEnvelope>().ToList();
+			foreach (VariableEnvelope envelope in envelopes)
 			{
-				decimal num2 = (decimal)item.maxSpeed;
-				if (item.useRPM)
+				decimal envelopeSpeedHz = (decimal)envelope.maxSpeed;
+				if (envelope.useRPM)
 				{
 					// RPM limits are converted to Hz using the supply frequency and the
 					// compressor's nominal speed before they are compared.
-					num2 = (decimal)UnitConversions.ConvertRpmToHz((double)num2, compressorByIndex.powerSupply.frequency, compressorByIndex.NominalSpeed);
+					envelopeSpeedHz = (decimal)UnitConversions.ConvertRpmToHz((double)envelopeSpeedHz, compressorByIndex.powerSupply.frequency, compressorByIndex.NominalSpeed);
 				}
-				if (num2 > num)
+				if (envelopeSpeedHz > speedHz)
 				{
-					num = num2;
+					speedHz = envelopeSpeedHz;
 				}
 			}
 			// The -1 start value survives only when there are no variable envelopes, and then 117
 			// is returned.
-			if (num == decimal.MinusOne)
+			if (speedHz == decimal.MinusOne)
 			{
-				num = new decimal(117);
+				speedHz = new decimal(117);
 			}
-			return num;
+			return speedHz;
 		}
 		return new decimal(70);
 	}
@@ -750,27 +750,27 @@ internal sealed class SelectData : IDisposable, ISelectData
 		Compressor compressorByIndex = GetCompressorByIndex(index);
 		if (compressorByIndex != null && compressorByIndex.isVariableSpeed())
 		{
-			decimal num = new decimal(10000);
-			List<VariableEnvelope> list = compressorByIndex.EnvelopeList(loading).OfType<VariableEnvelope>().ToList();
-			foreach (VariableEnvelope item in list)
+			decimal speedHz = new decimal(10000);
+			List<VariableEnvelope> envelopes = compressorByIndex.EnvelopeList(loading).OfType<VariableEnvelope>().ToList();
+			foreach (VariableEnvelope envelope in envelopes)
 			{
-				decimal num2 = (decimal)item.minSpeed;
-				if (item.useRPM)
+				decimal envelopeSpeedHz = (decimal)envelope.minSpeed;
+				if (envelope.useRPM)
 				{
-					num2 = (decimal)UnitConversions.ConvertRpmToHz((double)num2, compressorByIndex.powerSupply.frequency, compressorByIndex.NominalSpeed);
+					envelopeSpeedHz = (decimal)UnitConversions.ConvertRpmToHz((double)envelopeSpeedHz, compressorByIndex.powerSupply.frequency, compressorByIndex.NominalSpeed);
 				}
-				if (num2 < num)
+				if (envelopeSpeedHz < speedHz)
 				{
-					num = num2;
+					speedHz = envelopeSpeedHz;
 				}
 			}
 			// The 10000 start value survives only when there are no variable envelopes, and then 0
 			// is returned, the same as for a fixed-speed compressor.
-			if (num == new decimal(10000))
+			if (speedHz == new decimal(10000))
 			{
-				num = 0m;
+				speedHz = 0m;
 			}
-			return num;
+			return speedHz;
 		}
 		return decimal.Zero;
 	}
