@@ -195,32 +195,31 @@ namespace FileReader
         /// </summary>
         private bool ReadTandems(IDataContainer data, Dictionary<int, Compressor> hidden)
         {
-            Compressor fix;
-            Compressor cap2 = null;
+            Compressor fixSpeed;
+            Compressor capControlled = null;
             var tandemsSucceeded = true;
-            // hid is the caller's dictionary, not a copy, so the replacements below are seen by
+            // hidden is the caller's dictionary, not a copy, so the replacements below are seen by
             // ReadCondensingUnits.
-            var hid = hidden;
 
-            // ToDictionary takes a snapshot first. Enumerating hid directly would throw
+            // ToDictionary takes a snapshot first. Enumerating hidden directly would throw
             // InvalidOperationException once the loop removes and adds entries.
-            foreach (var kvp in hid.Where(c => c.Value.IsNewCoolMediumTemp && c.Value.IsTandem).ToDictionary(c => c.Key, c => c.Value))
+            foreach (var kvp in hidden.Where(c => c.Value.IsNewCoolMediumTemp && c.Value.IsTandem).ToDictionary(c => c.Key, c => c.Value))
             {
                 var tandemCompressor = new TandemCompressor(kvp.Value);
                 // These lookups use data.HiddenCompressors, which ReadPerfData does not prune, so
                 // a member may be one that lost its performance data.
-                if ((data.Compressors.TryGetValue(tandemCompressor.singleCapCtrlCompIdx, out cap2) || data.HiddenCompressors.TryGetValue(tandemCompressor.singleCapCtrlCompIdx, out cap2)) &&
-                    (data.Compressors.TryGetValue(tandemCompressor.singleFixSpeedCompIdx, out fix) || data.HiddenCompressors.TryGetValue(tandemCompressor.singleFixSpeedCompIdx, out fix)))
+                if ((data.Compressors.TryGetValue(tandemCompressor.singleCapCtrlCompIdx, out capControlled) || data.HiddenCompressors.TryGetValue(tandemCompressor.singleCapCtrlCompIdx, out capControlled)) &&
+                    (data.Compressors.TryGetValue(tandemCompressor.singleFixSpeedCompIdx, out fixSpeed) || data.HiddenCompressors.TryGetValue(tandemCompressor.singleFixSpeedCompIdx, out fixSpeed)))
                 {
-                    tandemCompressor.CapControlledComp = cap2;
-                    tandemCompressor.FixSpeedComp = fix;
-                    hid.Remove(kvp.Key);
-                    // The tandem's index must not already be a key in hid, or Dictionary.Add
+                    tandemCompressor.CapControlledComp = capControlled;
+                    tandemCompressor.FixSpeedComp = fixSpeed;
+                    hidden.Remove(kvp.Key);
+                    // The tandem's index must not already be a key in hidden, or Dictionary.Add
                     // throws ArgumentException out of LoadData.
-                    hid.Add(tandemCompressor.index, tandemCompressor);
+                    hidden.Add(tandemCompressor.index, tandemCompressor);
                     // Overwritten on every pass. Because of the break below, the final value is
                     // true only if every tandem succeeded.
-                    tandemsSucceeded = cap2.isVariableSpeed();
+                    tandemsSucceeded = capControlled.isVariableSpeed();
                 }
                 else
                 {
@@ -295,7 +294,6 @@ namespace FileReader
                     }
 
                     bin.Close();
-                    bin.Close();
                 }
             }
             catch (Exception ex)
@@ -324,8 +322,6 @@ namespace FileReader
             int RecordLength = 50;
             string path;
             path = _filepath + "header5.DWM";
-
-            var list = new List<Refrigerant>();
             try
             {
 
@@ -350,11 +346,11 @@ namespace FileReader
                         bin.ReadInt16();
                         bin.ReadInt16();
                         i += RecordLength;
-                        string typeAux = string.Empty;
+                        string internalSuffix = string.Empty;
 
                         if (indexAux < 0)
                         {
-                            typeAux = " [INTERNAL]";
+                            internalSuffix = " [INTERNAL]";
                         }
 
                         data.VersionInfo.DataFilesRequireKey = true;
@@ -363,7 +359,7 @@ namespace FileReader
                         // For example, level 980 with version 45904 displays as "9.80 / 45904",
                         // and level -980 adds " [INTERNAL]". N2 follows the current culture, so
                         // the decimal separator can differ.
-                        data.VersionInfo.DataFullVersionInfo = string.Format("{0} / {1}{2}", Math.Abs((decimal)indexAux / 100M).ToString("N2"), Verx, typeAux);
+                        data.VersionInfo.DataFullVersionInfo = string.Format("{0} / {1}{2}", Math.Abs((decimal)indexAux / 100M).ToString("N2"), Verx, internalSuffix);
 
                         bool versionValid = true;
                         // A valid level ends in 0 and is at least REQUIRED_DATA_LEVEL. 990 passes,
@@ -1231,7 +1227,7 @@ namespace FileReader
                         var fam = GetFamily(family, data);
                         // ps is resolved against PowerSupplies. ReadPerfData later drops non-open
                         // compressors whose power supply is null.
-                        var refri = GetSupply(ps, data);
+                        var powerSupply = GetSupply(ps, data);
                         var refrig = GetRefrigerant(refrigerant, data);
                         // A compressor with an unknown refrigerant is dropped entirely, not
                         // hidden.
@@ -1249,7 +1245,7 @@ namespace FileReader
                             c.PhotoRealismDrawing = GetDrawing(c.idDrawPr, data);
                             c.family = fam;
                             c.refrigerant = refrig;
-                            c.powerSupply = refri;
+                            c.powerSupply = powerSupply;
                             c.appRange = idRange;
                             // Unknown motor code indexes are skipped, including unused zero slots
                             // when no motor code 0 exists.
@@ -1586,77 +1582,74 @@ namespace FileReader
                         {
 
                             bin.ReadInt16();
-                            var data2 = new PerformanceData();
+                            var perfData = new PerformanceData();
                             // For a duplicate index the first entry is kept. The later record is
                             // still parsed into an object that is then discarded, so the stream
                             // stays aligned.
                             if (!performList.ContainsKey(index))
                             {
-                                performList.Add(index, data2);
+                                performList.Add(index, perfData);
                             }
 
-                            data2.index = index;
-                            data2.disp = bin.ReadDouble();
-                            data2.disp_total = bin.ReadDouble();
-                            data2.maxpower = bin.ReadDouble();
-                            data2.maxDisTemp = bin.ReadDouble();
-                            data2.minps = bin.ReadDouble();
-                            data2.maxpr = bin.ReadDouble();
-                            data2.minpdiff = bin.ReadDouble();
-                            data2.minpd = bin.ReadDouble();
-                            data2.maxpd = bin.ReadDouble();
-                            byte typeAux = bin.ReadByte();
-                            data2.comp_typ = (CompressorType)typeAux;
-                            int type2Aux = bin.ReadInt16();
-                            data2.comp_sub_typ = (CompressorSubType)type2Aux;
-                            data2.rotind = bin.ReadSingle();
-                            byte valid = bin.ReadByte();
-                            data2.valid_data = valid;
+                            perfData.index = index;
+                            perfData.disp = bin.ReadDouble();
+                            perfData.disp_total = bin.ReadDouble();
+                            perfData.maxpower = bin.ReadDouble();
+                            perfData.maxDisTemp = bin.ReadDouble();
+                            perfData.minps = bin.ReadDouble();
+                            perfData.maxpr = bin.ReadDouble();
+                            perfData.minpdiff = bin.ReadDouble();
+                            perfData.minpd = bin.ReadDouble();
+                            perfData.maxpd = bin.ReadDouble();
+                            perfData.comp_typ = (CompressorType)bin.ReadByte();
+                            perfData.comp_sub_typ = (CompressorSubType)bin.ReadInt16();
+                            perfData.rotind = bin.ReadSingle();
+                            perfData.valid_data = bin.ReadByte();
                             for (int j = 0; j < 10; j++)
                             {
-                                data2.coeffCap[j] = bin.ReadDouble();
+                                perfData.coeffCap[j] = bin.ReadDouble();
                             }
                             for (int j = 0; j < 10; j++)
                             {
-                                data2.coeffPel[j] = bin.ReadDouble();
+                                perfData.coeffPel[j] = bin.ReadDouble();
                             }
                             for (int j = 0; j < 10; j++)
                             {
-                                data2.coeffI[j] = bin.ReadDouble();
+                                perfData.coeffI[j] = bin.ReadDouble();
                             }
                             for (int j = 0; j < 10; j++)
                             {
-                                data2.coeffMf[j] = bin.ReadDouble();
+                                perfData.coeffMf[j] = bin.ReadDouble();
                             }
                             for (int j = 0; j < 10; j++)
                             {
-                                data2.coeffK_VE2[j] = bin.ReadDouble();
+                                perfData.coeffK_VE2[j] = bin.ReadDouble();
                             }
                             for (int j = 0; j < 10; j++)
                             {
-                                data2.coeffK_IE[j] = bin.ReadDouble();
+                                perfData.coeffK_IE[j] = bin.ReadDouble();
                             }
                             for (int j = 0; j < 6; j++)
                             {
-                                data2.coeffStatus[j] = bin.ReadInt16();
+                                perfData.coeffStatus[j] = bin.ReadInt16();
                             }
 
-                            data2.speed = bin.ReadUInt16();
-                            data2.tempType = bin.ReadInt16();
-                            data2.gasTemp = bin.ReadSingle();
-                            data2.subcooling = bin.ReadSingle();
-                            data2.frequence = bin.ReadInt16();
-                            data2.status = bin.ReadInt16();
+                            perfData.speed = bin.ReadUInt16();
+                            perfData.tempType = bin.ReadInt16();
+                            perfData.gasTemp = bin.ReadSingle();
+                            perfData.subcooling = bin.ReadSingle();
+                            perfData.frequence = bin.ReadInt16();
+                            perfData.status = bin.ReadInt16();
 
-                            var list = new List<int>();
+                            var envHeaderIndexes = new List<int>();
                             for (int j = 0; j < 6; j++)
                             {
-                                list.Add(bin.ReadUInt16());
+                                envHeaderIndexes.Add(bin.ReadUInt16());
                             }
 
                             // Six slots, where a zero index means the slot is empty.
                             // CreateEnvelopes turns slot j into envelope number j.
-                            data2.envHeaderIndexes = list.ToArray();
+                            perfData.envHeaderIndexes = envHeaderIndexes.ToArray();
 
                             // One unit byte per slot: 2 is Imperial, 3 is KCal, anything else is
                             // SI. The envelopes do not exist yet, so the unit is kept by slot for
@@ -1674,14 +1667,14 @@ namespace FileReader
                                     u = MeasurementUnits.KCal;
                                 }
 
-                                data2.envUnits[j] = u;
+                                perfData.envUnits[j] = u;
                             }
 
-                            data2.gFactor = bin.ReadSingle();
-                            data2.spare1 = bin.ReadDouble();
-                            data2.MinimumSuperheat = bin.ReadDouble();
-                            data2.gFactor2 = bin.ReadSingle();
-                            data2.MinimumSuperheatRiskZone = bin.ReadDouble();
+                            perfData.gFactor = bin.ReadSingle();
+                            perfData.spare1 = bin.ReadDouble();
+                            perfData.MinimumSuperheat = bin.ReadDouble();
+                            perfData.gFactor2 = bin.ReadSingle();
+                            perfData.MinimumSuperheatRiskZone = bin.ReadDouble();
                         }
                         else
                         {
@@ -1710,19 +1703,19 @@ namespace FileReader
             CreateEnvelopes(data, ref performList);
             foreach (var compressor in data.Compressors.Values)
             {
-                if (performList.TryGetValue(compressor.bks_idx, out var data2))
+                if (performList.TryGetValue(compressor.bks_idx, out var perfData))
                 {
-                    compressor.data = data2;
+                    compressor.data = perfData;
                     // A compressor without a power supply keeps its performance data only if it is
                     // open. Otherwise it is removed after the loop, since data.Compressors cannot
                     // change while it is being enumerated.
-                    if (compressor.powerSupply == null && data2.comp_typ != CompressorType.OPEN)
+                    if (compressor.powerSupply == null && perfData.comp_typ != CompressorType.OPEN)
                     {
                         badCompressors.Add(compressor);
                     }
                     else
                     {
-                        foreach (var env2 in data2.envelopeList)
+                        foreach (var env2 in perfData.envelopeList)
                         {
                             env2.isPressure = compressor.isTL();
                             if (compressor.isOpen())
@@ -1741,17 +1734,17 @@ namespace FileReader
 
                         if (compressor.id_66or50 != 0)
                         {
-                            if (performList.TryGetValue(compressor.id_66or50, out var data3))
+                            if (performList.TryGetValue(compressor.id_66or50, out var loaded66))
                             {
-                                compressor.loaded66 = data3;
+                                compressor.loaded66 = loaded66;
                             }
                             // For visible compressors, loaded33 is looked up only when id_66or50
                             // is also nonzero.
                             if (compressor.id_33 != 0)
                             {
-                                if (performList.TryGetValue(compressor.id_33, out var data4))
+                                if (performList.TryGetValue(compressor.id_33, out var loaded33))
                                 {
-                                    compressor.loaded33 = data4;
+                                    compressor.loaded33 = loaded33;
                                 }
                             }
                         }
@@ -1930,7 +1923,6 @@ namespace FileReader
             bool loaded = true;
 
             BinaryReader bin = null;
-            var list = new List<EnvPoint>();
             // envdata5.DWM records are 15 bytes: index 2, sequence 1, smooth 2, Te 4, Tc 4,
             // control 2. The first record is a header whose version float sits where Te does, at
             // offset 5.
@@ -2090,17 +2082,17 @@ namespace FileReader
                     {
                         int index = bin.ReadUInt16();
                         int controlKind = bin.ReadInt16();
-                        if (performList.TryGetValue(index, out var data2))
+                        if (performList.TryGetValue(index, out var perfData))
                         {
-                            double[] data3 = new double[40];
+                            double[] controlData = new double[40];
                             for (int j = 0; j < 40; j++)
                             {
-                                data3[j] = bin.ReadDouble();
+                                controlData[j] = bin.ReadDouble();
                             }
 
-                            data2.CapControlData = new CapacityControlObject(controlKind, data3);
+                            perfData.CapControlData = new CapacityControlObject(controlKind, controlData);
 
-                            foreach (var env in data2.envelopeList)
+                            foreach (var env in perfData.envelopeList)
                             {
                                 env.useRPM = controlKind == 1;
                             }
@@ -3442,35 +3434,35 @@ namespace FileReader
                     long length = b.Length;
                     for (long i = 0; i + RecordLength <= length; i += RecordLength)
                     {
-                        string text = ReadDelphiString(bin, 25);
-                        int value = bin.ReadInt32();
-                        List<double> list = new List<double>();
+                        string name = ReadDelphiString(bin, 25);
+                        int tag = bin.ReadInt32();
+                        List<double> temperatures = new List<double>();
                         for (int j = 0; j < 12; j++)
                         {
-                            list.Add(bin.ReadSingle());
+                            temperatures.Add(bin.ReadSingle());
                         }
 
-                        var list2 = new List<int>();
+                        var days = new List<int>();
                         for (int k = 0; k < 12; k++)
                         {
-                            list2.Add(bin.ReadInt32());
+                            days.Add(bin.ReadInt32());
                         }
 
-                        var list3 = new List<int>();
+                        var nights = new List<int>();
                         for (int l = 0; l < 12; l++)
                         {
-                            list3.Add(bin.ReadInt32());
+                            nights.Add(bin.ReadInt32());
                         }
 
-                        var item = new DayNightRecord()
+                        var record = new DayNightRecord()
                         {
-                            Name = text,
-                            Tag = value,
-                            Temperatures = list.ToArray(),
-                            Days = list2.ToArray(),
-                            Nights = list3.ToArray()
+                            Name = name,
+                            Tag = tag,
+                            Temperatures = temperatures.ToArray(),
+                            Days = days.ToArray(),
+                            Nights = nights.ToArray()
                         };
-                        data.DayNightRecords.Add(item);
+                        data.DayNightRecords.Add(record);
                     }
 
                     bin.Close();
@@ -3490,10 +3482,10 @@ namespace FileReader
         /// same value. The length byte must not exceed the buffer width, or GetString throws
         /// ArgumentOutOfRangeException.
         /// </summary>
-        private static string ReadDelphiString(BinaryReader Reader, int length)
+        private static string ReadDelphiString(BinaryReader reader, int length)
         {
-            byte b = Reader.ReadByte();
-            return Encoding.GetEncoding("ISO-8859-1").GetString(Reader.ReadBytes(length), 0, (int)b);
+            byte textLength = reader.ReadByte();
+            return Encoding.GetEncoding("ISO-8859-1").GetString(reader.ReadBytes(length), 0, textLength);
         }
 
         /// <summary>
