@@ -5,19 +5,19 @@ namespace BrireBex.SelectObjects
 {
     /// <summary>
     /// A motor code from motcod5.DWM: the code, its nominal voltage text (value), the supply
-    /// description (frame), the start and direct-on-line connections, the power factor, the number
+    /// description, the start and direct-on-line connections, the power factor, the number
     /// of poles and whether the motor is synchronous.
     /// </summary>
     public class MotorCode
     {
-        public MotorCode(int index, string code, string value, string frame, string instMCode, string instSize, double powFat, int noPoles, bool sync)
+        public MotorCode(int index, string code, string value, string description, string connect, string online, double powFat, int noPoles, bool sync)
         {
             this.index = index;
             name = code;
             this.value = value;
-            description = frame;
-            connect = instMCode;
-            online = instSize;
+            this.description = description;
+            this.connect = connect;
+            this.online = online;
             this.powFat = powFat;
             this.noPoles = noPoles;
             isSync = sync;
