@@ -423,7 +423,7 @@ namespace FileReader
                         double version = bin.ReadSingle();
                         string code = ReadVbString(bin, 3);
                         int gwp = bin.ReadUInt16();
-                        int ed = bin.ReadUInt16();
+                        int sortOrder = bin.ReadUInt16();
 
                         if (type.Equals('R'))
                         {
@@ -435,7 +435,7 @@ namespace FileReader
                                 classification = 'D';
                             }
 
-                            var refrigerant = new Refrigerant(name, version, index, classification, ed)
+                            var refrigerant = new Refrigerant(name, version, index, classification, sortOrder)
                             {
                                 classification = code,
                                 GWP = gwp
@@ -715,12 +715,12 @@ namespace FileReader
                         string stdCond = ReadVbString(bin, 35);
                         string sparePartsKey = ReadVbString(bin, 100);
                         int appRange = bin.ReadByte();
-                        int nvml = bin.ReadByte();
-                        int hso = bin.ReadByte();
-                        int eRefri = bin.ReadByte();
+                        int connectionType = bin.ReadByte();
+                        int mopType = bin.ReadByte();
+                        int equalizerType = bin.ReadByte();
                         double discharge = bin.ReadSingle();
-                        int sdci = bin.ReadByte();
-                        int spareChar2 = bin.ReadByte();
+                        int connectionSoU = bin.ReadByte();
+                        int valveType = bin.ReadByte();
 
                         // ReadHeader stored component families with the 2000 offset. Components
                         // whose family is missing are dropped.
@@ -732,7 +732,7 @@ namespace FileReader
                         if (fam != null)
                         {
                             var c = new Component(index, name, link, minEvap, maxCond, draw2d, draw3d, drawPr, introText,
-                                stdCond, sparePartsKey, appRange, nvml, hso, eRefri, sdci, discharge, spareChar2);
+                                stdCond, sparePartsKey, appRange, connectionType, mopType, equalizerType, connectionSoU, discharge, valveType);
                             c.Drawing2d = GetDrawing(c.idDraw2d, data);
                             c.Drawing3d = GetDrawing(c.idDraw3d, data);
                             // Only a positive drawPr replaces the photo-realism drawing id set by
@@ -1219,7 +1219,7 @@ namespace FileReader
                         int idRange = bin.ReadUInt16();
                         byte pressMode = bin.ReadByte();
                         string sparePartsKey = ReadVbString(bin, 35);
-                        string fluid = ReadVbString(bin, 100);
+                        string documentationKey = ReadVbString(bin, 100);
                         byte mapsMCcC = bin.ReadByte();
                         byte notSuppFlMC = bin.ReadByte();
 
@@ -1233,7 +1233,7 @@ namespace FileReader
                         // hidden.
                         if (refrig != null)
                         {
-                            var c = new Compressor(modelName, nonUniqueId, modelIndex, elInd, mechInd, index, draw2d, draw3d, drawPr, id66or50, id33, introText, minCond, maxEvap, matchDual, pressMode, sparePartsKey, fluid, mapsMCcC, notSuppFlMC);
+                            var c = new Compressor(modelName, nonUniqueId, modelIndex, elInd, mechInd, index, draw2d, draw3d, drawPr, id66or50, id33, introText, minCond, maxEvap, matchDual, pressMode, sparePartsKey, documentationKey, mapsMCcC, notSuppFlMC);
                             c.Drawing2d = GetDrawing(c.idDraw2d, data);
                             c.Drawing3d = GetDrawing(c.idDraw3d, data);
                             // A positive id33 overrides the photo-realism drawing id set by the
