@@ -31,13 +31,7 @@ namespace BrireBex.SelectObjects
             double atSpeed = point.control > 0 ? point.control : speed;
             if (!SpeedEnvelopes.TryGetValue(atSpeed, out Envelope envelope))
             {
-                envelope = new Envelope(header, number)
-                {
-                    units = units,
-                    isPressure = isPressure,
-                    MotorNominalSpeedAt50Hz = MotorNominalSpeedAt50Hz,
-                    useRPM = useRPM
-                };
+                envelope = NewOutline();
                 SpeedEnvelopes.Add(atSpeed, envelope);
             }
             envelope.add(point);
@@ -63,19 +57,27 @@ namespace BrireBex.SelectObjects
             KeyValuePair<double, Envelope> lower = SpeedEnvelopes.Last(e => e.Key < at);
             KeyValuePair<double, Envelope> upper = SpeedEnvelopes.First(e => e.Key > at);
             double f = (at - lower.Key) / (upper.Key - lower.Key);
-            var envelope = new Envelope(header, number)
-            {
-                units = units,
-                isPressure = isPressure,
-                MotorNominalSpeedAt50Hz = MotorNominalSpeedAt50Hz,
-                useRPM = useRPM
-            };
+            Envelope envelope = NewOutline();
             int control = (int)Math.Round(at);
             foreach (EnvPoint point in Blend(lower.Value.envMin, upper.Value.envMin, f, control).Concat(Blend(lower.Value.envMax, upper.Value.envMax, f, control)))
             {
                 envelope.add(point);
             }
             return envelope;
+        }
+
+        /// <summary>
+        /// An empty outline with this envelope's header, slot, units and speed settings.
+        /// </summary>
+        private Envelope NewOutline()
+        {
+            return new Envelope(header, number)
+            {
+                units = units,
+                isPressure = isPressure,
+                MotorNominalSpeedAt50Hz = MotorNominalSpeedAt50Hz,
+                useRPM = useRPM
+            };
         }
 
         protected override bool HasOutline => SpeedEnvelopes.Values.Any(e => !isInvalid(e));
