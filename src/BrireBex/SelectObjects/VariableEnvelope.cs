@@ -86,9 +86,11 @@ namespace BrireBex.SelectObjects
         {
             if (a.Count != b.Count)
             {
-                List<double> at = Fractions(a).Union(Fractions(b)).OrderBy(t => t).ToList();
-                a = at.Select(t => PointAt(a, t)).ToList();
-                b = at.Select(t => PointAt(b, t)).ToList();
+                List<double> fractionsA = Fractions(a);
+                List<double> fractionsB = Fractions(b);
+                List<double> at = fractionsA.Union(fractionsB).OrderBy(t => t).ToList();
+                a = at.Select(t => PointAt(a, fractionsA, t)).ToList();
+                b = at.Select(t => PointAt(b, fractionsB, t)).ToList();
             }
             return a.Select((p, i) => new EnvPoint(p.evap + f * (b[i].evap - p.evap), p.cond + f * (b[i].cond - p.cond), p.smooth, p.kind, p.sequence, control));
         }
@@ -107,9 +109,11 @@ namespace BrireBex.SelectObjects
             return run.Select(r => length > 0 ? r / length : 0.0).ToList();
         }
 
-        private static EnvPoint PointAt(List<EnvPoint> side, double t)
+        /// <summary>
+        /// The point at fraction t along the side, whose points lie at the fractions at.
+        /// </summary>
+        private static EnvPoint PointAt(List<EnvPoint> side, List<double> at, double t)
         {
-            List<double> at = Fractions(side);
             int i = Math.Max(at.FindLastIndex(x => x <= t), 0);
             if (i == side.Count - 1)
             {
